@@ -49,8 +49,8 @@ public class BoundaryController : MonoBehaviour {
 		appCaption = Resources.Load("AppCaption") as GameObject;
 		appCaption = Instantiate(appCaption) as GameObject;
 		appCaption.name = "appCaption";
-		
-		GameObject.Find("GroundController").SendMessage("ZoomToJumbotron");
+		StartCoroutine(ActivateClick());
+		GroundController.instance.SendMessage("ZoomToJumbotron");
 	}
 	
 	IEnumerator ActivateClick(){

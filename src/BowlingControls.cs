@@ -34,7 +34,7 @@ public class BowlingControls : MonoBehaviour {
 	}
 	
 	public void addEventListener() {
-		blocker.SetValueChangedDelegate(GameModel.instance.enableBlocker);
+		blocker.SetValueChangedDelegate(c => GameModel.instance.enableBlocker());
 	}
 	
 	public void HideBlocker() {	

@@ -70,6 +70,7 @@ public class GameModel : MonoBehaviour
         PauseGameScreen.instance.addEventListener();
         GameOverScreen.instance.addEventListener();
         BowlingControls.instance.addEventListener();
+        StartGame();
     }
 
     public virtual void StartGame()

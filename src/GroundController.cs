@@ -7,7 +7,7 @@ public partial class GroundController {
 	/// release side, hides the stadium and restarts the delivery clock. Must run before the
 	/// delivery's per-frame handling, which starts from action 0.
 	/// </summary>
-	public override void StartBowling() {
+	public virtual void StartBowling() {
 		CONTROLLER.CanShowAd = false;
 		if(AdIntegrate.instance != null)
 			AdIntegrate.instance.HideAd();
@@ -25,7 +25,7 @@ public partial class GroundController {
 			noBall = false;
 		}
 		if(bowlingSpeed >= 10)
-			noBall = false;
+			noBall = true;
 		
 		// The sign comes only from the spin type: type 1 negates it, and every other type keeps it
 		// positive.
@@ -61,7 +61,7 @@ public partial class GroundController {
 	/// left-handed batsman, then overrides the slip spots for spin and fast bowlers. Fielder arrays
 	/// are 1-based and run from 1 to noOfFielders inclusive.
 	/// </summary>
-	public override void ResetFielders() {
+	public virtual void ResetFielders() {
 		int i;
 		GameObject fielderObject = null;
 		for(i=1; i<=noOfFielders; i++) {
@@ -419,7 +419,7 @@ public partial class GroundController {
 	/// Each call may start a warm-up on either slip fielder. The two fielders are rolled
 	/// independently.
 	/// </summary>
-	public override void FielderExtraActions() {
+	public virtual void FielderExtraActions() {
 		int i;
 		GameObject fielderObject = null;
 		int randomSlipWarmUp = 0;
@@ -462,7 +462,7 @@ public partial class GroundController {
 	/// Stores each fielder's angle around ballTimingOrigin in fielderAngle[1..noOfFielders], always
 	/// within 0 to 360.
 	/// </summary>
-	public override void GetFieldersAngle() {
+	public virtual void GetFieldersAngle() {
 		float tempX;
 		float tempZ;
 		float angle;
@@ -488,7 +488,7 @@ public partial class GroundController {
 	/// Fills fielderDistance[1..noOfFielders] from ballTimingOrigin. It must run again whenever
 	/// fielders move, because nothing here updates it automatically.
 	/// </summary>
-	public override void GetFieldersDistance() {
+	public virtual void GetFieldersDistance() {
 		int i;
 		GameObject fielderObject = null;
 		for(i=1; i<=noOfFielders; i++) {

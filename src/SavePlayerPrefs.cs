@@ -140,11 +140,11 @@ public static void SetProfileList()
 			teamToFile+="</team>";//Team's Ending Tag
 			}
 		
-		teamToFile+="</cricket>";//cricket finishing tag
+		teamToFile+="</League>";//league matches finishing tag
 		
 		teamToFile+="</schedule>";//schedule matches finishing tag
 		
-		teamToFile+="</League>";//league matches finishing tag
+		teamToFile+="</cricket>";//cricket finishing tag
 		
 		PlayerPrefs.SetString("teamlist",teamToFile);
 	}

@@ -104,8 +104,8 @@ public class SquadPage : MonoBehaviour
 				OppTeam[i].Text = OppTeam[i].Text + " (C)";
 			
 			// Slots 0 to 6 count as batting order: a ranked bowler there is an all-rounder,
-			// otherwise a batter. Later slots only get "Bowl" when ranked and keep their prior
-			// state otherwise. The keeper check runs last so it overrides either mark.
+			// otherwise a batter. Later slots get "Bowl" when ranked, otherwise "Bat". The keeper
+			// check runs last so it overrides either mark.
 			if(i <=6)
 			{	
 				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
@@ -122,9 +122,13 @@ public class SquadPage : MonoBehaviour
 			{
 				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
 					MyTeamProp[i].SetToggleState("Bowl") ;
+				else
+					MyTeamProp[i].SetToggleState("Bat") ;
 				
 				if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
 					OppTeamProp[i].SetToggleState("Bowl") ;
+				else
+					OppTeamProp[i].SetToggleState("Bat") ;
 			}
 			
 			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].isKeeper == true)

@@ -11,7 +11,7 @@ public class StumpController : MonoBehaviour {
 	void OnCollisionEnter(Collision c){
 		if (c.collider.name=="Ball"){
 			print("BOWLED! BOWLED! BOWLED! orrrr....LBW  + " + c.collider.name);
-			groundController.SendMessage("GoToUmpire");
+			groundController.SendMessage("ZoomCameraToUmpire");
 		}
 	}
 }

@@ -1,0 +1,113 @@
+// The "MainMenu" scene and the menu prefabs, as the scene file and the prefabs would hold them.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	const int FlagCount = 8, SquadSize = 11;
+
+	static void BuildMainMenu()
+	{
+		if (GameObject.Find("FacebookIntegrator") == null) Obj("FacebookIntegrator").AddComponent<FacebookIntegrator>();
+
+		MainMenu menu = Add<MainMenu>("MainMenu");
+		menu.MenuBtns = new UIButton[] { Button("QuickPlay", menu.gameObject), Button("Tournament", menu.gameObject), Button("Stats", menu.gameObject) };
+
+		TossPage toss = Add<TossPage>("TossPage");
+		GameObject t = toss.gameObject;
+		toss.TossTxt = Text("TossTxt", t);
+		toss.MenuBtns = new UIButton[] { Button("Heads", t), Button("Tails", t), Button("Bat", t), Button("Bowl", t), Button("Next", t) };
+
+		SquadPage squad = Add<SquadPage>("SquadPage");
+		GameObject s = squad.gameObject;
+		squad.MyTeamName = Text("MyTeamName", s);
+		squad.OppTeamName = Text("OppTeamName", s);
+		squad.MyTeamFlag = Toggle("MyTeamFlag", s, Flags());
+		squad.OppTeamFlag = Toggle("OppTeamFlag", s, Flags());
+		squad.MenuBtns = new UIButton[] { Button("Back", s), Button("Play", s) };
+		squad.MyTeam = Texts("MyTeam", s, SquadSize);
+		squad.OppTeam = Texts("OppTeam", s, SquadSize);
+		squad.MyTeamBtns = Buttons("MyTeamBtn", s);
+		squad.OppTeamBtns = Buttons("OppTeamBtn", s);
+		squad.MyTeamProp = Props("MyTeamProp", s);
+		squad.OppTeamProp = Props("OppTeamProp", s);
+
+		EditPlayer edit = Add<EditPlayer>("EditPlayer");
+		GameObject e = edit.gameObject;
+		edit.TeamName = Text("TeamName", e);
+		edit.PlayerName = Text("PlayerName", e);
+		edit.CaptainBtn = Toggle("Captain", e, "No", "Yes");
+		edit.KeeperBtn = Toggle("Keeper", e, "No", "Yes");
+		edit.BowlingBtn = Toggle("Bowling", e, "None", "Fast", "OffSpin", "LegSpin");
+		edit.MenuBtns = new UIButton[] { Button("Back", e) };
+	}
+
+	static void RegisterMenuPrefabs()
+	{
+		Resources.RegisterPrefab("Prefabs/ErrorPopup", () =>
+		{
+			ErrorMsg msg = Add<ErrorMsg>("ErrorPopup");
+			msg.ErrorTxt = Text("ErrorTxt", msg.gameObject);
+			msg.OkBtn = Button("Ok", msg.gameObject);
+			return msg.gameObject;
+		});
+		Resources.RegisterPrefab("Prefabs/15_Stats", () =>
+		{
+			StatsPage stats = Add<StatsPage>("15_Stats");
+			GameObject p = stats.gameObject;
+			stats.MenuBtns = new UIButton[] { Button("Menu", p), Button("Profile", p), Button("Fame", p) };
+			return p;
+		});
+		foreach (string name in new string[] { "16_Profile", "17_Fame", "19_Preload", "12_Help", "11_Settings" })
+		{
+			string n = name;
+			Resources.RegisterPrefab("Prefabs/" + n, () => Obj(n));
+		}
+		Resources.RegisterPrefab("Prefabs/18_Shame", BuildShamePage);
+	}
+
+	// The hall of shame: three scroller pages of three trophies each, a dot for each page.
+	static GameObject BuildShamePage()
+	{
+		ShamePage shame = Add<ShamePage>("18_Shame");
+		GameObject p = shame.gameObject;
+		shame.DescTxt = Text("DescTxt", p);
+		shame.MenuBtns = new UIButton[] { Button("Fame", p), Button("Stats", p) };
+		shame.UIScroller = Add<UIScrollList>("Scroller", p);
+		shame.Tropies = new UIStateToggleBtn[9];
+		shame.countTxt = new SpriteText[9];
+		shame.Dots = new UIStateToggleBtn[3];
+		for (int i = 0; i < 3; i++)
+		{
+			UIListItemContainer item = Add<UIListItemContainer>("Item" + i, shame.UIScroller.gameObject);
+			shame.UIScroller.AddItem(item);
+			for (int j = 3 * i; j < 3 * i + 3; j++)
+			{
+				shame.Tropies[j] = Toggle("Trophy" + j, item.gameObject, "locked", "unlocked");
+				shame.countTxt[j] = Text("Count", shame.Tropies[j].gameObject);
+			}
+			shame.Dots[i] = Toggle("Dot" + i, p, "Normal", "Active");
+		}
+		return p;
+	}
+
+	static string[] Flags()
+	{
+		string[] a = new string[FlagCount];
+		for (int i = 0; i < FlagCount; i++) a[i] = "State " + i;
+		return a;
+	}
+
+	static UIButton[] Buttons(string name, GameObject parent)
+	{
+		UIButton[] a = new UIButton[SquadSize];
+		for (int i = 0; i < SquadSize; i++) a[i] = Button(name + i, parent);
+		return a;
+	}
+
+	static UIStateToggleBtn[] Props(string name, GameObject parent)
+	{
+		UIStateToggleBtn[] a = new UIStateToggleBtn[SquadSize];
+		for (int i = 0; i < SquadSize; i++) a[i] = Toggle(name + i, parent, "Bat", "Allround", "Bowl", "Keeper");
+		return a;
+	}
+}

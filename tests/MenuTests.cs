@@ -1,0 +1,212 @@
+using UnityEngine;
+using Xunit;
+
+// The MainMenu scene: main menu, toss, squad page and its checks, player editor, error popup, stats and hall of shame.
+[Collection("Game")]
+public class MenuTests
+{
+	static void StartMenu()
+	{
+		CONTROLLER.myTeamIndex = 0;
+		CONTROLLER.opponentTeamIndex = 1;
+		CONTROLLER.TournamentStage = 0;
+		CONTROLLER.GroupMatchID = 0;
+		Scenes.Start("MainMenu");
+		Engine.Step();
+		CONTROLLER.TeamList = LoadPlayerPrefs.GetTeamList();
+	}
+
+	static GameObject Find(string path) { return GameObject.Find(path); }
+	static bool Shown(string path) { return Find(path) != null && Program.Shown(Find(path)); }
+	static string Text(string path) { return Find(path).GetComponent<SpriteText>().Text; }
+	static string State(string path) { return Find(path).GetComponent<UIStateToggleBtn>().StateName; }
+
+	static void Tap(string path, int times = 1)
+	{
+		for (int i = 0; i < times; i++)
+		{
+			Assert.True(Shown(path), path);
+			Assert.True(Find(path).GetComponent<UIControl>().Tap(), path);
+			Engine.Step();
+		}
+	}
+
+	static void ToSquadPage()
+	{
+		Tap("MainMenu/QuickPlay");
+		Tap("TossPage/Heads");
+		if (Shown("TossPage/Bat")) Tap("TossPage/Bat");
+		Tap("TossPage/Next");
+	}
+
+	[Fact]
+	public void QuickPlayGoesToToss()
+	{
+		StartMenu();
+		CONTROLLER.PlayModeSelected = 1;
+		Tap("MainMenu/QuickPlay");
+		Assert.Equal(0, CONTROLLER.PlayModeSelected);
+		Assert.False(Shown("MainMenu/QuickPlay"));
+		Assert.Equal("CALL THE TOSS", Text("TossPage/TossTxt"));
+	}
+
+	[Theory]
+	[InlineData(0, 2, "", 4)]
+	[InlineData(2, 2, "3&5&6&7", 6)]
+	public void TournamentPlaysTheSavedOpponent(int stage, int pos, string list, int opponent)
+	{
+		StartMenu();
+		CONTROLLER.TournamentStage = stage;
+		CONTROLLER.GroupMatchID = 1;
+		CONTROLLER.oppTeamPosition = pos;
+		CONTROLLER.SemiFinalList = list;
+		Tap("MainMenu/Tournament");
+		CONTROLLER.TournamentStage = 0;
+		Assert.Equal(1, CONTROLLER.PlayModeSelected);
+		Assert.Equal(opponent, CONTROLLER.opponentTeamIndex);
+		Assert.True(Shown("TossPage/Heads"));
+	}
+
+	[Theory]
+	[InlineData("TossPage/Heads")]
+	[InlineData("TossPage/Tails")]
+	public void TossDecidesWhoBatsThenSquadPage(string call)
+	{
+		StartMenu();
+		Tap("MainMenu/QuickPlay");
+		Random.InitState(7);
+		Tap(call);
+		if (Text("TossPage/TossTxt") == "YOU WON THE TOSS")
+		{
+			Tap("TossPage/Bowl");
+			Assert.Equal(0, CONTROLLER.meFirstBatting);
+		}
+		else Assert.Equal("REDHAVEN WON THE TOSS AND CHOSE TO " + (CONTROLLER.meFirstBatting == 1 ? "BOWL" : "BAT"), Text("TossPage/TossTxt"));
+		Tap("TossPage/Next");
+		Assert.Equal("S. CALTON (C)", Text("SquadPage/MyTeam2"));
+		Assert.Equal("REDHAVEN", Text("SquadPage/OppTeamName"));
+		Assert.Equal("State 1", State("SquadPage/OppTeamFlag"));
+		Assert.Equal("Keeper", State("SquadPage/MyTeamProp4"));
+		Assert.Equal("Allround", State("SquadPage/MyTeamProp5"));
+		Tap("SquadPage/Back");
+		Assert.True(Shown("TossPage/Heads"));
+	}
+
+	[Fact]
+	public void EditorChangesThePlayer()
+	{
+		StartMenu();
+		ToSquadPage();
+		Tap("SquadPage/OppTeamBtn10");
+		Assert.Equal("D. WYNWICK", Text("EditPlayer/PlayerName"));
+		Assert.Equal("LegSpin", State("EditPlayer/Bowling"));
+		Tap("EditPlayer/Bowling");
+		Tap("EditPlayer/Captain");
+		Player p = CONTROLLER.TeamList[1].PlayerList[10];
+		Assert.Equal("", p.BowlerList.bowlingRank);
+		Assert.True(p.isCaptain);
+		Tap("EditPlayer/Back");
+		Assert.Equal("D. WYNWICK (C)", Text("SquadPage/OppTeam10"));
+		Assert.Equal("Bat", State("SquadPage/OppTeamProp10"));
+		Tap("SquadPage/MyTeamBtn0");
+		Tap("EditPlayer/Keeper");
+		Tap("EditPlayer/Back");
+		Assert.Equal("Keeper", State("SquadPage/MyTeamProp0"));
+	}
+
+	[Theory]
+	[InlineData("MyTeamBtn0:Captain:1", "There should be only one captain in your team")]
+	[InlineData("MyTeamBtn2:Captain:1", "Please choose your team captain")]
+	[InlineData("OppTeamBtn1:Captain:1", "There should be only one captain in opponent team")]
+	[InlineData("OppTeamBtn0:Captain:1", "Please choose opponenet team captain")]
+	[InlineData("MyTeamBtn0:Keeper:1", "There should be only one wicket keeper in your team")]
+	[InlineData("MyTeamBtn4:Keeper:1", "Please choose your team wicket keeper")]
+	[InlineData("OppTeamBtn0:Keeper:1", "There should be only one wicket keeper in opponent team")]
+	[InlineData("OppTeamBtn4:Keeper:1", "Please choose opponent team wicket keeper")]
+	[InlineData("MyTeamBtn9:Bowling:3,MyTeamBtn10:Bowling:2", "There should be minimum 5 and maximum 8 bowlers in your team")]
+	[InlineData("OppTeamBtn0:Bowling:1,OppTeamBtn1:Bowling:1", "There should be minimum 5 and maximum 8 bowlers in opponent team")]
+	public void SquadCheckShowsEachError(string edits, string message)
+	{
+		StartMenu();
+		ToSquadPage();
+		foreach (string edit in edits.Split(','))
+		{
+			string[] e = edit.Split(':');
+			Tap("SquadPage/" + e[0]);
+			Tap("EditPlayer/" + e[1], int.Parse(e[2]));
+			Tap("EditPlayer/Back");
+		}
+		Tap("SquadPage/Play");
+		Assert.Equal(message, Text("ErrorPopup/ErrorTxt"));
+		Tap("ErrorPopup/Ok");
+		Assert.Null(Find("ErrorPopup"));
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void PassingSquadsSaveAndLoadGround()
+	{
+		StartMenu();
+		ToSquadPage();
+		Tap("SquadPage/Play");
+		Assert.Equal("Ground", Application.loadedLevelName);
+		Assert.Contains("Northmere", PlayerPrefs.GetString("teamlist"));
+		Assert.Equal(2, CONTROLLER.TeamList[0].CaptainIndex);
+		Assert.Equal(4, CONTROLLER.TeamList[0].KeeperIndex);
+	}
+
+	[Fact]
+	public void StatsPageButtons()
+	{
+		StartMenu();
+		Tap("MainMenu/Stats");
+		Tap("15_Stats/Profile");
+		Assert.Null(Find("15_Stats"));
+		Assert.NotNull(Find("16_Profile"));
+		Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
+		Engine.Step();
+		Tap("15_Stats/Fame");
+		Assert.NotNull(Find("17_Fame"));
+		Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
+		Engine.Step();
+		Tap("15_Stats/Menu");
+		Assert.Null(Find("15_Stats"));
+		Assert.True(Shown("MainMenu/Stats"));
+	}
+
+	[Fact]
+	public void HallOfShame()
+	{
+		StartMenu();
+		AchievementList.LostOneMatch = 2;
+		AchievementList.MaidenOver = 0;
+		Object.Instantiate(Resources.Load("Prefabs/18_Shame")).name = "18_Shame";
+		Engine.Run(0.1f);
+		Assert.Equal("unlocked", State("18_Shame/Scroller/Item0/Trophy0"));
+		Assert.Equal("2", Text("18_Shame/Scroller/Item0/Trophy0/Count"));
+		Assert.Equal("locked", State("18_Shame/Scroller/Item0/Trophy1"));
+		Tap("18_Shame/Scroller/Item0/Trophy0");
+		Assert.Equal("Loser! You had lose a match", Text("18_Shame/DescTxt"));
+		Tap("18_Shame/Scroller/Item0/Trophy1");
+		Assert.Equal("Not scoring a run in a over", Text("18_Shame/DescTxt"));
+		Assert.Equal("locked", State("18_Shame/Scroller/Item0/Trophy1"));
+		Find("18_Shame/Scroller").GetComponent<UIScrollList>().SnapTo(2);
+		Assert.Equal("Active", State("18_Shame/Dot2"));
+		Assert.Equal("Normal", State("18_Shame/Dot0"));
+		Tap("18_Shame/Stats");
+		Assert.Null(Find("18_Shame"));
+		Assert.NotNull(Find("15_Stats"));
+	}
+
+	[Fact]
+	public void GetUserNameAsksThePlugin()
+	{
+		FacebookAndroid.Reset();
+		StartMenu();
+		FacebookAndroid.AccountName = "Sam Reed";
+		FacebookAndroid.showLoginDialog(new string[0]);
+		FacebookUI.GetUserName();
+		Assert.Equal("Sam Reed", CONTROLLER.username);
+		Assert.Contains("GET me", FacebookAndroid.Requests);
+	}
+}

@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using UnityEngine;
+using Xunit;
+
+// Each SavePlayerPrefs job, read back from PlayerPrefs.
+[Collection("Game")]
+public class SavePlayerPrefsTests
+{
+	[Fact]
+	public void AchievementsAndStreaks()
+	{
+		Engine.Reset();
+		AchievementList.RunMargin = 3;
+		AchievementList.MaidenOver = 2;
+		AchievementList.LoseInARow = 1;
+		AchievementList.NoOfWinInRow = 4;
+		AchievementList.NoOfLoseInRow = 0;
+		SavePlayerPrefs.SetAchievementList();
+		string[] fields = PlayerPrefs.GetString("Achievements").Split('|');
+		Assert.Equal(27, fields.Length);
+		Assert.Equal(new[] { "3", "2", "1" }, new[] { fields[0], fields[18], fields[26] });
+		Assert.Equal("4|0", PlayerPrefs.GetString("AchievementsVar"));
+	}
+
+	[Fact]
+	public void Profile()
+	{
+		Engine.Reset();
+		UserProfileList.MatchesPlayed = 5;
+		UserProfileList.MatchesWon = 3;
+		UserProfileList.ExtrasBowled = 7;
+		SavePlayerPrefs.SetProfileList();
+		string[] fields = PlayerPrefs.GetString("Profiles").Split('|');
+		Assert.Equal(13, fields.Length);
+		Assert.Equal(new[] { "5", "3", "7", "" }, new[] { fields[0], fields[2], fields[11], fields[12] });
+	}
+
+	[Fact]
+	public void TeamListIsXmlAndReadsBack()
+	{
+		Engine.Reset();
+		CONTROLLER.TeamList = LoadPlayerPrefs.GetTeamList();
+		SavePlayerPrefs.SetTeamList();
+		string saved = PlayerPrefs.GetString("teamlist");
+		string shipped = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "teamlist.xml"));
+		Assert.Equal(shipped.Replace("\n", ""), saved);
+		XmlDocument doc = new XmlDocument();
+		doc.LoadXml(saved);
+		Assert.Equal(8, doc.SelectNodes("/cricket/schedule/League/team").Count);
+
+		Team[] back = LoadPlayerPrefs.GetTeamList();
+		Assert.Equal("1,2,3,4,5,6,7,8", string.Join(",", back.Select(t => t.rank).OrderBy(r => r)));
+		foreach (Team t in back)
+		{
+			Assert.Equal(4, back.Count(o => o.teamGroup == t.teamGroup));
+			Assert.Equal(6, t.MatchList.Length);
+			Assert.All(t.MatchList, m => Assert.Equal(t.teamGroup, back[m.teamID].teamGroup));
+			Assert.Equal(11, t.PlayerList.Length);
+			Assert.True(t.PlayerList[t.CaptainIndex].isCaptain && t.PlayerList[t.KeeperIndex].isKeeper);
+			Assert.InRange(t.PlayerList.Count(p => p.BowlerList.bowlingRank != ""), 5, 8);
+		}
+		CONTROLLER.TeamList = back;
+		SavePlayerPrefs.SetTeamList();
+		Assert.Equal(saved, PlayerPrefs.GetString("teamlist"));
+	}
+
+	[Fact]
+	public void QuickPlay()
+	{
+		Engine.Reset();
+		CONTROLLER.myTeamIndex = 2;
+		CONTROLLER.opponentTeamIndex = 5;
+		CONTROLLER.oversSelectedIndex = 0;
+		SavePlayerPrefs.SetQuickPlayList();
+		Assert.Equal("2|5|0", PlayerPrefs.GetString("QuickPlayTeams"));
+	}
+
+	[Fact]
+	public void Tournament()
+	{
+		Engine.Reset();
+		CONTROLLER.myTeamIndex = 3;
+		CONTROLLER.oversSelectedIndex = 1;
+		SavePlayerPrefs.SetTournamentList();
+		Assert.Equal("3|1|", PlayerPrefs.GetString("TournamentPlay"));
+	}
+
+	[Fact]
+	public void TournamentStage()
+	{
+		Engine.Reset();
+		SavePlayerPrefs.SetTournamentStage("1|2|5|0&1&3&2");
+		Assert.Equal("1|2|5|0&1&3&2", PlayerPrefs.GetString("TournamentStageList"));
+	}
+
+	[Fact]
+	public void SettingsAndTheirFlags()
+	{
+		Engine.Reset();
+		CONTROLLER.BGMusicVal = 1;
+		CONTROLLER.CommentaryVal = 0;
+		CONTROLLER.ConfidenceVal = 0;
+		CONTROLLER.FacebookVal = 1;
+		SavePlayerPrefs.SetSettingsList();
+		Assert.Equal("1|0|0|1", PlayerPrefs.GetString("Settings"));
+		Assert.False(CONTROLLER.isConfidenceLevel);
+		Assert.True(CONTROLLER.postToFB);
+
+		CONTROLLER.CommentaryVal = CONTROLLER.ConfidenceVal = 1;
+		CONTROLLER.FacebookVal = 0;
+		SavePlayerPrefs.SetSettingsList();
+		Assert.Equal("1|1|1|0", PlayerPrefs.GetString("Settings"));
+		Assert.True(CONTROLLER.isConfidenceLevel);
+		Assert.False(CONTROLLER.postToFB);
+	}
+}
