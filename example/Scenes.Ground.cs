@@ -67,10 +67,10 @@ public static partial class Scenes
 		gc.RHBNonStickerRunningSpot = Obj("RHBNonStickerRunningSpot", null, 0.4f, 0, 26);
 		gc.runnerStickerRunningSpot = Obj("RunnerStickerRunningSpot", null, 1, 0, -6);
 		gc.runnerNonStickerRunningSpot = Obj("RunnerNonStickerRunningSpot", null, 1, 0, 26);
-		gc.stickerNearCreaseSpot = Obj("StickerNearCreaseSpot", null, 0, 0, 2.5f);
-		gc.stickerReachSpot = Obj("StickerReachSpot", null, 0, 0, 1);
-		gc.nonStickerNearCreaseSpot = Obj("NonStickerNearCreaseSpot", null, 0, 0, 17.6f);
-		gc.nonStickerReachSpot = Obj("NonStickerReachSpot", null, 0, 0, 19.1f);
+		gc.stickerNearCreaseSpot = Obj("StickerNearCreaseSpot", null, 0, 0, 2.7f);
+		gc.stickerReachSpot = Obj("StickerReachSpot", null, 0, 0, 1.22f);
+		gc.nonStickerNearCreaseSpot = Obj("NonStickerNearCreaseSpot", null, 0, 0, 17.4f);
+		gc.nonStickerReachSpot = Obj("NonStickerReachSpot", null, 0, 0, 18.9f);
 		gc.wicketKeeperStraightBallStumping = Obj("KeeperStraightStumping", null, 0, 0, 20.6f);
 		gc.wicketKeeperOffSideBallStumping = Obj("KeeperOffSideStumping", null, -0.8f, 0, 20.3f);
 		gc.wicketKeeperLegSideBallStumping = Obj("KeeperLegSideStumping", null, 0.8f, 0, 20.3f);

@@ -25,6 +25,8 @@ public static partial class Scenes
 		Engine.Reset();
 		Install();
 		Application.LoadLevel(scene);
+		// The scene is built at the end of the first frame; its behaviours start in the second.
+		Engine.Step();
 		Engine.Step();
 	}
 

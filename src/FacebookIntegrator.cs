@@ -267,7 +267,7 @@ public class FacebookIntegrator : MonoBehaviour
                 facebookStr = RuntimeServices.op_Addition(CONTROLLER.username, " had smashed more than 12 sixes in a match");
             }
         }
-        else if (AchivedID == 13)
+        else if (AchivedID == 14)
         {
             if (!CONTROLLER.isFreeVersion)
             {
@@ -278,7 +278,7 @@ public class FacebookIntegrator : MonoBehaviour
                 facebookStr = RuntimeServices.op_Addition(CONTROLLER.username, " had cleared boundaries 6 times in a row");
             }
         }
-        else if (AchivedID == 14)
+        else if (AchivedID == 13)
         {
             if (!CONTROLLER.isFreeVersion)
             {

@@ -462,9 +462,9 @@ public class GameModel : MonoBehaviour
         if (canCountBall == 1) CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.BallsPlayed += 1;
 
         // A ball that counts for the batsman with an extra is tallied as a no-ball. A ball that
-        // neither counts nor carries an extra is tallied as a wide.
+        // does not count but carries an extra is tallied as a wide.
         if (canCountBall == 1 && extraRun == 1) AchievementList.noBalls++;
-        else if (canCountBall == 0 && extraRun == 0) AchievementList.wideBalls++;
+        else if (canCountBall == 0 && extraRun > 0) AchievementList.wideBalls++;
 
         CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.RunsGiven += runsScored;
         CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores += runsScored;
@@ -1302,7 +1302,7 @@ public class GameModel : MonoBehaviour
             if (CONTROLLER.TeamList[CONTROLLER.myTeamIndex].currentMatchWickets >= CONTROLLER.totalWickets)
             {
                 if (!CONTROLLER.isFreeVersion) AchievementList.AllOut = 1;
-                achievementID = 25;
+                achievementID = 24;
                 if (AchivementHolder.instance != null && achievementID >= 0) AchivementHolder.instance.PushId(achievementID);
             }
             int sr = self_.GetStrikeRate(CONTROLLER.StrikerIndex);

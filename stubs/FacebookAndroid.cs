@@ -1,8 +1,11 @@
 // Stands in for the Facebook plugin for Android (FacebookAndroid, FacebookAndroidManager). No network: the account
-// is a setting (AccountName), the "me" request is answered from it, and wall posts are kept in Posts.
+// is a setting (AccountName), the "me" request is answered from it, and wall posts are kept in Posts. The login
+// dialog answers as the native plugin does, by a message to the object named Receiver: "SuccessfulLogin", or
+// "authDidFail" with LoginError when that setting is given.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class FacebookAndroid
 {
@@ -10,6 +13,8 @@ public static class FacebookAndroid
 	public static string AccountName = "Player";
 	public static string AccountId = "1";
 	public static string AppId;
+	public static string Receiver = "FacebookIntegrator";
+	public static string LoginError;
 	public static bool LoggedIn;
 	public static List<Dictionary<string, string>> Posts = new List<Dictionary<string, string>>();
 	public static List<string> Requests = new List<string>();
@@ -21,7 +26,11 @@ public static class FacebookAndroid
 
 	public static void showLoginDialog(string[] permissions)
 	{
-		LoggedIn = true;
+		LoggedIn = LoginError == null;
+		GameObject receiver = GameObject.Find(Receiver);
+		if (receiver == null) return;
+		if (LoggedIn) receiver.SendMessage("SuccessfulLogin");
+		else receiver.SendMessage("authDidFail", LoginError);
 	}
 
 	public static void logout()
@@ -55,6 +64,8 @@ public static class FacebookAndroid
 		AccountName = "Player";
 		AccountId = "1";
 		AppId = null;
+		Receiver = "FacebookIntegrator";
+		LoginError = null;
 		LoggedIn = false;
 		Posts.Clear();
 		Requests.Clear();

@@ -141,6 +141,18 @@ public class UIScrollList : MonoBehaviour
 		Items.Add(item);
 	}
 
+	// A drag across the list scrolls it, and it settles on the next item in the drag's direction.
+	void Update()
+	{
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			Touch t = Input.GetTouch(i);
+			if (t.phase != TouchPhase.Moved || t.deltaPosition.x == 0 || Items.Count == 0) continue;
+			int at = SnappedItem == null ? 0 : ((UIListItemContainer)SnappedItem).Index;
+			SnapTo(Mathf.Clamp(at + (t.deltaPosition.x < 0 ? 1 : -1), 0, Items.Count - 1));
+		}
+	}
+
 	// Host: the list settles on an item, as after a scroll.
 	public void SnapTo(int index)
 	{

@@ -160,7 +160,8 @@ namespace UnityEngine
 				if (!mb.destroyed && (mb.enabled || evenDisabled) && gameObject.Live)
 				{
 					MethodInfo m = Engine.Pick(mb.GetType(), method, hasArg);
-					if (m != null) Engine.Call(mb, m, arg, hasArg);
+					// A message to a coroutine method starts the coroutine, as the engine does.
+					if (m != null && Engine.Call(mb, m, arg, hasArg) is IEnumerator routine) mb.StartCoroutine(routine);
 				}
 		}
 
@@ -273,7 +274,7 @@ namespace UnityEngine
 		internal void Disabled()
 		{
 			if (awoken && enabled) Engine.Fire(this, "OnDisable");
-			Engine.coroutines.RemoveAll(c => c.owner == this);
+			StopAllCoroutines();
 		}
 		internal override void Cloned() { awoken = started = false; }
 
@@ -1118,7 +1119,7 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
-		public static void Quit() { Engine.Log.Add("Application.Quit"); }
+		public static void Quit() { }
 	}
 
 	// ---------------------------------------------------------------- the host's side: the frame loop

@@ -1,10 +1,23 @@
+using System;
 using UnityEngine;
 using Xunit;
 
 // The MainMenu scene: main menu, toss, squad page and its checks, player editor, error popup, stats and hall of shame.
 [Collection("Game")]
-public class MenuTests
+public class MenuTests : IDisposable
 {
+	// The edits and the tournament state stay in the statics: put the shipped ones back for the next test.
+	public void Dispose()
+	{
+		PlayerPrefs.DeleteKey("teamlist");
+		CONTROLLER.TeamList = LoadPlayerPrefs.GetTeamList();
+		CONTROLLER.PlayModeSelected = 0;
+		CONTROLLER.TournamentStage = 0;
+		CONTROLLER.GroupMatchID = 0;
+		CONTROLLER.opponentTeamIndex = 1;
+		AchievementList.LostOneMatch = 0;
+	}
+
 	static void StartMenu()
 	{
 		CONTROLLER.myTeamIndex = 0;
@@ -61,7 +74,6 @@ public class MenuTests
 		CONTROLLER.oppTeamPosition = pos;
 		CONTROLLER.SemiFinalList = list;
 		Tap("MainMenu/Tournament");
-		CONTROLLER.TournamentStage = 0;
 		Assert.Equal(1, CONTROLLER.PlayModeSelected);
 		Assert.Equal(opponent, CONTROLLER.opponentTeamIndex);
 		Assert.True(Shown("TossPage/Heads"));
@@ -74,7 +86,7 @@ public class MenuTests
 	{
 		StartMenu();
 		Tap("MainMenu/QuickPlay");
-		Random.InitState(7);
+		UnityEngine.Random.InitState(7);
 		Tap(call);
 		if (Text("TossPage/TossTxt") == "YOU WON THE TOSS")
 		{
@@ -163,11 +175,11 @@ public class MenuTests
 		Tap("15_Stats/Profile");
 		Assert.Null(Find("15_Stats"));
 		Assert.NotNull(Find("16_Profile"));
-		Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
+		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
 		Engine.Step();
 		Tap("15_Stats/Fame");
 		Assert.NotNull(Find("17_Fame"));
-		Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
+		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/15_Stats")).name = "15_Stats";
 		Engine.Step();
 		Tap("15_Stats/Menu");
 		Assert.Null(Find("15_Stats"));
@@ -180,7 +192,7 @@ public class MenuTests
 		StartMenu();
 		AchievementList.LostOneMatch = 2;
 		AchievementList.MaidenOver = 0;
-		Object.Instantiate(Resources.Load("Prefabs/18_Shame")).name = "18_Shame";
+		UnityEngine.Object.Instantiate(Resources.Load("Prefabs/18_Shame")).name = "18_Shame";
 		Engine.Run(0.1f);
 		Assert.Equal("unlocked", State("18_Shame/Scroller/Item0/Trophy0"));
 		Assert.Equal("2", Text("18_Shame/Scroller/Item0/Trophy0/Count"));
