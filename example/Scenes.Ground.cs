@@ -55,8 +55,8 @@ public static partial class Scenes
 		gc.RHBatsmanMinBowlLimitGO = Obj("RHBatsmanMinBowlLimit", null, 0.15f, 0, 18.5f);
 		gc.LHBatsmanMaxBowlLimitGO = Obj("LHBatsmanMaxBowlLimit", null, 0.5f, 0, 12);
 		gc.LHBatsmanMinBowlLimitGO = Obj("LHBatsmanMinBowlLimit", null, -0.15f, 0, 18.5f);
-		gc.userBowlingMinLimit = Obj("UserBowlingMinLimit", null, -1.2f, 0, 19.5f);
-		gc.userBowlingMaxLimit = Obj("UserBowlingMaxLimit", null, 1.2f, 0, 9);
+		gc.userBowlingMinLimit = Obj("UserBowlingMinLimit", null, -1.1f, 0, 19.5f);
+		gc.userBowlingMaxLimit = Obj("UserBowlingMaxLimit", null, 1.1f, 0, 9);
 		gc.RHBatsmanForwardLimit = Obj("RHBatsmanForwardLimit", null, -0.6f, 0, StrikerZ);
 		gc.RHBatsmanBackwardLimit = Obj("RHBatsmanBackwardLimit", null, 0.6f, 0, StrikerZ);
 		gc.LHBatsmanForwardLimit = Obj("LHBatsmanForwardLimit", null, 0.6f, 0, StrikerZ);
@@ -95,13 +95,13 @@ public static partial class Scenes
 		gc.batsman.transform.eulerAngles = new Vector3(0, 180, 0);
 		gc.batsmanSkin = Obj("BatsmanSkin", gc.batsman);
 		gc.batsmanRefPoint = Obj("RefPoint", gc.batsman, 0, 1.8f, 0).transform;
-		gc.batCollider = Part("BatCollider", gc.batsman, 0.27f, 0.5f, 0.7f, 0.46f, 1, 0.1f);
-		gc.leftShoeObject = Part("LeftShoe", gc.batsman, -0.12f, 0.05f, 0.15f, 0.12f, 0.1f, 0.2f);
-		gc.rightShoeObject = Part("RightShoe", gc.batsman, -0.28f, 0.05f, 0.15f, 0.12f, 0.1f, 0.2f);
-		gc.leftLowerLegObject = Part("LeftLowerLeg", gc.batsman, -0.12f, 0.3f, 0.15f, 0.14f, 0.4f, 0.2f);
-		gc.rightLowerLegObject = Part("RightLowerLeg", gc.batsman, -0.28f, 0.3f, 0.15f, 0.14f, 0.4f, 0.2f);
-		gc.leftUpperLegObject = Part("LeftUpperLeg", gc.batsman, -0.12f, 0.7f, 0.15f, 0.14f, 0.4f, 0.2f);
-		gc.rightUpperLegObject = Part("RightUpperLeg", gc.batsman, -0.28f, 0.7f, 0.15f, 0.14f, 0.4f, 0.2f);
+		gc.batCollider = Part("BatCollider", gc.batsman, 0.275f, 0.5f, 0.7f, 0.45f, 1, 0.1f);
+		gc.leftShoeObject = Part("LeftShoe", gc.batsman, -0.09f, 0.05f, 0.15f, 0.14f, 0.1f, 0.2f);
+		gc.rightShoeObject = Part("RightShoe", gc.batsman, -0.25f, 0.05f, 0.15f, 0.14f, 0.1f, 0.2f);
+		gc.leftLowerLegObject = Part("LeftLowerLeg", gc.batsman, -0.09f, 0.3f, 0.15f, 0.14f, 0.4f, 0.2f);
+		gc.rightLowerLegObject = Part("RightLowerLeg", gc.batsman, -0.25f, 0.3f, 0.15f, 0.14f, 0.4f, 0.2f);
+		gc.leftUpperLegObject = Part("LeftUpperLeg", gc.batsman, -0.09f, 0.7f, 0.15f, 0.14f, 0.4f, 0.2f);
+		gc.rightUpperLegObject = Part("RightUpperLeg", gc.batsman, -0.25f, 0.7f, 0.15f, 0.14f, 0.4f, 0.2f);
 		gc.upperBodyObject = Part("UpperBody", gc.batsman, -0.2f, 1.2f, 0.15f, 0.4f, 0.6f, 0.25f);
 		gc.runner = Animated("Runner", null, 1, 0, 1.22f);
 		gc.runnerSkin = Obj("RunnerSkin", gc.runner);
@@ -114,27 +114,28 @@ public static partial class Scenes
 		gc.mainUmpire = Animated("MainUmpire", null, 0, 0, -1.5f);
 		gc.sideUmpire = Animated("SideUmpire", null, 25, 0, 18.9f);
 		gc.sideUmpire.transform.eulerAngles = new Vector3(0, 270, 0);
+		// The ten field settings, the fielders standing in the first; 1 to 5 keep all but two inside the circle.
+		gc.fieldRestriction1FielderPosition = Field(100, 14, 104, 14, 180, 27, 215, 27, 250, 27, 290, 27, 330, 27, 0, 27, 60, 55);
+		gc.fieldRestriction2FielderPosition = Field(100, 14, 150, 27, 180, 27, 215, 27, 250, 27, 290, 27, 330, 27, 10, 27, 120, 55);
+		gc.fieldRestriction3FielderPosition = Field(100, 14, 150, 27, 190, 27, 225, 27, 250, 27, 290, 27, 320, 27, 355, 57, 60, 55);
+		gc.fieldRestriction4FielderPosition = Field(100, 14, 160, 27, 200, 27, 235, 27, 260, 27, 285, 27, 330, 27, 10, 27, 125, 55);
+		gc.fieldRestriction5FielderPosition = Field(100, 14, 140, 27, 180, 27, 215, 27, 250, 27, 290, 27, 340, 58, 10, 27, 45, 27);
+		gc.fieldRestriction6FielderPosition = Field(105, 16, 180, 27, 215, 58, 250, 60, 290, 60, 330, 27, 0, 58, 60, 55, 120, 55);
+		gc.fieldRestriction7FielderPosition = Field(105, 16, 170, 58, 210, 27, 245, 27, 295, 60, 330, 58, 10, 27, 60, 55, 125, 55);
+		gc.fieldRestriction8FielderPosition = Field(105, 16, 180, 58, 220, 58, 250, 27, 290, 27, 335, 58, 5, 58, 55, 55, 130, 55);
+		gc.fieldRestriction9FielderPosition = Field(105, 16, 160, 27, 200, 58, 250, 60, 290, 27, 320, 27, 350, 58, 40, 27, 120, 55);
+		gc.fieldRestriction10FielderPosition = Field(105, 16, 175, 58, 215, 58, 255, 60, 285, 60, 330, 58, 5, 58, 60, 55, 120, 55);
+
 		for (int i = 1; i <= 9; i++)
 		{
-			Obj("Ball", Animated("Fielder" + i, null, 0, 0, 0), 0, 1, 0);
+			Vector3 p = gc.fieldRestriction1FielderPosition[i];
+			Obj("Ball", Animated("Fielder" + i, null, p.x, 0, p.z), 0, 1, 0);
 			Obj("ChasePoint" + i);
 		}
 		for (int i = 0; i < 16; i++) Obj("Shadow" + i);
 		gc.bowler = BowlerRig("FastBowler", -6.659925f, 3.2f, 0.2f, 2, 2.6f, 3);
 		BowlerRig("SpinBowler", 0.66f, 2, 0.2f, 1, 1.5f, 1.9f);
 		gc.bowlerBall = Obj("BowlerBall", null, -0.6f, 2.1f, 0);
-
-		// The ten field settings; 1 to 5 keep all but two fielders inside the circle.
-		gc.fieldRestriction1FielderPosition = Field(100, 14, 104, 14, 180, 22, 215, 24, 250, 24, 290, 24, 330, 24, 0, 22, 60, 55);
-		gc.fieldRestriction2FielderPosition = Field(100, 14, 150, 22, 180, 22, 215, 24, 250, 24, 290, 24, 330, 24, 10, 22, 120, 55);
-		gc.fieldRestriction3FielderPosition = Field(100, 14, 150, 22, 190, 22, 225, 24, 250, 24, 290, 24, 320, 24, 355, 57, 60, 55);
-		gc.fieldRestriction4FielderPosition = Field(100, 14, 160, 22, 200, 24, 235, 24, 260, 22, 285, 22, 330, 24, 10, 24, 125, 55);
-		gc.fieldRestriction5FielderPosition = Field(100, 14, 140, 20, 180, 22, 215, 24, 250, 24, 290, 24, 340, 58, 10, 22, 45, 22);
-		gc.fieldRestriction6FielderPosition = Field(105, 16, 180, 22, 215, 58, 250, 60, 290, 60, 330, 24, 0, 58, 60, 55, 120, 55);
-		gc.fieldRestriction7FielderPosition = Field(105, 16, 170, 58, 210, 24, 245, 24, 295, 60, 330, 58, 10, 22, 60, 55, 125, 55);
-		gc.fieldRestriction8FielderPosition = Field(105, 16, 180, 58, 220, 58, 250, 24, 290, 24, 335, 58, 5, 58, 55, 55, 130, 55);
-		gc.fieldRestriction9FielderPosition = Field(105, 16, 160, 22, 200, 58, 250, 60, 290, 24, 320, 24, 350, 58, 40, 22, 120, 55);
-		gc.fieldRestriction10FielderPosition = Field(105, 16, 175, 58, 215, 58, 255, 60, 285, 60, 330, 58, 5, 58, 60, 55, 120, 55);
 
 		// The cameras.
 		gc.mainCameraPitchPosition = new Vector3(0, 4, -14);

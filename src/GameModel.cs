@@ -353,6 +353,7 @@ public class GameModel : MonoBehaviour
         }
         else
         {
+            action = -1;
             if (CONTROLLER.currentInnings == 0)
             {
                 Scoreboard.instance.Hide(true);
@@ -615,8 +616,8 @@ public class GameModel : MonoBehaviour
             }
         }
 
-        //out player status
-        if (wicketType == 4)
+        //out player status; once all out no batsman comes in, so the ends keep valid indices
+        if (!self_.CheckForAllOut()) if (wicketType == 4)
         {
             //Striker end runout
             if (catcherID == 0 && batsmanOut == CONTROLLER.StrikerIndex)

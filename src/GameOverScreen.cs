@@ -173,7 +173,7 @@ public class GameOverScreen : MonoBehaviour {
 	/// at the group stage with no wins.
 	/// </summary>
 	private void TournamentCompleted() {
-		PlayerPrefs.DeleteKey("TournamentStage");
+		PlayerPrefs.DeleteKey("TournamentStageList");
 		CONTROLLER.CurrentMenu = "MainMenu";
 		CONTROLLER.currentPageIndex = 1;
 		CONTROLLER.TournamentStage = 0;
@@ -220,13 +220,13 @@ public class GameOverScreen : MonoBehaviour {
 		myTeamGroupID = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].teamGroup;
 		myRank = int.Parse(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].rank);
 		if (myTeamGroupID == "A") {
-			// A player ranked 8 or lower takes the place of one random team from their own group,
+			// A player ranked past 8 takes the place of one random team from their own group,
 			// so that group still gives four teams.
-			if (myRank >= 8) {
+			if (myRank > 8) {
 				randomID = Random.Range(0, A.Count);
 				A.RemoveAt(randomID);
 			}
-		} else if (myRank >= 8) {
+		} else if (myRank > 8) {
 			randomID = Random.Range(0, B.Count);
 			B.RemoveAt(randomID);
 		}

@@ -169,21 +169,22 @@ public partial class GroundController : MonoBehaviour {
 		activeFielderAction.Clear();
 		cameraToKeeper = false; mainCameraOnTopDownView = false; sideCameraSelected = false;
 		
-		// The ball waits in the bowler's hand.
+		// The ball waits in the bowler's hand; its line is reckoned from where StartBowling releases it.
 		ball.transform.position = ballInitPosition;
+		ballOriginGO.transform.position = new Vector3(currentBowlerHand == "left" ? -0.84f : -0.6f, 0, ballInitPosition.z);
 		ShowBall(false);
 		bowlerBall.renderer.enabled = true;
 		ActivateColliders(false);
 		ActivateStadiumAndSkybox(true);
 		bowlingSpotScript.HideBowlingSpot();
 		
-		// Batsmen at their creases; a left-hander is the right-hander's mirror image.
+		// The striker at his crease, the runner backing up; a left-hander is the right-hander's mirror image.
 		float hand = currentBatsmanHand == "left" ? -1 : 1;
 		batsman.transform.position = new Vector3(batsmanInitXPos, 0, stump1Crease.transform.position.z + 0.5f);
 		batsman.transform.eulerAngles = new Vector3(0, 180, 0);
 		batsman.transform.localScale = new Vector3(hand, 1, 1);
 		batsman.animation.Play("bt6Idle");
-		runner.transform.position = new Vector3(runnerStickerRunningSpot.transform.position.x, 0, stump2Crease.transform.position.z);
+		runner.transform.position = new Vector3(runnerStickerRunningSpot.transform.position.x, 0, stump2Crease.transform.position.z + 1);
 		runner.transform.eulerAngles = new Vector3(0, 0, 0);
 		runner.animation.Play("idle");
 		sticker = batsman;
@@ -195,12 +196,11 @@ public partial class GroundController : MonoBehaviour {
 		bowler = GameObject.Find(currentBowlerType == "spin" ? "SpinBowler" : "FastBowler");
 		bowler.transform.position = new Vector3(0, 0, currentBowlerType == "spin" ? 0.66f : -6.659925f);
 		bowler.animation.Play("idle");
-		bowler.animation["BowlerRunupEdit"].time = 0;
 		ShowBowler(true);
 		ShowFielder10(false, true);
 		
-		// The keeper stands back to pace and up to spin.
-		wicketKeeper.transform.position = stump1Spot.transform.position + new Vector3(0, 0, currentBowlerType == "spin" ? 1.2f : 12);
+		// The keeper stands further back to pace than to spin.
+		wicketKeeper.transform.position = stump1Spot.transform.position + new Vector3(0, 0, currentBowlerType == "spin" ? 7 : 12);
 		wicketKeeper.transform.LookAt(stump2Spot.transform);
 		wicketKeeper.animation.Play("idle");
 		wicketKeeperBall.renderer.enabled = false;

@@ -1,0 +1,176 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Issue 4: a delivery plays out in the Ground scene to each kind of result, with the player batting
+// (the computer bowls) or bowling (the computer bats). Random is seeded as the first ball is set up.
+[Collection("Game")]
+public class DeliveryTests
+{
+	GroundController gc;
+	Team batting;
+
+	// A one-over match with the first two teams and the given field setting, played through the intro and
+	// both cards to the first ball.
+	void StartMatch(bool playerBats, int seed, int field = 1)
+	{
+		CONTROLLER.myTeamIndex = 0;
+		CONTROLLER.opponentTeamIndex = 1;
+		CONTROLLER.meFirstBatting = playerBats ? 1 : 0;
+		CONTROLLER.oversSelectedIndex = 0;
+		CONTROLLER.isConfidenceLevel = false;
+		CONTROLLER.fielderChangeIndex = field;
+		CONTROLLER.computerFielderChangeIndex = field;
+		GameModel.isGamePaused = false;
+		Scenes.Start("Ground");
+		Engine.Run(12);
+		Key(KeyCode.S);
+		UnityEngine.Random.InitState(seed);
+		Key(KeyCode.S);
+		gc = GroundController.instance;
+		batting = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex];
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.PressKey(key);
+		Engine.Run(0.1f);
+	}
+
+	static void Until(Func<bool> done)
+	{
+		for (float t = 0; t < 20 && !done(); t += Engine.FrameStep) Engine.Step();
+	}
+
+	// The player bowling: locks the speed meter once it shows the given bar.
+	static void LockSpeed(int bar)
+	{
+		Transform controls = BowlingControls.instance.transform;
+		Until(() => controls.localPosition != CONTROLLER.HIDEPOS && !BowlingControls.instance.SpeedMeter[bar].IsHidden());
+		Key(KeyCode.S);
+	}
+
+	// Once the run-up starts, puts the bowling spot at spotZ on the line from the release that crosses x at z.
+	void Aim(float spotZ, float x, float z)
+	{
+		Until(() => gc.bowlingSpotGO.renderer.enabled);
+		Vector3 o = gc.ballOriginGO.transform.position;
+		float k = (z - spotZ) / (spotZ - o.z);
+		gc.bowlingSpotGO.transform.position = new Vector3((x + o.x * k) / (1 + k), 0, spotZ);
+	}
+
+	// The player batting: plays a shot in the arrow's direction, with power if asked, as the ball comes on.
+	void Shot(KeyCode arrow, bool power)
+	{
+		Aim(15, -0.27f, 18.7f);
+		Until(() => gc.ball.transform.position.z > 10);
+		Input.HoldKey(arrow);
+		if (power) Input.HoldKey(KeyCode.A);
+		Key(KeyCode.S);
+		Input.ReleaseKey(arrow);
+		Input.ReleaseKey(KeyCode.A);
+	}
+
+	string Status()
+	{
+		return batting.PlayerList[0].BatsmanList.Status;
+	}
+
+	[Fact]
+	public void ShotAndRunScoresRuns()
+	{
+		StartMatch(true, 5);
+		Shot(KeyCode.LeftArrow, false);
+		Engine.Run(0.6f);
+		Key(KeyCode.D);
+		Engine.Run(12);
+		Assert.Equal("1/0", batting.currentMatchScores + "/" + batting.currentMatchWickets);
+	}
+
+	[Fact]
+	public void LoftedShotClearsTheBoundary()
+	{
+		StartMatch(true, 7);
+		Shot(KeyCode.RightArrow, true);
+		Engine.Run(10);
+		Assert.Equal(6, batting.currentMatchScores);
+		Assert.Equal(1, batting.PlayerList[0].BatsmanList.Sixes);
+	}
+
+	[Fact]
+	public void LoftedShotIsCaught()
+	{
+		StartMatch(true, 1, 6);
+		Shot(KeyCode.DownArrow, true);
+		Engine.Run(12);
+		Assert.Equal(1, batting.currentMatchWickets);
+		Assert.StartsWith("ct", Status());
+	}
+
+	[Fact]
+	public void SecondRunIsRunOut()
+	{
+		StartMatch(true, 4);
+		Shot(KeyCode.RightArrow, false);
+		Engine.Run(0.6f);
+		Key(KeyCode.D);
+		Engine.Run(2.2f);
+		Key(KeyCode.D);
+		Engine.Run(12);
+		Assert.Equal(1, batting.currentMatchWickets);
+		Assert.Contains("run out", new[] { batting.PlayerList[0].BatsmanList.Status, batting.PlayerList[1].BatsmanList.Status });
+	}
+
+	[Fact]
+	public void BallWideOfOffStumpIsAWide()
+	{
+		StartMatch(false, 1);
+		LockSpeed(4);
+		Aim(15, -1.3f, 18.9f);
+		Key(KeyCode.S);
+		Engine.Run(12);
+		Assert.Equal(1, batting.currentMatchExtras);
+		Assert.Equal(0, batting.currentMatchBalls);
+	}
+
+	[Fact]
+	public void FullSpeedIsANoBallAndTheNextBallAFreeHit()
+	{
+		StartMatch(false, 1);
+		LockSpeed(9);
+		Aim(15, -0.8f, 18.7f);
+		Key(KeyCode.S);
+		Engine.Run(12);
+		Assert.Equal("1/0 in 0", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+		// The free hit: through the gate onto the stumps, and not out.
+		LockSpeed(4);
+		Aim(17, -0.02f, 18.7f);
+		Key(KeyCode.S);
+		Engine.Run(12);
+		Assert.Equal("1/0 in 1", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+	}
+
+	[Fact]
+	public void BallThroughTheGateIsBowled()
+	{
+		StartMatch(false, 1);
+		LockSpeed(4);
+		Aim(17, -0.02f, 18.7f);
+		Key(KeyCode.S);
+		Engine.Run(12);
+		Assert.Equal(1, batting.currentMatchWickets);
+		Assert.StartsWith("b ", Status());
+	}
+
+	[Fact]
+	public void BallOnThePadsInLineIsLbw()
+	{
+		StartMatch(false, 1);
+		LockSpeed(4);
+		Aim(17, 0.04f, 19.15f);
+		Key(KeyCode.S);
+		Engine.Run(14);
+		Assert.Equal(1, batting.currentMatchWickets);
+		Assert.StartsWith("lbw ", Status());
+	}
+}
