@@ -55,8 +55,8 @@ public static partial class Scenes
 		gc.RHBatsmanMinBowlLimitGO = Obj("RHBatsmanMinBowlLimit", null, 0.15f, 0, 18.5f);
 		gc.LHBatsmanMaxBowlLimitGO = Obj("LHBatsmanMaxBowlLimit", null, 0.5f, 0, 12);
 		gc.LHBatsmanMinBowlLimitGO = Obj("LHBatsmanMinBowlLimit", null, -0.15f, 0, 18.5f);
-		gc.userBowlingMinLimit = Obj("UserBowlingMinLimit", null, -1.1f, 0, 19.5f);
-		gc.userBowlingMaxLimit = Obj("UserBowlingMaxLimit", null, 1.1f, 0, 9);
+		gc.userBowlingMinLimit = Obj("UserBowlingMinLimit", null, -1, 0, 19.5f);
+		gc.userBowlingMaxLimit = Obj("UserBowlingMaxLimit", null, 0.6f, 0, 9);
 		gc.RHBatsmanForwardLimit = Obj("RHBatsmanForwardLimit", null, -0.6f, 0, StrikerZ);
 		gc.RHBatsmanBackwardLimit = Obj("RHBatsmanBackwardLimit", null, 0.6f, 0, StrikerZ);
 		gc.LHBatsmanForwardLimit = Obj("LHBatsmanForwardLimit", null, 0.6f, 0, StrikerZ);

@@ -39,7 +39,7 @@ public partial class GroundController : MonoBehaviour {
 	float DEG2RAD = Mathf.Deg2Rad, RAD2DEG = Mathf.Rad2Deg;
 	float animationFPS = 30, fielderSpeed = 7, groundRadius = 65, boundaryFenceHeight = 1, ballRadius = 0.036f;
 	float ballPreCatchingDistance = 2, timeBetweenBalls = 1, batsmanWaitSeconds = 0.5f, bowlerWaitSeconds = 1;
-	float topDownViewZoomingSecs = 1, shotCompletionDuration = 1, wicketKeeprMaxCatchingDistance = 2;
+	float topDownViewZoomingSecs = 1, shotCompletionDuration = 1, wicketKeeprMaxCatchingDistance = 3;
 	float introRotationSpeed = 20, batsmanInitXPos = 0, ballSpinningSpeedInX = 1800;
 	bool showShadows = true, isIphone3G = false, canActivateBowler = true;
 	int noOfFielders = 9;
@@ -125,8 +125,6 @@ public partial class GroundController : MonoBehaviour {
 		batsmanSkin.renderer.material.mainTexture = uniform;
 		runnerSkin.renderer.material.mainTexture = uniform;
 		noBall = false;
-		freeHit = false;
-		currentBallNoOfRuns = 0;
 		ResetPlayers();
 		action = 10;
 	}
@@ -200,7 +198,7 @@ public partial class GroundController : MonoBehaviour {
 		ShowFielder10(false, true);
 		
 		// The keeper stands further back to pace than to spin.
-		wicketKeeper.transform.position = stump1Spot.transform.position + new Vector3(0, 0, currentBowlerType == "spin" ? 7 : 12);
+		wicketKeeper.transform.position = stump1Spot.transform.position + new Vector3(0, 0, currentBowlerType == "spin" ? 7 : 9);
 		wicketKeeper.transform.LookAt(stump2Spot.transform);
 		wicketKeeper.animation.Play("idle");
 		wicketKeeperBall.renderer.enabled = false;
