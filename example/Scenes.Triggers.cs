@@ -45,6 +45,7 @@ public static partial class Scenes
 
 	static void RegisterTriggerPrefabs()
 	{
-		Resources.RegisterPrefab("AppCaption", () => new GameObject("AppCaption"));
+		// The caption stands where the stadium's big screen is, behind the bowler's end.
+		Resources.RegisterPrefab("AppCaption", () => Obj("AppCaption", null, 0, 25, -80));
 	}
 }

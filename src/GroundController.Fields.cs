@@ -243,4 +243,13 @@ public partial class GroundController : MonoBehaviour {
 		foreach(Renderer r in bowler.GetComponentsInChildren<Renderer>())
 			r.enabled = status;
 	}
+	
+	/// <summary>
+	/// A boundary's caption goes up on the stadium's big screen, and the main camera turns to it.
+	/// </summary>
+	public virtual void ZoomToJumbotron() {
+		GameObject caption = GameObject.Find("appCaption");
+		if(caption != null)
+			mainCamera.transform.LookAt(caption.transform);
+	}
 }

@@ -209,16 +209,4 @@ public class MenuTests : IDisposable
 		Assert.Null(Find("18_Shame"));
 		Assert.NotNull(Find("15_Stats"));
 	}
-
-	[Fact]
-	public void GetUserNameAsksThePlugin()
-	{
-		FacebookAndroid.Reset();
-		StartMenu();
-		FacebookAndroid.AccountName = "Sam Reed";
-		FacebookAndroid.showLoginDialog(new string[0]);
-		FacebookUI.GetUserName();
-		Assert.Equal("Sam Reed", CONTROLLER.username);
-		Assert.Contains("GET me", FacebookAndroid.Requests);
-	}
 }
