@@ -20,8 +20,11 @@ public class BowlingScoreCard : MonoBehaviour {
 		Hide(true);
 	}
 
-	public void addEventListener() {
+	protected void Start() {
 		rowPlayer = new int[Bowlers.Length];
+	}
+
+	public void addEventListener() {
 		ContinueBtn.SetValueChangedDelegate(this.ContinueClicked);
 		for (int i = 0; i < Bowlers.Length; i++) {
 			Bowlers[i].ClickBtn.Data = i;

@@ -403,6 +403,7 @@ public partial class GroundController : MonoBehaviour
                 // Fielders are reset before the camera switches, so the umpire shot does not show
                 // them mid-action.
                 ResetFielders();
+                pauseTheBall = true;
 
                 stayStartTime = Time.time;
                 fielder10Action = "waitForLbwResult";

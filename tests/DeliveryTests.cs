@@ -173,4 +173,18 @@ public class DeliveryTests
 		Assert.Equal(1, batting.currentMatchWickets);
 		Assert.StartsWith("lbw ", Status());
 	}
+
+	// The last wicket: no next ball resets the ground, and the ball off the pads must not roll on to
+	// the rope and be scored again.
+	[Fact]
+	public void LastWicketLbwIsCountedOnce()
+	{
+		StartMatch(false, 1);
+		batting.currentMatchWickets = CONTROLLER.totalWickets - 1;
+		LockSpeed(4);
+		Aim(17, 0.04f, 19.15f);
+		Key(KeyCode.S);
+		Engine.Run(100);
+		Assert.Equal("0/10 in 1", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+	}
 }
