@@ -65,4 +65,13 @@ public class LoadPlayerPrefs
 		}
 		return teams;
 	}
+
+	//reads back the tournament's team and overs that SetTournamentList saves, when a tournament was set up.
+	public static void GetTournamentList()
+	{
+		string[] list = PlayerPrefs.GetString("TournamentPlay", "").Split('|');
+		if (list.Length < 2) return;
+		CONTROLLER.myTeamIndex = int.Parse(list[0]);
+		CONTROLLER.oversSelectedIndex = int.Parse(list[1]);
+	}
 }
