@@ -193,8 +193,10 @@ public partial class GroundController : MonoBehaviour {
 	//release the ball , begin with the ball animation
 	public virtual void ReleaseTheBall(){
 		bool input = true;
-		ballReleased = true; ball.GetComponent<BallController>().spinningStat = currentBowlerType != "spin" || spinValue == 0 ? "" : spinValue > 0 ? "left" : "right";
-		ballStatus = "bowling"; ball.GetComponent<BallController>().contact = false;
+		ballReleased = true;
+		ball.GetComponent<BallController>().spinningStat = currentBowlerType != "spin" || spinValue == 0 ? "" : spinValue > 0 ? "left" : "right";
+		ballStatus = "bowling";
+		ball.GetComponent<BallController>().contact = false;
 		
 		// The bowling parameters are found before the release time is stamped and the ball is
 		// shown, so motion starts from a complete set.
@@ -511,7 +513,8 @@ public partial class GroundController : MonoBehaviour {
 			// Reaching the rope with no bounce counts as six. Otherwise it is four.
 			if(ballNoOfBounce == 0) // ball doesnt hit ther ground directly
 			{
-				currentBallNoOfRuns = 6; ball.GetComponent<BallController>().contactStat = "sOut";
+				currentBallNoOfRuns = 6;
+				ball.GetComponent<BallController>().contactStat = "sOut";
 				
 				if(interfaceConnector != null)
 					interfaceConnector.PlayGameSound("Boundary");
@@ -529,7 +532,8 @@ public partial class GroundController : MonoBehaviour {
 						interfaceConnector.PlayCommentarySound("Six/That one's over");
 				}
 			}else{ // balls hit ground 
-				currentBallNoOfRuns = 4; ball.GetComponent<BallController>().contactStat = "fOut";
+				currentBallNoOfRuns = 4;
+				ball.GetComponent<BallController>().contactStat = "fOut";
 				
 				if(interfaceConnector != null)
 					interfaceConnector.PlayGameSound("Boundary");

@@ -254,7 +254,8 @@ public partial class GroundController : MonoBehaviour
 				ballTimingOrigin.transform.position = timingOrigin;
 				ballBatMeetingHeight = ball.transform.position.y;
 				ballNoOfBounce = 0;
-				ballStatus = "shotSuccess"; ball.GetComponent<BallController>().contact = true;
+				ballStatus = "shotSuccess";
+				ball.GetComponent<BallController>().contact = true;
 				if (interfaceConnector != null)
 					interfaceConnector.PlayGameSound("Bat");
 				// Defensive shots never allow a run.
@@ -339,7 +340,8 @@ public partial class GroundController : MonoBehaviour
 					if (!(Mathf.Abs(ballSpotAtStump.transform.position.x) >= 0.2f))
 					{
 						lbwAppeal = true;
-						fielder10Action = "lbwAppeal"; stayStartTime = Time.time;
+						fielder10Action = "lbwAppeal";
+						stayStartTime = Time.time;
 						bowler.animation["BowlerRunupEdit"].speed = 3;
 						if (currentBowlerType == "fast")
 							wicketKeeper.animation.Play("appealFast");
