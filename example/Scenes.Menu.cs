@@ -57,11 +57,12 @@ public static partial class Scenes
 			stats.MenuBtns = new UIButton[] { Button("Menu", p), Button("Profile", p), Button("Fame", p) };
 			return p;
 		});
-		foreach (string name in new string[] { "16_Profile", "17_Fame", "19_Preload", "12_Help", "11_Settings" })
+		foreach (string name in new string[] { "19_Preload" })
 		{
 			string n = name;
 			Resources.RegisterPrefab("Prefabs/" + n, () => Obj(n));
 		}
+		RegisterPagePrefabs();
 		Resources.RegisterPrefab("Prefabs/18_Shame", BuildShamePage);
 	}
 
