@@ -2,15 +2,18 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 
 public static class Program
 {
 	static readonly Dictionary<SpriteText, string> seen = new Dictionary<SpriteText, string>();
+	// PlayerPrefs kept between launches, as the engine keeps them on the device: "key=value" a line.
+	static readonly string prefsFile = Environment.GetEnvironmentVariable("CRICKET_PREFS") ?? "playerprefs.txt";
 
 	public static void Main(string[] args)
 	{
-		Scenes.Start(args.Length > 0 ? args[0] : "MainMenu");
+		Scenes.Start(args.Length > 0 ? args[0] : "MainMenu", LoadPrefs);
 		Report();
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -22,6 +25,17 @@ public static class Program
 			catch (Exception e) { Console.WriteLine("! " + e.GetType().Name + ": " + e.Message); }
 			Report();
 		}
+		// On quit the prefs are written for the next launch.
+		List<string> lines = new List<string>();
+		foreach (KeyValuePair<string, object> p in PlayerPrefs.All) lines.Add(p.Key + "=" + p.Value);
+		File.WriteAllLines(prefsFile, lines);
+	}
+
+	static void LoadPrefs()
+	{
+		if (!File.Exists(prefsFile)) return;
+		foreach (string line in File.ReadAllLines(prefsFile))
+			PlayerPrefs.SetString(line.Substring(0, line.IndexOf('=')), line.Substring(line.IndexOf('=') + 1));
 	}
 
 	static void Command(string[] w)

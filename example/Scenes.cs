@@ -19,10 +19,11 @@ public static partial class Scenes
 		else if (scene == "Ground") BuildGround();
 	}
 
-	// Starts the game in a scene, as the engine does on launch.
-	public static void Start(string scene)
+	// Starts the game in a scene, as the engine does on launch; loadPrefs puts back the prefs kept since the last launch.
+	public static void Start(string scene, Action loadPrefs = null)
 	{
 		Engine.Reset();
+		if (loadPrefs != null) loadPrefs();
 		Install();
 		Application.LoadLevel(scene);
 		// The scene is built at the end of the first frame; its behaviours start in the second.
