@@ -59,12 +59,6 @@ public static class Program
 				Input.QueueTouches(new Touch(TouchPhase.Ended, start + d, Vector2.zero));
 				for (int i = 0; i < 3; i++) Engine.Step();
 				break;
-			case "send":
-				// A message to a named object, as a page outside these files or the social plugin sends one.
-				GameObject target = GameObject.Find(w[1]);
-				if (target == null) Console.WriteLine("! nothing at " + w[1]);
-				else { target.SendMessage(w[2]); Engine.Step(); }
-				break;
 			case "posts":
 				foreach (Dictionary<string, string> post in FacebookAndroid.Posts) Console.WriteLine("post: " + string.Join(" | ", post.Values));
 				break;
@@ -75,12 +69,7 @@ public static class Program
 			case "prefs":
 				foreach (KeyValuePair<string, object> p in PlayerPrefs.All) Console.WriteLine(p.Key + " = " + p.Value);
 				break;
-			case "open":
-				GameObject prefab = Resources.Load(w[1]) as GameObject;
-				if (prefab == null) Console.WriteLine("! no prefab " + w[1]);
-				else { UnityEngine.Object.Instantiate(prefab).name = prefab.name; Engine.Step(); }
-				break;
-			default: Console.WriteLine("! commands: key down up NAME, tap PATH, swipe DX DY, wait SECONDS, show, prefs, open PREFAB, send PATH METHOD, posts, quit"); break;
+			default: Console.WriteLine("! commands: key down up NAME, tap PATH, swipe DX DY, wait SECONDS, show, prefs, posts, quit"); break;
 		}
 	}
 
