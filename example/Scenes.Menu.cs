@@ -12,6 +12,20 @@ public static partial class Scenes
 		MainMenu menu = Add<MainMenu>("MainMenu");
 		menu.MenuBtns = new UIButton[] { Button("QuickPlay", menu.gameObject), Button("Tournament", menu.gameObject), Button("Stats", menu.gameObject) };
 
+		SetupPage setup = Add<SetupPage>("SetupPage");
+		GameObject u = setup.gameObject;
+		setup.MyTeamName = Text("MyTeamName", u);
+		setup.OppTeamName = Text("OppTeamName", u);
+		setup.OversTxt = Text("OversTxt", u);
+		setup.MenuBtns = new UIButton[] { Button("MyTeam", u), Button("OppTeam", u), Button("Overs", u), Button("Next", u) };
+
+		TournamentPage tour = Add<TournamentPage>("TournamentPage");
+		GameObject p = tour.gameObject;
+		tour.StageTxt = Text("StageTxt", p);
+		tour.WinsTxt = Text("WinsTxt", p);
+		tour.Rows = Texts("Row", p, 6);
+		tour.MenuBtns = new UIButton[] { Button("Play", p), Button("Menu", p) };
+
 		TossPage toss = Add<TossPage>("TossPage");
 		GameObject t = toss.gameObject;
 		toss.TossTxt = Text("TossTxt", t);

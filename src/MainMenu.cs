@@ -12,13 +12,22 @@ public class MainMenu : MonoBehaviour
 		instance = this ;
 	}
 	
+	/// <summary>
+	/// The scene opens on the page the last match named: 1 this menu, 10 to 13 the tournament's.
+	/// </summary>
 	void Start() 
 	{
 		addEventListener() ;
+		if(CONTROLLER.currentPageIndex >= 10)
+		{
+			HideMe() ;
+			TournamentPage.instance.ShowMe() ;
+		}
 	}
 	
 	/// <summary>
-	/// Data index picks the target: 0 quick play, 1 tournament, 2 stats.
+	/// Data index picks the target: 0 quick play, 1 tournament (its page while one is under way,
+	/// else its setup), 2 stats.
 	/// </summary>
 	public void addEventListener() 
 	{
@@ -52,18 +61,15 @@ public class MainMenu : MonoBehaviour
 			if(Equals(MenuBtn.Data, 0))
 			{
 				CONTROLLER.PlayModeSelected = 0 ;
-				TossPage.instance.ShowMe() ;
+				SetupPage.instance.ShowMe() ;
 			}
 			else if(Equals(MenuBtn.Data, 1))
 			{
 				CONTROLLER.PlayModeSelected = 1 ;
-				// The opponent is the one the tournament state names: the next group match, or the
-				// team at oppTeamPosition in the draw of the stage reached.
-				if(CONTROLLER.TournamentStage == 0)
-					CONTROLLER.opponentTeamIndex = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].MatchList[CONTROLLER.GroupMatchID].teamID ;
+				if(PlayerPrefs.HasKey("TournamentStageList"))
+					TournamentPage.instance.ShowMe() ;
 				else
-					CONTROLLER.opponentTeamIndex = int.Parse(StageList().Split('&')[CONTROLLER.oppTeamPosition]) ;
-				TossPage.instance.ShowMe() ;
+					SetupPage.instance.ShowMe() ;
 			}
 			else if(Equals(MenuBtn.Data, 2))
 			{
@@ -73,14 +79,5 @@ public class MainMenu : MonoBehaviour
 				OpenPage.transform.localPosition = new Vector3(0, 0, 1);
 			}
 		}
-	}
-	
-	private string StageList()
-	{
-		if(CONTROLLER.TournamentStage == 1)
-			return CONTROLLER.QuaterFinalList ;
-		if(CONTROLLER.TournamentStage == 2)
-			return CONTROLLER.SemiFinalList ;
-		return CONTROLLER.FinalList ;
 	}
 }

@@ -18,6 +18,7 @@ public class MatchTests : IDisposable
 		CONTROLLER.myTeamIndex = 0;
 		CONTROLLER.opponentTeamIndex = 1;
 		CONTROLLER.oversSelectedIndex = 0;
+		CONTROLLER.currentPageIndex = 1;
 	}
 
 	// Starts a match and runs the intro to the batting card.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The MainMenu scene: main menu, toss, squad page and its checks, player editor, error popup, stats and hall of shame.
+// The MainMenu scene: main menu, match setup, tournament page, toss, squad page and its checks, player editor, error popup, stats and hall of shame.
 [Collection("Game")]
 public class MenuTests : IDisposable
 {
@@ -14,7 +14,11 @@ public class MenuTests : IDisposable
 		CONTROLLER.PlayModeSelected = 0;
 		CONTROLLER.TournamentStage = 0;
 		CONTROLLER.GroupMatchID = 0;
+		CONTROLLER.previousWinCount = 0;
+		CONTROLLER.currentPageIndex = 1;
+		CONTROLLER.myTeamIndex = 0;
 		CONTROLLER.opponentTeamIndex = 1;
+		CONTROLLER.oversSelectedIndex = 0;
 		AchievementList.LostOneMatch = 0;
 	}
 
@@ -47,35 +51,93 @@ public class MenuTests : IDisposable
 	static void ToSquadPage()
 	{
 		Tap("MainMenu/QuickPlay");
+		Tap("SetupPage/Next");
 		Tap("TossPage/Heads");
 		if (Shown("TossPage/Bat")) Tap("TossPage/Bat");
 		Tap("TossPage/Next");
 	}
 
 	[Fact]
-	public void QuickPlayGoesToToss()
+	public void SetupPicksTeamsAndOversForQuickPlay()
 	{
 		StartMenu();
 		CONTROLLER.PlayModeSelected = 1;
 		Tap("MainMenu/QuickPlay");
+		Assert.Equal("VS REDHAVEN", Text("SetupPage/OppTeamName"));
+		Tap("SetupPage/MyTeam", 2);
+		Tap("SetupPage/OppTeam");
+		Tap("SetupPage/Overs");
+		Assert.Equal("SILVERHOLM", Text("SetupPage/MyTeamName"));
+		Assert.Equal("VS EASTCOMBE", Text("SetupPage/OppTeamName"));
+		Assert.Equal("2 OVERS", Text("SetupPage/OversTxt"));
+		Tap("SetupPage/Next");
+		Assert.Equal("3|2|1", PlayerPrefs.GetString("QuickPlayTeams"));
 		Assert.Equal(0, CONTROLLER.PlayModeSelected);
-		Assert.False(Shown("MainMenu/QuickPlay"));
+		Assert.Equal("CALL THE TOSS", Text("TossPage/TossTxt"));
+		Tap("TossPage/Heads");
+		if (Shown("TossPage/Bat")) Tap("TossPage/Bat");
+		Tap("TossPage/Next");
+		Assert.Equal("EASTCOMBE", Text("SquadPage/OppTeamName"));
+		Tap("SquadPage/Play");
+		Engine.Run(1.1f);
+		Assert.Equal(2, CONTROLLER.totalOvers);
+	}
+
+	[Fact]
+	public void NewTournamentSetupOpensTheSchedule()
+	{
+		StartMenu();
+		Tap("MainMenu/Tournament");
+		Assert.False(Shown("SetupPage/OppTeam"));
+		Tap("SetupPage/MyTeam");
+		Tap("SetupPage/Next");
+		Assert.Equal("1|0|", PlayerPrefs.GetString("TournamentPlay"));
+		Assert.Equal("VS EASTCOMBE", Text("TournamentPage/Row0"));
+		Tap("TournamentPage/Play");
+		Assert.Equal(2, CONTROLLER.opponentTeamIndex);
+		Assert.True(Shown("TossPage/Heads"));
+	}
+
+	// A group match won and left as GameOverScreen and GameQuitted leave it: the menu scene opens on the group, the saved team's.
+	[Fact]
+	public void GroupPageShowsTheResultAndPlaysTheNext()
+	{
+		StartMenu();
+		SavePlayerPrefs.SetTournamentList();
+		PlayerPrefs.SetString("TournamentStageList", "0|1|1|You won by 10 runs&");
+		CONTROLLER.myTeamIndex = 5;
+		CONTROLLER.PlayModeSelected = 1;
+		CONTROLLER.GroupMatchID = 1;
+		CONTROLLER.previousWinCount = 1;
+		CONTROLLER.TeamList[0].MatchList[0].resultStr = "You won by 10 runs";
+		CONTROLLER.currentPageIndex = 10;
+		Application.LoadLevel("MainMenu");
+		Engine.Step();
+		Engine.Step();
+		Assert.False(Shown("MainMenu/Tournament"));
+		Assert.Equal("VS SILVERHOLM: You won by 10 runs", Text("TournamentPage/Row0"));
+		Assert.Equal("VS HIGHWOLD", Text("TournamentPage/Row1"));
+		Assert.Equal("WINS 1 OF 3 TO QUALIFY", Text("TournamentPage/WinsTxt"));
+		Tap("TournamentPage/Menu");
+		Tap("MainMenu/Tournament");
+		Tap("TournamentPage/Play");
+		Assert.Equal(4, CONTROLLER.opponentTeamIndex);
 		Assert.Equal("CALL THE TOSS", Text("TossPage/TossTxt"));
 	}
 
-	[Theory]
-	[InlineData(0, 2, "", 4)]
-	[InlineData(2, 2, "3&5&6&7", 6)]
-	public void TournamentPlaysTheSavedOpponent(int stage, int pos, string list, int opponent)
+	[Fact]
+	public void KnockoutPageShowsTheDrawAndPlaysTheSavedOpponent()
 	{
-		StartMenu();
-		CONTROLLER.TournamentStage = stage;
-		CONTROLLER.GroupMatchID = 1;
-		CONTROLLER.oppTeamPosition = pos;
-		CONTROLLER.SemiFinalList = list;
-		Tap("MainMenu/Tournament");
-		Assert.Equal(1, CONTROLLER.PlayModeSelected);
-		Assert.Equal(opponent, CONTROLLER.opponentTeamIndex);
+		CONTROLLER.TournamentStage = 2;
+		CONTROLLER.oppTeamPosition = 2;
+		CONTROLLER.SemiFinalList = "3&5&6&7";
+		CONTROLLER.currentPageIndex = 12;
+		Scenes.Start("MainMenu");
+		Assert.Equal("SEMI-FINALS", Text("TournamentPage/StageTxt"));
+		Assert.Equal("SILVERHOLM VS LAKEMOOR", Text("TournamentPage/Row0"));
+		Assert.Equal("WESTMARSH VS STONECLIFF", Text("TournamentPage/Row1"));
+		Tap("TournamentPage/Play");
+		Assert.Equal(6, CONTROLLER.opponentTeamIndex);
 		Assert.True(Shown("TossPage/Heads"));
 	}
 
@@ -86,6 +148,7 @@ public class MenuTests : IDisposable
 	{
 		StartMenu();
 		Tap("MainMenu/QuickPlay");
+		Tap("SetupPage/Next");
 		UnityEngine.Random.InitState(7);
 		Tap(call);
 		if (Text("TossPage/TossTxt") == "YOU WON THE TOSS")
