@@ -13,12 +13,13 @@ public class MainMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The scene opens on the page the last match named: 1 this menu, 10 to 13 the tournament's.
+	/// The scene opens on the page the last match named: 1 this menu, 10 to 13 the tournament's
+	/// while it is under way (GameQuitted names the group after the tournament has ended too).
 	/// </summary>
 	void Start() 
 	{
 		addEventListener() ;
-		if(CONTROLLER.currentPageIndex >= 10)
+		if(CONTROLLER.currentPageIndex >= 10 && PlayerPrefs.HasKey("TournamentStageList"))
 		{
 			HideMe() ;
 			TournamentPage.instance.ShowMe() ;

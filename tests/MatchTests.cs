@@ -313,5 +313,10 @@ public class MatchTests : IDisposable
 		Assert.Equal(0, CONTROLLER.previousWinCount);
 		Assert.Equal(0, CONTROLLER.GroupMatchID);
 		Assert.Equal("MainMenu", CONTROLLER.CurrentMenu);
+		// Continue opens the main menu, not the ended tournament's page.
+		GameOverScreen.instance.ContinueBtn.Tap();
+		Engine.Step();
+		Engine.Step();
+		Assert.True(Shown("MainMenu/Tournament"));
 	}
 }

@@ -133,6 +133,10 @@ public class MenuTests : IDisposable
 		CONTROLLER.SemiFinalList = "3&5&6&7";
 		CONTROLLER.currentPageIndex = 12;
 		Scenes.Start("MainMenu");
+		PlayerPrefs.SetString("TournamentStageList", "2|1|2|3&5&6&7");
+		Application.LoadLevel("MainMenu");
+		Engine.Step();
+		Engine.Step();
 		Assert.Equal("SEMI-FINALS", Text("TournamentPage/StageTxt"));
 		Assert.Equal("SILVERHOLM VS LAKEMOOR", Text("TournamentPage/Row0"));
 		Assert.Equal("WESTMARSH VS STONECLIFF", Text("TournamentPage/Row1"));
