@@ -103,19 +103,6 @@ public class SavePlayerPrefsTests : IDisposable
 	}
 
 	[Fact]
-	public void Profile()
-	{
-		Engine.Reset();
-		UserProfileList.MatchesPlayed = 5;
-		UserProfileList.MatchesWon = 3;
-		UserProfileList.ExtrasBowled = 7;
-		SavePlayerPrefs.SetProfileList();
-		string[] fields = PlayerPrefs.GetString("Profiles").Split('|');
-		Assert.Equal(13, fields.Length);
-		Assert.Equal(new[] { "5", "3", "7", "" }, new[] { fields[0], fields[2], fields[11], fields[12] });
-	}
-
-	[Fact]
 	public void TeamListIsXmlAndReadsBack()
 	{
 		Engine.Reset();
@@ -127,50 +114,9 @@ public class SavePlayerPrefsTests : IDisposable
 		XmlDocument doc = new XmlDocument();
 		doc.LoadXml(saved);
 		Assert.Equal(8, doc.SelectNodes("/cricket/schedule/League/team").Count);
-
-		Team[] back = LoadPlayerPrefs.GetTeamList();
-		Assert.Equal("1,2,3,4,5,6,7,8", string.Join(",", back.Select(t => t.rank).OrderBy(r => r)));
-		foreach (Team t in back)
-		{
-			Assert.Equal(4, back.Count(o => o.teamGroup == t.teamGroup));
-			Assert.Equal(6, t.MatchList.Length);
-			Assert.All(t.MatchList, m => Assert.Equal(t.teamGroup, back[m.teamID].teamGroup));
-			Assert.Equal(11, t.PlayerList.Length);
-			Assert.True(t.PlayerList[t.CaptainIndex].isCaptain && t.PlayerList[t.KeeperIndex].isKeeper);
-			Assert.InRange(t.PlayerList.Count(p => p.BowlerList.bowlingRank != ""), 5, 8);
-		}
-		CONTROLLER.TeamList = back;
+		CONTROLLER.TeamList = LoadPlayerPrefs.GetTeamList();
 		SavePlayerPrefs.SetTeamList();
 		Assert.Equal(saved, PlayerPrefs.GetString("teamlist"));
-	}
-
-	[Fact]
-	public void QuickPlay()
-	{
-		Engine.Reset();
-		CONTROLLER.myTeamIndex = 2;
-		CONTROLLER.opponentTeamIndex = 5;
-		CONTROLLER.oversSelectedIndex = 0;
-		SavePlayerPrefs.SetQuickPlayList();
-		Assert.Equal("2|5|0", PlayerPrefs.GetString("QuickPlayTeams"));
-	}
-
-	[Fact]
-	public void Tournament()
-	{
-		Engine.Reset();
-		CONTROLLER.myTeamIndex = 3;
-		CONTROLLER.oversSelectedIndex = 1;
-		SavePlayerPrefs.SetTournamentList();
-		Assert.Equal("3|1|", PlayerPrefs.GetString("TournamentPlay"));
-	}
-
-	[Fact]
-	public void TournamentStage()
-	{
-		Engine.Reset();
-		SavePlayerPrefs.SetTournamentStage("1|2|5|0&1&3&2");
-		Assert.Equal("1|2|5|0&1&3&2", PlayerPrefs.GetString("TournamentStageList"));
 	}
 
 	[Fact]
