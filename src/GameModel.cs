@@ -390,13 +390,9 @@ public class GameModel : MonoBehaviour
 
     void NewBall()
     {
-        // The ball after a wicket clears the hat-trick flag and the bowler's WicketsInBallCount.
+        // The bowler's ball after two wickets on his successive balls is a hat-trick ball.
         // IsWicketBall is set again only by WicketBall.
-        if (IsWicketBall == true)
-        {
-            CONTROLLER.HattrickBall = false;
-            CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList.WicketsInBallCount = 0;
-        }
+        CONTROLLER.HattrickBall = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList.WicketsInBallCount == 2;
         batsmanOutIndex = -1;
         IsWicketBall = false;
         shotCompleted = false;
@@ -480,6 +476,8 @@ public class GameModel : MonoBehaviour
         ScoreStr = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores + "/" + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchWickets;
         ExtraStr = "Extras " + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchExtras;
         OversStr = self_.GetOverStr() + "(" + CONTROLLER.totalOvers + ")";
+        // A ball that takes no wicket ends the bowler's run of wickets on successive balls.
+        if (isWicket == 0) CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount = 0;
         if (isWicket == 1)
         {
             self_.WicketBall(validBall, batsmanID, wicketType, bowlerID, catcherID, batsmanOut);

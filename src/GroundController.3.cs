@@ -378,9 +378,9 @@ public partial class GroundController : MonoBehaviour
                     fielder10Action = string.Empty;
                     if (interfaceConnector != null)
                         if (noBall == true)
-                            interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+                            interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 1, strikerOnStrike, false);
                         else if (freeHit == true)
-                            interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+                            interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 1, strikerOnStrike, false);
                         else if (!noBall && !freeHit)
                             interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 1, strikerOnStrike, false);
                 }

@@ -86,11 +86,11 @@ public partial class GroundController : MonoBehaviour
 						ShowBall (false);
 						fielderBall.renderer.enabled = true;
 						int commentaryIndex = 0;
-						// A catch off a no-ball or free hit is not out, so the fielder throws the
-						// ball in and the pickup flow continues.
+						// A catch off a no-ball or free hit is not out. The ball is in hand, so the
+						// fielder goes on as after a pickup and throws it in.
 						if (noBall == takeNormal || freeHit == takeNormal) {
 							fielder.animation.Play ("throw");
-							activeFielderAction [fielderIndex] = "waitToPick";
+							activeFielderAction [fielderIndex] = "pickedup";
 						} else {
 							fielder.animation.PlayQueued ("celebration", QueueMode.CompleteOthers);
 							fielder.animation.PlayQueued ("celebrationRun", QueueMode.CompleteOthers);

@@ -543,9 +543,9 @@ public partial class GroundController : MonoBehaviour {
 					
 					if(interfaceConnector != null) {
 						if(noBall == true) {
-							interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, 0, false);
+							interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, nonStrikerBatsmanIndex, false);
 						}
-						else if(noBall == false && freeHit == false) {
+						else {
 							interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, nonStrikerBatsmanIndex, false);
 						}
 					}

@@ -966,7 +966,7 @@ namespace UnityEngine
 		public static int seed { set { InitState(value); } }
 		public static void InitState(int s) { rng = new System.Random(s); }
 		internal static void Unseed() { rng = new System.Random(); }
-		public static int Range(int min, int max) { return min >= max ? min : rng.Next(min, max); }
+		public static int Range(int min, int max) { return min <= max ? rng.Next(min, max) : min - rng.Next(min - max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }
 	}

@@ -86,6 +86,28 @@ public class AchievementTests : IDisposable
 		Assert.True(Program.Shown(GameObject.Find("GUIContainer/BatsmanInfo")));
 	}
 
+	// Wickets on the bowler's successive balls: after two, his next ball is a hat-trick ball, and the third
+	// plays the hat-trick (each batsman out has a run, so it is no duck).
+	[Fact]
+	public void ThirdWicketInARowIsAHatTrick()
+	{
+		StartGround(1, false);
+		Wicket();
+		Wicket();
+		for (float t = 0; t < 20 && !CONTROLLER.HattrickBall; t += Engine.FrameStep) Engine.Step();
+		Assert.True(CONTROLLER.HattrickBall);
+		Wicket();
+		Engine.Run(0.2f);
+		Assert.Equal("State 3", State("GUIContainer/AnimationScreen/animObj"));
+	}
+
+	static void Wicket()
+	{
+		int striker = CONTROLLER.StrikerIndex;
+		CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[striker].BatsmanList.RunsScored = 1;
+		GameModel.instance.UpdateCurrentBall(1, 1, 0, 0, striker, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, striker, false);
+	}
+
 	[Fact]
 	public void LoginAsksTheNameAndLogoutStopsPosting()
 	{

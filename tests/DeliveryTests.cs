@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -81,6 +82,8 @@ public class DeliveryTests
 	{
 		StartMatch(true, 5);
 		Shot(KeyCode.LeftArrow, false);
+		// The computer's first bowler, a right-arm off-spinner, draws his angle between 0 and -60: the ball turns.
+		Assert.True(CONTROLLER.BowlingAngle > 0);
 		Engine.Run(0.6f);
 		Key(KeyCode.D);
 		Engine.Run(12);
@@ -107,18 +110,22 @@ public class DeliveryTests
 		Assert.StartsWith("ct", Status());
 	}
 
-	[Fact]
-	public void SecondRunIsRunOut()
+	// A late single: the non-striker is run out at the keeper's end. The computer's meter never reaches a
+	// no-ball, so the ball is marked a no-ball or a free hit as it is played.
+	[Theory]
+	[InlineData(null, "0/1 in 1")]
+	[InlineData("noBall", "1/1 in 0")]
+	[InlineData("freeHit", "0/1 in 1")]
+	public void LateSingleIsRunOut(string extra, string score)
 	{
 		StartMatch(true, 4);
 		Shot(KeyCode.RightArrow, false);
-		Engine.Run(0.6f);
-		Key(KeyCode.D);
-		Engine.Run(2.2f);
+		if (extra != null) typeof(GroundController).GetField(extra, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gc, true);
+		Engine.Run(1.2f);
 		Key(KeyCode.D);
 		Engine.Run(12);
-		Assert.Equal(1, batting.currentMatchWickets);
-		Assert.Contains("run out", new[] { batting.PlayerList[0].BatsmanList.Status, batting.PlayerList[1].BatsmanList.Status });
+		Assert.Equal(score, batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+		Assert.Equal("run out", batting.PlayerList[1].BatsmanList.Status);
 	}
 
 	[Fact]
@@ -136,18 +143,19 @@ public class DeliveryTests
 	[Fact]
 	public void FullSpeedIsANoBallAndTheNextBallAFreeHit()
 	{
-		StartMatch(false, 1);
+		StartMatch(false, 41, 6);
 		LockSpeed(9);
-		Aim(15, -0.8f, 18.7f);
+		// On the spot where it lies: the shot is caught, not out, and the fielder throws it in; a run and the extra.
+		Until(() => gc.bowlingSpotGO.renderer.enabled);
 		Key(KeyCode.S);
 		Engine.Run(12);
-		Assert.Equal("1/0 in 0", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+		Assert.Equal("2/0 in 0", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
 		// The free hit: through the gate onto the stumps, and not out.
 		LockSpeed(4);
 		Aim(17, -0.02f, 18.7f);
 		Key(KeyCode.S);
 		Engine.Run(12);
-		Assert.Equal("1/0 in 1", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
+		Assert.Equal("2/0 in 1", batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
 	}
 
 	[Fact]
