@@ -12,16 +12,13 @@ public static class FacebookAndroid
 	// Settings and what the game asked for, for the host and tests.
 	public static string AccountName = "Player";
 	public static string AccountId = "1";
-	public static string AppId;
 	public static string Receiver = "FacebookIntegrator";
 	public static string LoginError;
 	public static bool LoggedIn;
 	public static List<Dictionary<string, string>> Posts = new List<Dictionary<string, string>>();
-	public static List<string> Requests = new List<string>();
 
 	public static void init(string appId)
 	{
-		AppId = appId;
 	}
 
 	public static void showLoginDialog(string[] permissions)
@@ -41,7 +38,6 @@ public static class FacebookAndroid
 	// A "me" GET answers with the account's name and id; a "me/feed" POST keeps the post and answers with its id.
 	public static void graphRequest(string graphPath, string httpMethod, Dictionary<string, string> parameters)
 	{
-		Requests.Add(httpMethod + " " + graphPath);
 		if (!LoggedIn) return;
 		Hashtable reply = new Hashtable();
 		if (httpMethod == "GET" && graphPath == "me")
@@ -63,12 +59,10 @@ public static class FacebookAndroid
 	{
 		AccountName = "Player";
 		AccountId = "1";
-		AppId = null;
 		Receiver = "FacebookIntegrator";
 		LoginError = null;
 		LoggedIn = false;
 		Posts.Clear();
-		Requests.Clear();
 		FacebookAndroidManager.Clear();
 	}
 }

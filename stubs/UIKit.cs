@@ -45,7 +45,6 @@ public abstract class UIControl : MonoBehaviour, IUIObject
 
 	public object Data { get; set; }
 	public bool controlIsEnabled { get; set; } = true;
-	public string Text { get; set; }
 
 	public void Hide(bool tf)
 	{
@@ -61,11 +60,6 @@ public abstract class UIControl : MonoBehaviour, IUIObject
 	public void SetValueChangedDelegate(EZValueChangedDelegate del)
 	{
 		changed = del;
-	}
-
-	public void AddValueChangedDelegate(EZValueChangedDelegate del)
-	{
-		changed += del;
 	}
 
 	// Host: a touch on the control. Returns whether the control took it.

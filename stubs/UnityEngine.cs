@@ -15,13 +15,10 @@ namespace UnityEngine
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum Space { World, Self }
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 
 	// ---------------------------------------------------------------- objects
 	public class Object
@@ -387,8 +384,6 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string path)
@@ -413,7 +408,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -427,10 +421,6 @@ namespace UnityEngine
 		{
 			if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
 			else rotation = Quaternion.Euler(eulers) * rotation;
-		}
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 		}
 	}
 
@@ -469,12 +459,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c, float volumeScale = 1) { }
 	}
 
 	// ---------------------------------------------------------------- physics
@@ -796,18 +784,11 @@ namespace UnityEngine
 		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize() { this = normalized; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
-		}
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float den = Mathf.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
@@ -883,22 +864,6 @@ namespace UnityEngine
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 		public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b);
-			if (d < 0) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-			float wa = 1 - t, wb = t;
-			if (d < 0.9995f)
-			{
-				float th = Mathf.Acos(d), s = Mathf.Sin(th);
-				wa = Mathf.Sin((1 - t) * th) / s;
-				wb = Mathf.Sin(t * th) / s;
-			}
-			Quaternion q = new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-			float m = Mathf.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
-		}
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -924,13 +889,12 @@ namespace UnityEngine
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI, Infinity = float.PositiveInfinity, Epsilon = float.Epsilon;
+		public const float PI = (float)Math.PI, Deg2Rad = PI / 180, Rad2Deg = 180 / PI, Infinity = float.PositiveInfinity;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
@@ -951,13 +915,9 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
-		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
-		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8); }
 	}
 
 	public static class Random
@@ -977,7 +937,6 @@ namespace UnityEngine
 		public static float time { get { return (float)Engine.now; } }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
-		public static float realtimeSinceStartup { get { return (float)Engine.unscaled; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -1001,13 +960,11 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 		public static Vector3 mousePosition { get; private set; }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static Touch GetTouch(int index) { return current[index]; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && current.Any(t => t.phase == TouchPhase.Began); }
 
 		// Host API: key changes and touches for the coming frames.
 		public static void PressKey(KeyCode key) { Frame(0).Add(new KeyValuePair<KeyCode, bool>(key, true)); Frame(1).Add(new KeyValuePair<KeyCode, bool>(key, false)); }
@@ -1062,15 +1019,10 @@ namespace UnityEngine
 		public static IDictionary<string, object> All { get; } = new ReadOnlyDictionary<string, object>(prefs);
 		static T Get<T>(string key, T def) { object v; return prefs.TryGetValue(key, out v) && v is T ? (T)v : def; }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static void SetString(string key, string value) { prefs[key] = value; }
-		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Resources
@@ -1115,7 +1067,6 @@ namespace UnityEngine
 	{
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
@@ -1137,7 +1088,7 @@ namespace UnityEngine
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static string pendingLevel;
 		internal static int templateDepth;
-		internal static double now, unscaled;
+		internal static double now;
 
 		internal class Pending { public MonoBehaviour owner; public string method; public double due; public float rate; }
 
@@ -1147,7 +1098,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); invokes.Clear(); coroutines.Clear(); pendingDestroy.Clear();
 			pendingLevel = null;
 			templateDepth = 0;
-			now = unscaled = 0;
+			now = 0;
 			Time.deltaTime = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
@@ -1169,7 +1120,6 @@ namespace UnityEngine
 
 		public static void Step()
 		{
-			unscaled += FrameStep;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			now += Time.deltaTime;
 			Time.frameCount++;

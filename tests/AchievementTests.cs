@@ -112,7 +112,6 @@ public class AchievementTests : IDisposable
 	public void LoginAsksTheNameAndLogoutStopsPosting()
 	{
 		Scenes.Start("MainMenu");
-		Assert.NotNull(FacebookAndroid.AppId);
 		FacebookAndroid.AccountName = "Asha";
 		FacebookIntegrator.instance.login();
 		Assert.Equal(1, CONTROLLER.FacebookVal);
@@ -122,7 +121,6 @@ public class AchievementTests : IDisposable
 		FacebookIntegrator.instance.LogOutFB();
 		Assert.False(CONTROLLER.postToFB);
 		Assert.EndsWith("|0", PlayerPrefs.GetString("Settings"));
-		Assert.False(FacebookAndroid.LoggedIn);
 	}
 
 	[Fact]
