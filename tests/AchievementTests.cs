@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 // Issue 7: the trophy banner, the four/six/wicket animation, the social login and the posts.
 [Collection("Game")]
@@ -36,8 +37,6 @@ public class AchievementTests : IDisposable
 		Engine.Run(13);
 	}
 
-	static string Text(string path) { return GameObject.Find(path).GetComponent<SpriteText>().Text; }
-	static string State(string path) { return GameObject.Find(path).GetComponent<UIStateToggleBtn>().StateName; }
 	static float BannerY() { return AchivementHolder.instance.transform.localPosition.y; }
 	static string LastPost(string field) { return FacebookAndroid.Posts[FacebookAndroid.Posts.Count - 1][field]; }
 
@@ -79,11 +78,11 @@ public class AchievementTests : IDisposable
 		// Bowled first ball, as GroundController reports it.
 		GameModel.instance.UpdateCurrentBall(1, 1, 0, 0, striker, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, striker, false);
 		Engine.Run(0.2f);
-		Assert.True(Program.Shown(GameObject.Find("GUIContainer/AnimationScreen")));
+		Assert.True(Shown("GUIContainer/AnimationScreen"));
 		Assert.Equal("State 4", State("GUIContainer/AnimationScreen/animObj"));
 		Engine.Run(2.5f);
-		Assert.False(Program.Shown(GameObject.Find("GUIContainer/AnimationScreen")));
-		Assert.True(Program.Shown(GameObject.Find("GUIContainer/BatsmanInfo")));
+		Assert.False(Shown("GUIContainer/AnimationScreen"));
+		Assert.True(Shown("GUIContainer/BatsmanInfo"));
 	}
 
 	// Wickets on the bowler's successive balls: after two, his next ball is a hat-trick ball, and the third

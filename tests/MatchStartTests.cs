@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 // The match start in the Ground scene: the intro, the two cards, the bowler's choice, the target screen, the skip.
 [Collection("Game")]
@@ -13,23 +14,6 @@ public class MatchStartTests
 		CONTROLLER.oversSelectedIndex = 0;
 		GameModel.isGamePaused = false;
 		Scenes.Start("Ground");
-	}
-
-	static bool Shown(string path)
-	{
-		return Program.Shown(GameObject.Find(path));
-	}
-
-	static string Text(string path)
-	{
-		return GameObject.Find(path).GetComponent<SpriteText>().Text;
-	}
-
-	static void Tap(string path)
-	{
-		Assert.True(Shown(path), path);
-		Assert.True(GameObject.Find(path).GetComponent<UIControl>().Tap(), path);
-		Engine.Step();
 	}
 
 	[Fact]

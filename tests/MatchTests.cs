@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 // A whole match in the Ground scene: over and innings end, game over, pause and quit, tournament progress.
 // Balls are reported to GameModel as GroundController reports them, at a point where no delivery is under way.
@@ -32,16 +33,6 @@ public class MatchTests : IDisposable
 		GameModel.isGamePaused = false;
 		Scenes.Start("Ground");
 		Engine.Run(13);
-	}
-
-	static bool Shown(string path) { return GameObject.Find(path) != null && Program.Shown(GameObject.Find(path)); }
-	static string Text(string path) { return GameObject.Find(path).GetComponent<SpriteText>().Text; }
-
-	static void Tap(string path)
-	{
-		Assert.True(Shown(path), path);
-		Assert.True(GameObject.Find(path).GetComponent<UIControl>().Tap(), path);
-		Engine.Step();
 	}
 
 	static void Ball(int runs, bool boundary = false)

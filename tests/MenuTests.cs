@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 // The MainMenu scene: main menu, match setup, tournament page, toss, squad page and its checks, player editor, error popup, stats and hall of shame.
 [Collection("Game")]
@@ -34,20 +35,6 @@ public class MenuTests : IDisposable
 	}
 
 	static GameObject Find(string path) { return GameObject.Find(path); }
-	static bool Shown(string path) { return Find(path) != null && Program.Shown(Find(path)); }
-	static string Text(string path) { return Find(path).GetComponent<SpriteText>().Text; }
-	static string State(string path) { return Find(path).GetComponent<UIStateToggleBtn>().StateName; }
-
-	static void Tap(string path, int times = 1)
-	{
-		for (int i = 0; i < times; i++)
-		{
-			Assert.True(Shown(path), path);
-			Assert.True(Find(path).GetComponent<UIControl>().Tap(), path);
-			Engine.Step();
-		}
-	}
-
 	static void ToSquadPage()
 	{
 		Tap("MainMenu/QuickPlay");

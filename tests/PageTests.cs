@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Ui;
 
 // The pages over the paused match (help, settings) and from the stats page (profile, hall of fame).
 [Collection("Game")]
@@ -14,17 +15,6 @@ public class PageTests : IDisposable
 		PlayerPrefs.DeleteKey("Settings");
 		UserProfileList.MatchesWon = 0;
 		AchievementList.Century = 0;
-	}
-
-	static bool Shown(string path) { return GameObject.Find(path) != null && Program.Shown(GameObject.Find(path)); }
-	static string Text(string path) { return GameObject.Find(path).GetComponent<SpriteText>().Text; }
-	static string State(string path) { return GameObject.Find(path).GetComponent<UIStateToggleBtn>().StateName; }
-
-	static void Tap(string path)
-	{
-		Assert.True(Shown(path), path);
-		Assert.True(GameObject.Find(path).GetComponent<UIControl>().Tap(), path);
-		Engine.Step();
 	}
 
 	// Bowling, past the cards: Escape pauses.
