@@ -71,11 +71,7 @@ public static partial class Scenes
 			stats.MenuBtns = new UIButton[] { Button("Menu", p), Button("Profile", p), Button("Fame", p) };
 			return p;
 		});
-		foreach (string name in new string[] { "19_Preload" })
-		{
-			string n = name;
-			Resources.RegisterPrefab("Prefabs/" + n, () => Obj(n));
-		}
+		Resources.RegisterPrefab("Prefabs/19_Preload", () => Obj("19_Preload"));
 		RegisterPagePrefabs();
 		Resources.RegisterPrefab("Prefabs/18_Shame", BuildShamePage);
 	}
@@ -87,22 +83,29 @@ public static partial class Scenes
 		GameObject p = shame.gameObject;
 		shame.DescTxt = Text("DescTxt", p);
 		shame.MenuBtns = new UIButton[] { Button("Fame", p), Button("Stats", p) };
-		shame.UIScroller = Add<UIScrollList>("Scroller", p);
 		shame.Tropies = new UIStateToggleBtn[9];
 		shame.countTxt = new SpriteText[9];
 		shame.Dots = new UIStateToggleBtn[3];
-		for (int i = 0; i < 3; i++)
-		{
-			UIListItemContainer item = Add<UIListItemContainer>("Item" + i, shame.UIScroller.gameObject);
-			shame.UIScroller.AddItem(item);
-			for (int j = 3 * i; j < 3 * i + 3; j++)
-			{
-				shame.Tropies[j] = Toggle("Trophy" + j, item.gameObject, "locked", "unlocked");
-				shame.countTxt[j] = Text("Count", shame.Tropies[j].gameObject);
-			}
-			shame.Dots[i] = Toggle("Dot" + i, p, "Normal", "Active");
-		}
+		shame.UIScroller = TrophyScroller(p, shame.Tropies, shame.countTxt, shame.Dots);
 		return p;
+	}
+
+	// A scroller of pages of three trophies (the last may hold fewer), each with its count, and a dot for each page.
+	static UIScrollList TrophyScroller(GameObject p, UIStateToggleBtn[] tropies, SpriteText[] counts, UIStateToggleBtn[] dots)
+	{
+		UIScrollList scroller = Add<UIScrollList>("Scroller", p);
+		for (int i = 0; i < dots.Length; i++)
+		{
+			UIListItemContainer item = Add<UIListItemContainer>("Item" + i, scroller.gameObject);
+			scroller.AddItem(item);
+			for (int j = 3 * i; j < 3 * i + 3 && j < tropies.Length; j++)
+			{
+				tropies[j] = Toggle("Trophy" + j, item.gameObject, "locked", "unlocked");
+				counts[j] = Text("Count", tropies[j].gameObject);
+			}
+			dots[i] = Toggle("Dot" + i, p, "Normal", "Active");
+		}
+		return scroller;
 	}
 
 	static string[] Flags()

@@ -41,21 +41,10 @@ public static partial class Scenes
 		GameObject p = fame.gameObject;
 		fame.DescTxt = Text("DescTxt", p);
 		fame.MenuBtns = new UIButton[] { Button("Shame", p), Button("Stats", p) };
-		fame.UIScroller = Add<UIScrollList>("Scroller", p);
 		fame.Tropies = new UIStateToggleBtn[17];
 		fame.countTxt = new SpriteText[17];
 		fame.Dots = new UIStateToggleBtn[6];
-		for (int i = 0; i < 6; i++)
-		{
-			UIListItemContainer item = Add<UIListItemContainer>("Item" + i, fame.UIScroller.gameObject);
-			fame.UIScroller.AddItem(item);
-			for (int j = 3 * i; j < 3 * i + 3 && j < 17; j++)
-			{
-				fame.Tropies[j] = Toggle("Trophy" + j, item.gameObject, "locked", "unlocked");
-				fame.countTxt[j] = Text("Count", fame.Tropies[j].gameObject);
-			}
-			fame.Dots[i] = Toggle("Dot" + i, p, "Normal", "Active");
-		}
+		fame.UIScroller = TrophyScroller(p, fame.Tropies, fame.countTxt, fame.Dots);
 		return p;
 	}
 }
