@@ -79,15 +79,9 @@ public class CONTROLLER
 	public static bool postToFB = false;
 	public static string username = "";
 
-	//at launch, once every field above has its default, reads back what was saved; the tournament's team is read
-	//after the quick play's, so it is the one kept, and before the tournament's progress, whose results are its.
+	//at launch, once every field above has its default, reads back what was saved.
 	static CONTROLLER()
 	{
-		LoadPlayerPrefs.GetAchievementList();
-		LoadPlayerPrefs.GetProfileList();
-		LoadPlayerPrefs.GetSettingsList();
-		LoadPlayerPrefs.GetQuickPlayList();
-		LoadPlayerPrefs.GetTournamentList();
-		LoadPlayerPrefs.GetTournamentStageList();
+		LoadPlayerPrefs.GetSavedLists();
 	}
 }

@@ -66,6 +66,18 @@ public class LoadPlayerPrefs
 		return teams;
 	}
 
+	//reads back every list but the team's; the tournament's team is read after the quick play's, so it is the one
+	//kept, and before the tournament's progress, whose results are its.
+	public static void GetSavedLists()
+	{
+		GetAchievementList();
+		GetProfileList();
+		GetSettingsList();
+		GetQuickPlayList();
+		GetTournamentList();
+		GetTournamentStageList();
+	}
+
 	//reads back the feats and the streaks that SetAchievementList saves, field by field in its order.
 	public static void GetAchievementList()
 	{

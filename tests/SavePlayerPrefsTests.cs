@@ -32,12 +32,7 @@ public class SavePlayerPrefsTests : IDisposable
 	void Relaunch()
 	{
 		Dispose();
-		LoadPlayerPrefs.GetAchievementList();
-		LoadPlayerPrefs.GetProfileList();
-		LoadPlayerPrefs.GetSettingsList();
-		LoadPlayerPrefs.GetQuickPlayList();
-		LoadPlayerPrefs.GetTournamentList();
-		LoadPlayerPrefs.GetTournamentStageList();
+		LoadPlayerPrefs.GetSavedLists();
 	}
 
 	// A tournament match won, as the game over screen shows it in a tournament.
