@@ -297,7 +297,7 @@ public partial class GroundController : MonoBehaviour
 					}
 					// misFieldRandom below 3 makes the pickup fail and the ball runs on. Setting
 					// it to 10 afterwards makes the next attempt always succeed.
-					if (ball.transform.position.y < 2.5f && misFieldRandom >= 3) {
+					if (ball.transform.position.y < 2.5f && misFieldRandom >= 3 && stopTheFielders == false) {
 						ShowBall (false);
 						fielderBall.renderer.enabled = true;
 						// A fielder within 20 units of the centre on a ball with no run under way

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -126,6 +127,29 @@ public class DeliveryTests
 		Engine.Run(12);
 		Assert.Equal(score, batting.currentMatchScores + "/" + batting.currentMatchWickets + " in " + batting.currentMatchBalls);
 		Assert.Equal("run out", batting.PlayerList[1].BatsmanList.Status);
+	}
+
+	// A second fielder beside the one going for the pickup: the first to pick the ball up stops the
+	// other, and the ball is scored once.
+	[Fact]
+	public void BallTwoFieldersReachIsScoredOnce()
+	{
+		StartMatch(true, 5);
+		Shot(KeyCode.LeftArrow, false);
+		UnityScript.Lang.Array number = Field("activeFielderNumber"), action = Field("activeFielderAction");
+		int first = -1;
+		Until(() => (first = Enumerable.Range(0, action.length).FirstOrDefault(i => (string)action[i] == "pickupAttempt", -1)) >= 0);
+		int other = (int)number[first] % 9 + 1;
+		GameObject.Find("Fielder" + other).transform.position = GameObject.Find("Fielder" + number[first]).transform.position;
+		number.Push(other);
+		action.Push("pickupAttempt");
+		Engine.Run(12);
+		Assert.Equal(1, batting.currentMatchBalls);
+	}
+
+	UnityScript.Lang.Array Field(string name)
+	{
+		return (UnityScript.Lang.Array)typeof(GroundController).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gc);
 	}
 
 	[Fact]
