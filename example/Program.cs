@@ -48,7 +48,9 @@ public static class Program
 			case "tap":
 				GameObject go = GameObject.Find(w[1]);
 				UIControl control = go == null ? null : go.GetComponent<UIControl>();
-				if (control == null || !Shown(go) || !control.Tap()) Console.WriteLine("! nothing to tap at " + w[1]);
+				// A shown object with no UI control gets the engine's click message, as a tapped collider does.
+				if (go != null && control == null && Shown(go)) go.SendMessage("OnClick");
+				else if (control == null || !Shown(go) || !control.Tap()) Console.WriteLine("! nothing to tap at " + w[1]);
 				Engine.Step();
 				break;
 			case "swipe":

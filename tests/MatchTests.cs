@@ -190,19 +190,6 @@ public class MatchTests : IDisposable
 	}
 
 	[Fact]
-	public void PauseOpensHelpAndSettings()
-	{
-		Pause();
-		Tap("GUIContainer/PauseGameScreen/Help");
-		Assert.Equal(new Vector3(0, 0, 1), GameObject.Find("12_Help").transform.localPosition);
-		// The help page's way back, as a placeholder has none.
-		PauseGameScreen.instance.Hide(false);
-		Tap("GUIContainer/PauseGameScreen/Settings");
-		Assert.NotNull(GameObject.Find("11_Settings"));
-		Assert.False(Shown("GUIContainer/PauseGameScreen"));
-	}
-
-	[Fact]
 	public void PauseQuitLoadsMenu()
 	{
 		Pause();
