@@ -121,7 +121,7 @@ public class DeliveryTests
 	{
 		StartMatch(true, 4);
 		Shot(KeyCode.RightArrow, false);
-		if (extra != null) typeof(GroundController).GetField(extra, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gc, true);
+		if (extra != null) Private(extra).SetValue(gc, true);
 		Engine.Run(1.2f);
 		Key(KeyCode.D);
 		Engine.Run(12);
@@ -136,7 +136,8 @@ public class DeliveryTests
 	{
 		StartMatch(true, 5);
 		Shot(KeyCode.LeftArrow, false);
-		UnityScript.Lang.Array number = Field("activeFielderNumber"), action = Field("activeFielderAction");
+		UnityScript.Lang.Array number = (UnityScript.Lang.Array)Private("activeFielderNumber").GetValue(gc);
+		UnityScript.Lang.Array action = (UnityScript.Lang.Array)Private("activeFielderAction").GetValue(gc);
 		int first = -1;
 		Until(() => (first = Enumerable.Range(0, action.length).FirstOrDefault(i => (string)action[i] == "pickupAttempt", -1)) >= 0);
 		int other = (int)number[first] % 9 + 1;
@@ -147,9 +148,10 @@ public class DeliveryTests
 		Assert.Equal(1, batting.currentMatchBalls);
 	}
 
-	UnityScript.Lang.Array Field(string name)
+	// GroundController's private field of that name.
+	static FieldInfo Private(string name)
 	{
-		return (UnityScript.Lang.Array)typeof(GroundController).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gc);
+		return typeof(GroundController).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
 	}
 
 	[Fact]
