@@ -44,8 +44,9 @@ public class BoundaryController : MonoBehaviour {
 	// USER FUNCTIONS /////
 	
 	void GoToJumboTron(string boundary){
-		// Each boundary loads and spawns a new caption; the reference is overwritten, so a caption
-		// left from an earlier boundary is no longer reachable for OnClick.
+		// Each boundary loads and spawns a new caption; a caption left from an earlier boundary
+		// is destroyed first, so only one stands.
+		if (GameObject.Find("appCaption") != null) Destroy(GameObject.Find("appCaption"));
 		appCaption = Resources.Load("AppCaption") as GameObject;
 		appCaption = Instantiate(appCaption) as GameObject;
 		appCaption.name = "appCaption";

@@ -96,11 +96,11 @@ public class FacebookIntegrator : MonoBehaviour
     public virtual void ReceivedGraphRequest(object obj)
     {
         Hashtable hashtable = new Hashtable();
-        // The reply arrives as an untyped object. The name is taken only when the key is present
-        // and not empty, so other replies leave username as it was.
+        // The reply arrives as an untyped object. The name is taken only when the reply is a table
+        // whose name is present and not empty, so other replies leave username as it was.
         hashtable = obj as Hashtable;
         Debug.Log("ReceivedGraphRequest :: ");
-        if (hashtable.ContainsKey("name") && hashtable["name"].ToString() != string.Empty)
+        if (hashtable != null && hashtable["name"] != null && hashtable["name"].ToString() != string.Empty)
         {
             CONTROLLER.username = hashtable["name"].ToString();
         }

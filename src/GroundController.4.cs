@@ -296,7 +296,7 @@ public partial class GroundController : MonoBehaviour
 						state.speed = 1;
 					}
 					// misFieldRandom below 3 makes the pickup fail and the ball runs on. Setting
-					// it to 10 afterwards makes the next attempt always succeed.
+					// it to 10 once the ball has gone past makes the next attempt always succeed.
 					if (ball.transform.position.y < 2.5f && misFieldRandom >= 3 && stopTheFielders == false) {
 						ShowBall (false);
 						fielderBall.renderer.enabled = true;
@@ -321,7 +321,7 @@ public partial class GroundController : MonoBehaviour
 					activeFielderAction [fielderIndex] = "goForChase";
 					fielder.animation.Play ("run");
 					misFieldRandom = 10;
-				} else
+				} else if (DistanceBetweenTwoVector2 (ballTimingOrigin, ball) > DistanceBetweenTwoVector2 (ballTimingOrigin, fielder))
 					misFieldRandom = 10;
 			} else if ((string)activeFielderAction [fielderIndex] == "pickedup") {
 				var throwEndPoint = 15f;

@@ -560,10 +560,9 @@
               var timeForBallRest = ballRest / (horizontalSpeed);
               var animationFPRate = optimalShotFrame / animationFPS;
               var speedForBattingAnimation = (animationFPRate / timeForBallRest);
-              // Only the upper end is capped. If the ball is already past the optimal length,
-              // timeForBallRest is zero or negative, and the speed becomes negative or infinite
-              // and is then clipped to 3.
-              if(speedForBattingAnimation>3) speedForBattingAnimation = 3;
+              // If the ball is already past the optimal length, timeForBallRest is zero or
+              // negative, and the speed becomes negative or infinite and is then clipped to 3.
+              if(speedForBattingAnimation>3 || speedForBattingAnimation<0) speedForBattingAnimation = 3;
               batsman.animation[batsmanAnimation].speed = speedForBattingAnimation; 
           }
           //Changing bowler's and wicketkeeper's animation from idle to back to idle
@@ -586,9 +585,7 @@
           playShotCommentary = false;
           if(shotPlayed == "offDrive" || shotPlayed == "coverDrive" || shotPlayed == "extraCoverDrive"){
               if (powerShot == false && shortestBallPickupDistance > 45) {
-                      // With int arguments the top of the range is excluded, so the last
-                      // cover-drive entry is never picked.
-                      var random66 = Random.Range(0, coverDriveCommentary.length-1);
+                      var random66 = Random.Range(0, coverDriveCommentary.length);
                       interfaceConnector.PlayCommentarySound((string)coverDriveCommentary[random66]);
               }
           }else if(shotPlayed == "onDrive" || shotPlayed == "backFootOnDrive" || shotPlayed == "legGlance"){

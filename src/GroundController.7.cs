@@ -276,7 +276,7 @@ public partial class GroundController : MonoBehaviour {
 			go = fielder[2] as GameObject;
 			go.animation.Play("getReadyInSlip");
 			go.animation["getReadyInSlip"].speed = 2 
-				+ Random.Range(0,1);
+				+ Random.Range(0f,1f);
 
 		}
 	}

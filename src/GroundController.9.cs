@@ -221,8 +221,8 @@ public partial class GroundController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Leaves the intro camera on but clears the intro flags and models; the close-up camera is
-	/// unparented and reset for play.
+	/// Leaves the intro camera on, unparented, but clears the intro flags and models; the close-up
+	/// camera is unparented and reset for play.
 	/// </summary>
 	public void ShowBattingIntro(){
 		
@@ -235,6 +235,7 @@ public partial class GroundController : MonoBehaviour {
 		EnableFielders(true);
 		
 		closeUpCamera.transform.parent = null;
+		introCamera.transform.parent = null;
 		closeUpCamera.transform.position = new Vector3(0,2,14);
 		closeUpCamera.transform.eulerAngles = new Vector3(10,0,0);
 		
@@ -269,6 +270,7 @@ public partial class GroundController : MonoBehaviour {
 	}
 
 	public void StartGameAfterIntro(){
+		introCamera.transform.parent = null;
 		EnableFielders(true);
 		isBatsmanEntry = false;
 		isBatsmanExit = false;

@@ -61,11 +61,11 @@ public class DeliveryTests
 		gc.bowlingSpotGO.transform.position = new Vector3((x + o.x * k) / (1 + k), 0, spotZ);
 	}
 
-	// The player batting: plays a shot in the arrow's direction, with power if asked, as the ball comes on.
-	void Shot(KeyCode arrow, bool power)
+	// The player batting: plays a shot in the arrow's direction, with power if asked, once the ball passes z.
+	void Shot(KeyCode arrow, bool power, float z = 10)
 	{
 		Aim(15, -0.27f, 18.7f);
-		Until(() => gc.ball.transform.position.z > 10);
+		Until(() => gc.ball.transform.position.z > z);
 		Input.HoldKey(arrow);
 		if (power) Input.HoldKey(KeyCode.A);
 		Key(KeyCode.S);
@@ -89,6 +89,25 @@ public class DeliveryTests
 		Key(KeyCode.D);
 		Engine.Run(12);
 		Assert.Equal("1/0", batting.currentMatchScores + "/" + batting.currentMatchWickets);
+	}
+
+	// A drive played as the ball passes the crease: the swing is sped up to its cap, not run backwards.
+	[Fact]
+	public void LateDriveSwingsForward()
+	{
+		StartMatch(true, 5);
+		Shot(KeyCode.DownArrow, false, 18.2f);
+		Assert.True(gc.batsman.animation["bt6StraightDrive"].time > 0);
+	}
+
+	// The fielder's roll on this ball is a misfield: the ball runs on past him to the rope.
+	[Fact]
+	public void MisfieldRunsOnToTheRope()
+	{
+		StartMatch(true, 16);
+		Shot(KeyCode.DownArrow, false);
+		Engine.Run(12);
+		Assert.Equal(4, batting.currentMatchScores);
 	}
 
 	[Fact]

@@ -236,6 +236,7 @@ public class MatchTests : IDisposable
 
 	[Theory]
 	[InlineData(0)]
+	[InlineData(7)]
 	public void LastGroupWinDrawsQuarterFinal(int me)
 	{
 		CONTROLLER.myTeamIndex = me;
