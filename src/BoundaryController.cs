@@ -46,7 +46,8 @@ public class BoundaryController : MonoBehaviour {
 	void GoToJumboTron(string boundary){
 		// Each boundary loads and spawns a new caption; a caption left from an earlier boundary
 		// is destroyed first, so only one stands.
-		if (GameObject.Find("appCaption") != null) Destroy(GameObject.Find("appCaption"));
+		GameObject caption = GameObject.Find("appCaption");
+		if (caption != null) Destroy(caption);
 		appCaption = Resources.Load("AppCaption") as GameObject;
 		appCaption = Instantiate(appCaption) as GameObject;
 		appCaption.name = "appCaption";
