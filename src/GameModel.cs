@@ -413,10 +413,10 @@ public class GameModel : MonoBehaviour
         CONTROLLER.BowlerType = int.Parse(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList.bowlingRank);
     }
 
-    public virtual void ShowBowlingInterface(bool _bool)
+    public virtual void ShowBowlingInterface(bool show)
     {
         if (gameQuit == true) return;
-        if (_bool == true)
+        if (show == true)
         {
             if (CONTROLLER.isConfidenceLevel == true) Scoreboard.instance.HideConfidence(false);
             BowlingControls.instance.ShowBlocker();
@@ -779,8 +779,7 @@ public class GameModel : MonoBehaviour
 
     public virtual void BatsmanRecordView()
     {
-        var self_ = this;
-        self_.ShowBatsmanRecord();
+        ShowBatsmanRecord();
     }
 
     void ShowBatsmanRecord()
@@ -799,8 +798,7 @@ public class GameModel : MonoBehaviour
 
     public virtual void HoldBatsmanEntry()
     {
-        var self_ = this;
-        self_.StopBatsmanEntry();
+        StopBatsmanEntry();
     }
 
     void StopBatsmanEntry()
@@ -852,9 +850,9 @@ public class GameModel : MonoBehaviour
         else self_.CheckForOverComplete();
     }
 
-    public virtual void GamePaused(bool _bool)
+    public virtual void GamePaused(bool paused)
     {
-        if (_bool == true)
+        if (paused == true)
         {
             Scoreboard.instance.Hide(true);
             PreviewScreen.instance.Hide(true);
@@ -865,9 +863,9 @@ public class GameModel : MonoBehaviour
             CanPauseGame = false;
         }
         else if (AdIntegrate.instance != null && CONTROLLER.CanShowAd == false) AdIntegrate.instance.HideAd();
-        isGamePaused = _bool;
-        GroundController.instance.GameIsPaused(_bool);
-        if (!_bool && !gameQuit)
+        isGamePaused = paused;
+        GroundController.instance.GameIsPaused(paused);
+        if (!paused && !gameQuit)
         {
             CanPauseGame = true;
             Scoreboard.instance.Hide(false);
@@ -884,9 +882,9 @@ public class GameModel : MonoBehaviour
         }
     }
 
-    public virtual void ShowControl(bool _bool)
+    public virtual void ShowControl(bool show)
     {
-        if (_bool == true)
+        if (show == true)
         {
             return;
         }
@@ -902,8 +900,7 @@ public class GameModel : MonoBehaviour
 
     public virtual void ShowBatsmamInfoView()
     {
-        var self_ = this;
-        self_.ShowBatsmanInfo();
+        ShowBatsmanInfo();
     }
 
     void ShowBatsmanInfo()
@@ -940,10 +937,10 @@ public class GameModel : MonoBehaviour
         BattingScoreCard.instance.UpdateScoreCard();
         BowlingScoreCard.instance.UpdateScoreCard();
         bool allOut = self_.CheckForAllOut();
-        bool inningsCOmplete = self_.CheckForInningsComplete();
+        bool inningsComplete = self_.CheckForInningsComplete();
         // A new batsman is brought in only if the side is not all out and the innings has not
         // ended for another reason. Otherwise the flow goes straight to the innings or over check.
-        if (allOut == false && inningsCOmplete == false) self_.InitBatsmanRecord();
+        if (allOut == false && inningsComplete == false) self_.InitBatsmanRecord();
         else
         {
             GroundController.instance.IntroCompleted();
@@ -1058,10 +1055,10 @@ public class GameModel : MonoBehaviour
 
     string GetOverStr()
     {
-        string OversStr = null;
+        string oversText = null;
         int oversFloor = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls / 6;
         int ballsFloor = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls % 6;
-        OversStr = "Overs " + oversFloor + "." + ballsFloor;
+        oversText = "Overs " + oversFloor + "." + ballsFloor;
 
         // Building the overs text also sets the PowerPlay and SlogOvers flags. These flags stay
         // current only if this method runs after every ball.
@@ -1103,12 +1100,12 @@ public class GameModel : MonoBehaviour
                 CONTROLLER.ReqRunRate = tempOver;
             }
         }
-        return OversStr;
+        return oversText;
     }
 
-    public virtual void EnableMovement(bool _bool)
+    public virtual void EnableMovement(bool enable)
     {
-        if (_bool == true)
+        if (enable == true)
         {
             EnableShot(true);
             userAction = 10;
@@ -1134,26 +1131,26 @@ public class GameModel : MonoBehaviour
         }
     }
 
-    public virtual void MoveLeft(bool _bool) => GroundController.instance.MoveLeftSide(_bool);
+    public virtual void MoveLeft(bool pressed) => GroundController.instance.MoveLeftSide(pressed);
 
-    public virtual void MoveRight(bool _bool) => GroundController.instance.MoveRightSide(_bool);
+    public virtual void MoveRight(bool pressed) => GroundController.instance.MoveRightSide(pressed);
 
-    public virtual void EnableShot(bool _bool)
+    public virtual void EnableShot(bool enable)
     {
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
             BattingControls.instance.Hide(false);
-            BattingControls.instance.EnableShot(_bool);
+            BattingControls.instance.EnableShot(enable);
             BattingControls.instance.ShotBtn.SetToggleState("State 0");
-            if (_bool == true) action = 5;
+            if (enable == true) action = 5;
             else action = -1;
         }
-        if (_bool == false) Scoreboard.instance.HideConfidence(true);
+        if (enable == false) Scoreboard.instance.HideConfidence(true);
     }
 
-    public virtual void EnableShotSelection(bool _bool)
+    public virtual void EnableShotSelection(bool enable)
     {
-        if (_bool == true) userAction = 11;
+        if (enable == true) userAction = 11;
     }
 
     public virtual void DetectBatsmanShot()
@@ -1208,24 +1205,24 @@ public class GameModel : MonoBehaviour
         GroundController.instance.ShotSelected(isPower, SelectedAngle);
     }
 
-    public virtual void EnableRun(bool _bool)
+    public virtual void EnableRun(bool enable)
     {
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
-            if (_bool == true) action = 6;
+            if (enable == true) action = 6;
             else action = -1;
             // The coroutine is run on BattingControls, so it lives as long as that object rather
             // than this one.
-            BattingControls.instance.StartCoroutine(BattingControls.instance.EnableRun(_bool));
+            BattingControls.instance.StartCoroutine(BattingControls.instance.EnableRun(enable));
         }
     }
 
     /// <summary>
     /// The run input is pulsed for one second and then switched off.
     /// </summary>
-    public virtual IEnumerator InitRun(bool _bool)
+    public virtual IEnumerator InitRun(bool takeRun)
     {
-        GroundController.instance.InitRun(_bool);
+        GroundController.instance.InitRun(takeRun);
         yield return new WaitForSeconds(1);
         GroundController.instance.InitRun(false);
     }
@@ -1254,12 +1251,10 @@ public class GameModel : MonoBehaviour
         CONTROLLER.fielderChangeIndex = 1;
         CONTROLLER.computerFielderChangeIndex = 0;
         if (AdIntegrate.instance != null) AdIntegrate.instance.ShowAd();
-        GameObject obj = (GameObject)Resources.Load("Prefabs/19_Preload");
-        GameObject clone = (GameObject)Instantiate(obj);
+        GameObject preloadPrefab = (GameObject)Resources.Load("Prefabs/19_Preload");
+        GameObject clone = (GameObject)Instantiate(preloadPrefab);
         clone.name = "19_Preload";
-        float xPos1 = 0;
-        float yPos = 0;
-        clone.transform.localPosition = new Vector3(xPos1, yPos, 1);
+        clone.transform.localPosition = new Vector3(0, 0, 1);
         // The preload prefab is created before the menu scene is loaded. Its name is set so it can
         // be found by that name.
         Application.LoadLevel("MainMenu");
@@ -1471,7 +1466,6 @@ public class GameModel : MonoBehaviour
 
     int GetStrikeRate(int playerID)
     {
-        int sr = 0;
         int strikeRate;
         float runs = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[playerID].BatsmanList.RunsScored;
         float balls = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[playerID].BatsmanList.BallsPlayed;
@@ -1484,7 +1478,7 @@ public class GameModel : MonoBehaviour
         }
         else
         {
-            strikeRate = (int)((float)sr);
+            strikeRate = 0;
         }
         return strikeRate;
     }
