@@ -60,12 +60,11 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         shadow.transform.position = position;
     }
     
-    public virtual void MoveLeftSide(bool @bool)
+    public virtual void MoveLeftSide(bool pressed)
     {
-        bool a = true;
         // Every hand value other than "right" is treated as mirrored, so the on-screen left side
         // drives the right arrow for a left-hander.
-        if ((@bool == a))
+        if (pressed)
         {
             if ((currentBatsmanHand == "right"))
             {
@@ -89,10 +88,9 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         }
     }
     
-    public virtual void MoveRightSide(bool @bool)
+    public virtual void MoveRightSide(bool pressed)
     {
-        bool a = true;
-        if ((@bool == a))
+        if (pressed)
         {
             if ((currentBatsmanHand == "right"))
             {
@@ -118,7 +116,6 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
     
     public virtual void ShotSelected(bool isPower, System.Int32 SelectedAngle)
     {
-        bool a = true;
         powerKeyDown = isPower;
         touchDeviceShotInput = true;
         // All four arrows are cleared first, so only the chosen angle's arrows stay set. Angle 5,
@@ -185,14 +182,14 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         // left-handed batsman.
         if ((currentBatsmanHand == "left"))
         {
-            if ((leftArrowKeyDown == a))
+            if (leftArrowKeyDown)
             {
                 leftArrowKeyDown = false;
                 rightArrowKeyDown = true;
             }
             else
             {
-                if ((rightArrowKeyDown == a))
+                if (rightArrowKeyDown)
                 {
                     leftArrowKeyDown = true;
                     rightArrowKeyDown = false;
@@ -201,24 +198,24 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         }
     }
     
-    public virtual void InitRun(bool @bool)
+    public virtual void InitRun(bool run)
     {
-        takeRun = @bool;
+        takeRun = run;
     }
     
-    public virtual void ActivateStadiumAndSkybox(bool @bool)
+    public virtual void ActivateStadiumAndSkybox(bool activate)
     {
-        crowdsGO.active = @bool;
-        exteriorGO.active = @bool;
-        fenceGO.active = @bool;
-        stadiumGO.active = @bool;
-        skyboxGO.active = @bool;
+        crowdsGO.active = activate;
+        exteriorGO.active = activate;
+        fenceGO.active = activate;
+        stadiumGO.active = activate;
+        skyboxGO.active = activate;
     }
     
     public virtual void DecreaseConfidenceLevel(string confidenceStatus)
     {
-        float a = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
-        float w = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceDec;
+        float confidence = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
+        float decrease = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceDec;
         // A "leave" costs no confidence, "onPads" costs 1.4 times ConfidenceDec, and any other
         // status costs twice ConfidenceDec. For example, value 10 with dec 3 gives 5.8 on pads and
         // 4 otherwise.
@@ -226,28 +223,28 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         {
             if ((confidenceStatus == "onPads"))
             {
-                w = (w * 1.4f);
+                decrease = (decrease * 1.4f);
             }
             else
             {
-                w = (w * 2);
+                decrease = (decrease * 2);
             }
         }
         else
         {
-            w = 0;
+            decrease = 0;
         }
         // The result is floored at zero. For example, value 2 with dec 3 on a non-pad miss would
         // give -4, and 0 is stored instead.
-        if (!((((a - w)) <= 0)))
+        if (!((confidence - decrease) <= 0))
         {
-            a = (a - w);
+            confidence = (confidence - decrease);
         }
         else
         {
-            a = 0;
+            confidence = 0;
         }
-        CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal = a;
+        CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal = confidence;
     }
     
     /// <summary>

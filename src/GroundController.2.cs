@@ -13,7 +13,7 @@ public partial class GroundController : MonoBehaviour
     {
         var limitAngle = 25f;
         float fielderBallAngle;
-        var minimumDistance = 100f;
+        var shortestCatchTime = 100f;
         fielderToCatchTheBall = null;
         activeFielderNumber.Clear();
         activeFielderAction.Clear();
@@ -43,15 +43,15 @@ public partial class GroundController : MonoBehaviour
                 activeFielderNumber.Push(fielderNumber);
                 var fielderObject = fielder[fielderNumber] as GameObject;
                 fielderObject.animation.Play("run");
-                var randomStart = fielderObject.animation["run"].length;
+                var runClipLength = fielderObject.animation["run"].length;
                 // A random start point within the run clip keeps fielders from running in step.
-                fielderObject.animation["run"].time = UnityEngine.Random.Range(0, randomStart);
-                var distancex = Vector3.Distance(fielderObject.transform.position, ballCatchingSpot.transform.position);
-                var timex = distancex / fielderSpeed;
+                fielderObject.animation["run"].time = UnityEngine.Random.Range(0, runClipLength);
+                var catchingSpotDistance = Vector3.Distance(fielderObject.transform.position, ballCatchingSpot.transform.position);
+                var fielderCatchTime = catchingSpotDistance / fielderSpeed;
                 // Time the ball needs to cover its flight up to the catching point; a fielder who
                 // cannot reach ballCatchingSpot within this time has to chase instead of catch.
-                var tx = (ballTimingFirstBounceDistance - ballPreCatchingDistance) / horizontalSpeed;
-                if (timex >= tx)
+                var ballCatchTime = (ballTimingFirstBounceDistance - ballPreCatchingDistance) / horizontalSpeed;
+                if (fielderCatchTime >= ballCatchTime)
                 {
                     activeFielderAction[activeFielderAction.length] = "goForChase";
                     // Perpendicular offset of the fielder from the ball's line; with the fielder's
@@ -89,25 +89,25 @@ public partial class GroundController : MonoBehaviour
                     // Horizontal distance the ball covers during 9 animation frames, taken off the
                     // ball's travel time so the fielder arrives slightly before the ball.
                     var ballLandingHorizontalDist = 9 / animationFPS * horizontalSpeed;
-                    var distancey = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
-                    var timey = distancey/fielderSpeed;
-                    var ty = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
+                    var chaseDistance = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
+                    var fielderChaseTime = chaseDistance/fielderSpeed;
+                    var ballChaseTime = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
                     if (!catchingSpotIsInGround)
                     {
                         // Fielder gets there early: step the point 1 unit back toward the batsman
                         // until the fielder would be late, then undo one step so the last point
                         // still has the fielder arriving in time.
-                        if (timey < ty)
+                        if (fielderChaseTime < ballChaseTime)
                         {
-                            while (timey < ty)
+                            while (fielderChaseTime < ballChaseTime)
                             {
                                 xofCatchedBall = xofCatchedBall - 1;
                                 ballCatchingSpot_x = ballTimingOrigin.transform.position.x + (xofCatchedBall * Mathf.Cos(ballAngle * DEG2RAD));
                                 ballCatchingSpot_z = ballTimingOrigin.transform.position.z + (xofCatchedBall * Mathf.Sin(ballAngle * DEG2RAD));
                                 fielderChaseObject.transform.position = new Vector3(ballCatchingSpot_x, fielderChaseObject.transform.position.y, ballCatchingSpot_z);
-                                distancey = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
-                                timey = distancey/fielderSpeed;
-                                ty = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
+                                chaseDistance = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
+                                fielderChaseTime = chaseDistance/fielderSpeed;
+                                ballChaseTime = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
                             }
                             xofCatchedBall = xofCatchedBall + 1;
                             ballCatchingSpot_x = ballTimingOrigin.transform.position.x + (xofCatchedBall * Mathf.Cos(ballAngle * DEG2RAD));
@@ -116,20 +116,20 @@ public partial class GroundController : MonoBehaviour
                         }
                         else
                         {
-                            GameObject y = null;
-                            y = (GameObject)fielderChasePoint[fielderNumber];
+                            GameObject chasePoint = null;
+                            chasePoint = (GameObject)fielderChasePoint[fielderNumber];
                             // Fielder gets there late: push the point outward until the fielder is
                             // in time, but stop 3 units inside the boundary so the chase point
                             // never leaves the ground.
-                            while (timey > ty && DistanceBetweenTwoVector2(groundCenterPoint, y) < groundRadius - 3)
+                            while (fielderChaseTime > ballChaseTime && DistanceBetweenTwoVector2(groundCenterPoint, chasePoint) < groundRadius - 3)
                             {
                                 xofCatchedBall = xofCatchedBall + 1;
                                 ballCatchingSpot_x = ballTimingOrigin.transform.position.x + (xofCatchedBall * Mathf.Cos(ballAngle * DEG2RAD));
                                 ballCatchingSpot_z = ballTimingOrigin.transform.position.z + (xofCatchedBall * Mathf.Sin(ballAngle * DEG2RAD));
                                 fielderChaseObject.transform.position = new Vector3(ballCatchingSpot_x, fielderChaseObject.transform.position.y, ballCatchingSpot_z);
-                                distancey = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
-                                timey = distancey/fielderSpeed;
-                                ty = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
+                                chaseDistance = Vector3.Distance(fielderObject.transform.position, fielderChaseObject.transform.position);
+                                fielderChaseTime = chaseDistance/fielderSpeed;
+                                ballChaseTime = (xofCatchedBall - ballLandingHorizontalDist)/horizontalSpeed;
                             }
                         }
                     }
@@ -146,12 +146,12 @@ public partial class GroundController : MonoBehaviour
                 else
                 {
                     activeFielderAction[activeFielderAction.length] = "goForCatch";
-                    // minimumDistance holds a time, not a distance; the first catcher found has
+                    // shortestCatchTime starts at 100, so the first catcher found has
                     // any time under 100 and the fastest catcher wins. shortestBallPickupDistance
                     // is set to the bounce distance each time a new catcher is chosen.
-                    if (timex < minimumDistance)
+                    if (fielderCatchTime < shortestCatchTime)
                     {
-                        minimumDistance = timex;
+                        shortestCatchTime = fielderCatchTime;
                         fielderToCatchTheBall = fielderObject;
                         shortestBallPickupDistance = ballTimingFirstBounceDistance;
                     }

@@ -168,8 +168,8 @@ public partial class GroundController : MonoBehaviour
             // Reach distance is how far the ball travels during 7 animation frames. At 30 fps and
             // horizontalSpeed 15 that is 7/30*15 = 3.5 units, so the collect clip starts early
             // enough to meet the ball.
-            float time = frameCount / animationFPS * horizontalSpeed;
-            if (DistanceBetweenTwoVector2(ball, fielder10) < time)
+            float reachDistance = frameCount / animationFPS * horizontalSpeed;
+            if (DistanceBetweenTwoVector2(ball, fielder10) < reachDistance)
             {
                 // Running stops once the throw is about to arrive, both in the game state and on
                 // the UI.

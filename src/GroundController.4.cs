@@ -11,8 +11,6 @@ public partial class GroundController : MonoBehaviour
 	/// </summary>
 	public virtual  void  ActivateFielders ()
 	{
-		var takeNormal = true;
-		
 		int fielderIndex;
 		GameObject fielder;
 		GameObject fielderBall;
@@ -50,11 +48,11 @@ public partial class GroundController : MonoBehaviour
 				// Written as a span of animation frames; dividing by animationFPS and scaling by
 				// horizontalSpeed turns it into the ball distance at which the catch animation
 				// must start to meet the ball.
-				var reactionDistance = 7.0f - 0.0f;
+				var reactionFrames = 7.0f - 0.0f;
 				
-				var reactionTime = (reactionDistance / animationFPS) * horizontalSpeed;
+				var reactionDistance = (reactionFrames / animationFPS) * horizontalSpeed;
 				
-				if (DistanceBetweenTwoVector2 (fielder, ball) < reactionTime) {
+				if (DistanceBetweenTwoVector2 (fielder, ball) < reactionDistance) {
 					// Estimates the current point on the ball's sine arc from the distance still
 					// to fly; the height decides which catch animation plays. At 2.5 or higher no
 					// catch animation starts.
@@ -88,7 +86,7 @@ public partial class GroundController : MonoBehaviour
 						int commentaryIndex = 0;
 						// A catch off a no-ball or free hit is not out. The ball is in hand, so the
 						// fielder goes on as after a pickup and throws it in.
-						if (noBall == takeNormal || freeHit == takeNormal) {
+						if (noBall || freeHit) {
 							fielder.animation.Play ("throw");
 							activeFielderAction [fielderIndex] = "pickedup";
 						} else {
@@ -124,7 +122,7 @@ public partial class GroundController : MonoBehaviour
 					}
 				}
 			} else if ((string)activeFielderAction [fielderIndex] == "catched") {
-				if (fielder.animation.IsPlaying ("celebrationRun") == takeNormal) {
+				if (fielder.animation.IsPlaying ("celebrationRun")) {
 					stayStartTime = Time.time;
 					activeFielderAction [fielderIndex] = "celebrationRun";
 				}
@@ -167,7 +165,7 @@ public partial class GroundController : MonoBehaviour
 					umpireCamera.transform.eulerAngles = cameraAngles;
 					// The not-out and out animations are mutually exclusive: exactly one plays,
 					// matching the scoring branches below.
-					if (noBall == takeNormal || freeHit == takeNormal) {
+					if (noBall || freeHit) {
 						mainUmpire.animation.Play ("notOut");
 					}
 					if (noBall == false && freeHit == false) {
@@ -197,7 +195,7 @@ public partial class GroundController : MonoBehaviour
 				// Chasing ends as soon as the ball reaches the boundary or another fielder has
 				// stopped play. A fielder left standing after a wicket keeps the celebration
 				// animation rather than idle.
-				if (ballOnboundaryLine == takeNormal || stopTheFielders == takeNormal) {
+				if (ballOnboundaryLine || stopTheFielders) {
 					if (ballResult != "wicket") {
 						fielder.animation.Play ("idle");
 					}
@@ -250,7 +248,7 @@ public partial class GroundController : MonoBehaviour
 				}
 			} else if ((string)activeFielderAction [fielderIndex] == "diveToField") {
 				var diveEndPoint = 15f;
-				if (fielder.animation.IsPlaying ("diveStraight") == takeNormal)
+				if (fielder.animation.IsPlaying ("diveStraight"))
 				{
 					// Moves the fielder along with the dive only for its first 15 animation
 					// frames; after that the body has landed.
@@ -267,16 +265,16 @@ public partial class GroundController : MonoBehaviour
 					activeFielderAction [fielderIndex] = "diveEnd";
 				}
 			} else if ((string)activeFielderAction [fielderIndex] == "waitToPick") {
-				var reactionDistance = 2;
+				var reactionFrames = 2;
 				
-				var reactionTime = (reactionDistance / animationFPS) * horizontalSpeed;
+				var reactionDistance = (reactionFrames / animationFPS) * horizontalSpeed;
 				
 				var animationName = "";
 				
 				// Starts the pickup animation when the ball is about 2 animation frames away at
 				// its current speed. Speed 5 speeds the clip up so the hands arrive in time;
 				// pickupAttempt resets all clips to speed 1.
-				if (DistanceBetweenTwoVector2 (fielder, ball) < reactionTime) {
+				if (DistanceBetweenTwoVector2 (fielder, ball) < reactionDistance) {
 					if (ball.transform.position.y < 0.33f)
 						animationName = "runAndFieldForward";
 					else if (ball.transform.position.y < 1.33f)
@@ -302,7 +300,7 @@ public partial class GroundController : MonoBehaviour
 						fielderBall.renderer.enabled = true;
 						// A fielder within 20 units of the centre on a ball with no run under way
 						// just holds the ball and ends the delivery instead of throwing.
-						if (DistanceBetweenTwoVector2 (groundCenterPoint, fielder) > 20 || takingRun == takeNormal) {
+						if (DistanceBetweenTwoVector2 (groundCenterPoint, fielder) > 20 || takingRun) {
 							fielder.animation.CrossFade ("throw", 0.30f);
 							activeFielderAction [fielderIndex] = "pickedup";
 						} else {
@@ -327,7 +325,7 @@ public partial class GroundController : MonoBehaviour
 				var throwEndPoint = 15f;
 				
 				var throwEndTime = throwEndPoint / animationFPS;
-				if (fielder.animation.IsPlaying ("throw") == takeNormal) {
+				if (fielder.animation.IsPlaying ("throw")) {
 					// The throw goes to whichever of fielder10 or the wicket keeper is nearer, and
 					// the same choice is made again at release.
 					if (DistanceBetweenTwoVector2 (fielder, fielder10) < DistanceBetweenTwoVector2 (fielder, wicketKeeper))
@@ -447,26 +445,26 @@ public partial class GroundController : MonoBehaviour
 	/// Ground-plane distance that ignores height, used for checks where the ball may be in the air
 	/// above the fielder.
 	/// </summary>
-	public virtual  float DistanceBetweenTwoVector2 (GameObject go1 , GameObject go2)
+	public virtual  float DistanceBetweenTwoVector2 (GameObject first , GameObject second)
 	{
-		var dx = go1.transform.position.x - go2.transform.position.x;
-		var dz = go1.transform.position.z - go2.transform.position.z;
+		var dx = first.transform.position.x - second.transform.position.x;
+		var dz = first.transform.position.z - second.transform.position.z;
 		return Mathf.Sqrt ((dx * dx) + (dz * dz));
 	}
 	
-	public virtual  float DistanceBetweenTwoGameObjects (GameObject go1 , GameObject go2)
+	public virtual  float DistanceBetweenTwoGameObjects (GameObject first , GameObject second)
 	{
-		return Vector3.Distance (go1.transform.position, go2.transform.position);
+		return Vector3.Distance (first.transform.position, second.transform.position);
 	}
 	
-	public virtual  float AngleBetweenTwoGameObjects (GameObject go1 , GameObject go2)
+	public virtual  float AngleBetweenTwoGameObjects (GameObject origin , GameObject target)
 	{
-		var dx = go1.transform.position.x - go2.transform.position.x;
-		var dz = go1.transform.position.z - go2.transform.position.z;
+		var dx = origin.transform.position.x - target.transform.position.x;
+		var dz = origin.transform.position.z - target.transform.position.z;
 		float turnangle = Mathf.Atan2 (dx, dz) * RAD2DEG;
 		// Maps Atan2 output to a heading that the movement code feeds into Cos for x and Sin for
-		// z, so a fielder steps toward go2. Adding 360 before the modulo keeps the result in
-		// 0..360; for example, go2 directly +x of go1 gives Atan2 = -90 and (270 + 90 + 360) % 360
+		// z, so a fielder steps toward target. Adding 360 before the modulo keeps the result in
+		// 0..360; for example, target directly +x of origin gives Atan2 = -90 and (270 + 90 + 360) % 360
 		// = 0, so Cos moves along +x.
 		turnangle = (270 - turnangle + 360) % 360;
 		return turnangle;

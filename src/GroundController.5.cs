@@ -26,28 +26,28 @@ public partial class GroundController : MonoBehaviour {
 				var xSpeedModifier = 2f;
 				var zSpeedModifier = 5f;
 				if(Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Moved) {
-					var compareModifier = 25f;
+					var referenceDragPixels = 25f;
 					var touchDeltaPosition = Input.GetTouch(0).deltaPosition;
 					if(touchDeltaPosition.x >= 0) {
 						leftArrowKeyDown = true;
 						// Drag speed scales with finger travel: 25 pixels in a frame matches the
 						// keyboard speed of 2 in x, or 5 in z for the vertical axis.
-						xSpeedModifier = 2 * Mathf.Abs(touchDeltaPosition.x) / compareModifier;
+						xSpeedModifier = 2 * Mathf.Abs(touchDeltaPosition.x) / referenceDragPixels;
 					}
 					else leftArrowKeyDown = false;
 					if(touchDeltaPosition.x <= 0) {
 						rightArrowKeyDown = true;
-						xSpeedModifier = 2 * Mathf.Abs(touchDeltaPosition.x) / compareModifier;
+						xSpeedModifier = 2 * Mathf.Abs(touchDeltaPosition.x) / referenceDragPixels;
 					}
 					else rightArrowKeyDown = false;
 					if(touchDeltaPosition.y <= 0) {
 						upArrowKeyDown = true;
-						zSpeedModifier = 5 * Mathf.Abs(touchDeltaPosition.y) / compareModifier;
+						zSpeedModifier = 5 * Mathf.Abs(touchDeltaPosition.y) / referenceDragPixels;
 					}
 					else upArrowKeyDown = false;
 					if(touchDeltaPosition.y >= 0) {
 						downArrowKeyDown = true;
-						zSpeedModifier = 5 * Mathf.Abs(touchDeltaPosition.y) / compareModifier;
+						zSpeedModifier = 5 * Mathf.Abs(touchDeltaPosition.y) / referenceDragPixels;
 					}
 					else downArrowKeyDown = false ;
 				}
@@ -118,16 +118,15 @@ public partial class GroundController : MonoBehaviour {
 	
 	public virtual void BallMovement() {
 		var ballDisplacementX = Mathf.Cos(ballAngle * DEG2RAD) * horizontalSpeed * Time.deltaTime;
-		var ballDispacelmentZ = Mathf.Sin(ballAngle * DEG2RAD) * horizontalSpeed * Time.deltaTime;
+		var ballDisplacementZ = Mathf.Sin(ballAngle * DEG2RAD) * horizontalSpeed * Time.deltaTime;
 		// Height follows a sine arc in the projectile angle, lowered by the ball radius and
 		// negated, so the sign of the arc decides which way is up. The angle advances by
 		// ballProjectileAnglePerSecond each second.
-		var lasYPos = Mathf.Sin(ballProjectileAngle * DEG2RAD) * ballProjectileHeight - ballRadius;
-		var currentYPos = -lasYPos;
+		var negatedYPos = Mathf.Sin(ballProjectileAngle * DEG2RAD) * ballProjectileHeight - ballRadius;
 		var ballPosition = ballTransform.position;
-		ballPosition.y = currentYPos;
+		ballPosition.y = -negatedYPos;
 		ballPosition.x = ballPosition.x + ballDisplacementX;
-		ballPosition.z = ballPosition.z + ballDispacelmentZ;
+		ballPosition.z = ballPosition.z + ballDisplacementZ;
 		ballTransform.position = ballPosition;
 		ballProjectileAngle = ballProjectileAngle + ballProjectileAnglePerSecond * Time.deltaTime;
 		
@@ -534,19 +533,19 @@ public partial class GroundController : MonoBehaviour {
 			if(stayStartTime + 3 + timeBetweenBalls < Time.time) {
 				wicketKeeperStatus = "loopEnd";
 				if(isRunOut == true) {
-					var nonStrikerBatsmanIndex = 0;
+					var runOutBatsmanIndex = 0;
 					// With an even number of runs the batsmen have not crossed, so the non-striker
 					// is recorded as out. With an odd number they have crossed, and the striker
 					// index is recorded instead.
-					if(currentBallNoOfRuns % 2 == 0) nonStrikerBatsmanIndex = CONTROLLER.NonStrikerIndex;
-					else nonStrikerBatsmanIndex = CONTROLLER.StrikerIndex;
+					if(currentBallNoOfRuns % 2 == 0) runOutBatsmanIndex = CONTROLLER.NonStrikerIndex;
+					else runOutBatsmanIndex = CONTROLLER.StrikerIndex;
 					
 					if(interfaceConnector != null) {
 						if(noBall == true) {
-							interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, nonStrikerBatsmanIndex, false);
+							interfaceConnector.UpdateCurrentBall(0, 1, currentBallNoOfRuns, 1, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, runOutBatsmanIndex, false);
 						}
 						else {
-							interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, nonStrikerBatsmanIndex, false);
+							interfaceConnector.UpdateCurrentBall(1, 1, currentBallNoOfRuns, 0, CONTROLLER.StrikerIndex, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, runOutBatsmanIndex, false);
 						}
 					}
 				}

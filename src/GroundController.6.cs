@@ -68,9 +68,7 @@
         var fwd = ballRayCastReferenceGOTransform.TransformDirection(Vector3.forward);
         //RaycastHit is used to get other hit's information. Since we need collider, this variable has been used
         var hit= new RaycastHit();
-        var length = 1;
-        var flag = Physics.Raycast(ballRayCastReferenceGOTransform.position, fwd, out hit, length);
-        if (flag) OnCustomTriggerEnter(hit.collider);
+        if (Physics.Raycast(ballRayCastReferenceGOTransform.position, fwd, out hit, 1)) OnCustomTriggerEnter(hit.collider);
     }
     public virtual void BowlingBallMovement() {
       if (!pauseTheBall) {
@@ -180,7 +178,6 @@
       }
     }
     public virtual void GetComputerBattingKeyInput() {
-      var TRUE = true;
       leftArrowKeyDown = upArrowKeyDown = downArrowKeyDown = rightArrowKeyDown = powerKeyDown = false;
       //Getting ball spot x axis on crease line position
       float ballSpotAtCreaseLinePos = ballSpotAtCreaseLine.transform.position.x;
@@ -189,9 +186,9 @@
       int randomNumber = Random.Range(0,10);
       float confidenceVal = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
       //Apply confidence level logic
-      if(CONTROLLER.isConfidenceLevel == TRUE) {
+      if(CONTROLLER.isConfidenceLevel) {
         //Power shot is avoided in power play when required run rate is below 6 and confidence level is low
-        if(randomNumber<=3 || (randomNumber<7 && !(CONTROLLER.ReqRunRate<6 && CONTROLLER.ReqRunRate!=0 && confidenceVal<=7 && CONTROLLER.PowerPlay==true)) || (CONTROLLER.SlogOvers==TRUE && randomNumber<9)) {powerKeyDown = true;} else {powerKeyDown = false;}
+        if(randomNumber<=3 || (randomNumber<7 && !(CONTROLLER.ReqRunRate<6 && CONTROLLER.ReqRunRate!=0 && confidenceVal<=7 && CONTROLLER.PowerPlay==true)) || (CONTROLLER.SlogOvers && randomNumber<9)) {powerKeyDown = true;} else {powerKeyDown = false;}
       } else {
         // Without confidence logic: values 0 to 3 always power (40%). Values 4 to 6 also power
         // when the required rate is 6 or more (70% in total).
@@ -275,8 +272,7 @@
     public virtual void UpdateBallShadow() {
       // Slot 15 of the shadow arrays belongs to the ball. The other slots are not touched here.
       var shadow = ShadowsArray[15] as GameObject;  // access ShadowsArray[15] as type GameObject. 
-      var TRUE = true;
-      if (ball.renderer.enabled == TRUE) {
+      if (ball.renderer.enabled) {
           shadow.active = true;
           var shadowRef = (GameObject)ShadowRefArray[15];
           Vector3 shadowPosition = shadow.transform.position;
@@ -290,7 +286,7 @@
           shadowPosition = shadow.transform.position;
           shadowPosition.z = shadowRef.transform.position.z;
           shadow.transform.position = shadowPosition;
-      } else if (showShadows == TRUE) {
+      } else if (showShadows) {
           shadow.active = false;
       }
     }
@@ -541,11 +537,10 @@
           }
     }
     public virtual void ExecuteTheShot() {
-      var TRUE = true;
-      GameObject fielder1 = null;
+      GameObject slipFielder = null;
       // The shot fires at most once. It waits until the activation time measured from the ball's
       // release.
-      if (batsmanTriggeredShot == TRUE && Time.time > (ballReleasedTime + optimalShotActivationTime) && !batsmanMadeShot) {
+      if (batsmanTriggeredShot && Time.time > (ballReleasedTime + optimalShotActivationTime) && !batsmanMadeShot) {
           batsmanMadeShot = true;
           batsman.animation.Play(batsmanAnimation);
           //Not to control batting animation when batsman leaves a shot
@@ -567,10 +562,10 @@
           }
           //Changing bowler's and wicketkeeper's animation from idle to back to idle
           batsman.animation.PlayQueued("bt6Standing",QueueMode.CompleteOthers);
-          fielder1 = fielder[1] as GameObject;
-          fielder1.animation.Play("backToIdle");
-          fielder1 = fielder[2] as GameObject;
-          fielder1.animation.Play("backToIdle");                    
+          slipFielder = fielder[1] as GameObject;
+          slipFielder.animation.Play("backToIdle");
+          slipFielder = fielder[2] as GameObject;
+          slipFielder.animation.Play("backToIdle");                    
           shotExecutionTime = Time.time;
           computerBatsmanNewRunAttempt = true;
           playShotCommentary = true;
@@ -578,10 +573,9 @@
       }
     }
     public virtual void CommentaryForShotMade() {
-      var TRUE = true;
       // Commentary waits half a second after the shot. The flag is cleared at once, so each shot
       // is judged only once, even if no line then plays.
-      if(interfaceConnector!=null && Time.time>shotExecutionTime+0.5f && playShotCommentary==TRUE){
+      if(interfaceConnector!=null && Time.time>shotExecutionTime+0.5f && playShotCommentary){
           playShotCommentary = false;
           if(shotPlayed == "offDrive" || shotPlayed == "coverDrive" || shotPlayed == "extraCoverDrive"){
               if (powerShot == false && shortestBallPickupDistance > 45) {
@@ -608,8 +602,7 @@
       }
     }
     public virtual void LookForRunByComputerBatsman() {
-      var TRUE = true;
-      if (battingBy == "computer" && canTakeRun == TRUE && Time.time > shotExecutionTime + shotCompletionDuration && computerBatsmanNewRunAttempt == TRUE) {
+      if (battingBy == "computer" && canTakeRun && Time.time > shotExecutionTime + shotCompletionDuration && computerBatsmanNewRunAttempt) {
          // The computer batsman runs only if the nearest pickup point is more than 42 away, and it
          // tries only once for each shot.
          if(shortestBallPickupDistance > 42){

@@ -8,7 +8,6 @@ public partial class GroundController : MonoBehaviour {
 		// we got neccessary parameters to calculate vertical/horizontal close of cricket bat and ball
 		
 		//decide where the ball to aim
-		bool input=true;		
 		// Shot names map to a compass heading in degrees around the batting origin; the later
 		// position code uses cos for x and sin for z. The integer Random.Range excludes its max,
 		// so this gives 0 to 39 degrees.
@@ -16,7 +15,7 @@ public partial class GroundController : MonoBehaviour {
 		else if(shotPlayed=="legGlance" || shotPlayed=="legGlanceYorkerLength" || shotPlayed=="sweep" || shotPlayed=="paddleSweep" || shotPlayed=="powerfulSweepShot"){
 			// && binds tighter than ||, so a powerful sweep always takes the fine leg angle
 			// whatever squareLegGlance is; other glances only take it when squareLegGlance is set.
-			if((shotPlayed=="legGlance" || shotPlayed=="legGlanceYorkerLength") && squareLegGlance==input || shotPlayed=="powerfulSweepShot")
+			if((shotPlayed=="legGlance" || shotPlayed=="legGlanceYorkerLength") && squareLegGlance || shotPlayed=="powerfulSweepShot")
 				ballAngle = 15 + Random.Range(-15,15);
 			else ballAngle = 55 + Random.Range(-15,15);
 		}else if(shotPlayed=="lateCut" || shotPlayed=="reverseSweep" || shotPlayed=="lateCutLowHeight")
@@ -70,12 +69,12 @@ public partial class GroundController : MonoBehaviour {
 			ballProjectileHeight = ballBatMeetingHeight;
 			ballTimingFirstBounceDistance = ballBatMeetingHeight*10;
 			ballProjectileAnglePerSecond = (90/ballTimingFirstBounceDistance)*horizontalSpeed;
-		} else if(powerShot==input) // when power shot were there
+		} else if(powerShot) // when power shot were there
 		{
 			if(interfaceConnector != null)
 				interfaceConnector.PlayGameSound("Beaten");
 			
-			if(CONTROLLER.isConfidenceLevel==input)
+			if(CONTROLLER.isConfidenceLevel)
 			{
 				// Confidence scales both the carry and the pace of the striker's shot.
 				// horizontalSpeed below reuses factor, so it depends on which branch set it.
@@ -83,7 +82,7 @@ public partial class GroundController : MonoBehaviour {
 					PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal;
 				if(CONTROLLER.BattingTeamIndex==CONTROLLER.myTeamIndex)
 					ballTimingFirstBounceDistance=(factor*4)+Random.Range(25,30);
-				else if(CONTROLLER.SlogOvers==input){
+				else if(CONTROLLER.SlogOvers){
 					// In slog overs the computer side ignores confidence and uses a factor of 8 or
 					// 9, so the carry is 65 to 74.
 					factor=Random.Range(8,10);
@@ -192,7 +191,6 @@ public partial class GroundController : MonoBehaviour {
 	}
 	//release the ball , begin with the ball animation
 	public virtual void ReleaseTheBall(){
-		bool input = true;
 		ballReleased = true;
 		ball.GetComponent<BallController>().spinningStat = currentBowlerType != "spin" || spinValue == 0 ? "" : spinValue > 0 ? "left" : "right";
 		ballStatus = "bowling";
@@ -220,7 +218,7 @@ public partial class GroundController : MonoBehaviour {
 		else action=3;//ballReleased
 		
 		//no ball
-		if(noBall==input) // checks for no ball patric show by umpire
+		if(noBall) // checks for no ball patric show by umpire
 		{
 			if(currentBowlerType == "fast")
 			{
@@ -396,7 +394,6 @@ public partial class GroundController : MonoBehaviour {
 	//- this method moved between between MainCamera, right/left side camera, batsman's respective hands
 	//like wise the method passing through many if and else conditions
 	public virtual void LookForMainCameraTopDownView(){
-		bool input = true;
 		//he just look up the ball and move main camera
 		if(ball.transform.position.z > outOfPitch.transform.position.z && ballStatus == "bowling" && !cameraToKeeper)
 		{
@@ -409,7 +406,7 @@ public partial class GroundController : MonoBehaviour {
 			// on about 4 of 10 integer rolls (6 to 9).
 			if(wicketKeeperOppositeLength > 1 && Random.Range(0,10) > 5) // wickeet keeper camera movement support the check also wicketkeeper near batsman / ball at wicketkeeper region
 				ZoomCameraToWicketKeeper();
-			if(CONTROLLER.isConfidenceLevel==input)
+			if(CONTROLLER.isConfidenceLevel)
 				DecreaseConfidenceLevel(shotPlayed);
 		}else if(ballStatus=="shotSuccess" && !mainCameraOnTopDownView && ballStatus!="bowled")
 		{ // the camera moves in towards the to-view, fov- field of view is, 
@@ -418,7 +415,7 @@ public partial class GroundController : MonoBehaviour {
 		}
 		
 		//The view is sky cam mode like sky cam
-		if(mainCameraOnTopDownView == input)
+		if(mainCameraOnTopDownView)
 		{
 			if(Time.time < topDownViewStartTime + topDownViewZoomingSecs)
 			{
@@ -485,18 +482,17 @@ public partial class GroundController : MonoBehaviour {
 		
 	//since the ball start slowly disappearing , il meet boundary
 	public virtual void ScanForBoundaryOrSix(){
-		bool input = true;
 		
 		//is point inside a circle ? yes => boundary
 		float a = ball.transform.position.x-groundCenterPoint.transform.position.x;
 		float b = ball.transform.position.z-groundCenterPoint.transform.position.z;
 		// This is the ball's distance from the ground centre in the xz plane, so height is
 		// ignored.
-		float c = Mathf.Sqrt( (a * a) + (b * b) ); // distance from orign obtained by this method
-		int actionCode;
+		float distanceFromCenter = Mathf.Sqrt( (a * a) + (b * b) ); // distance from orign obtained by this method
+		int commentaryIndex;
 	
 		// ballOnboundaryLine makes the scoring below happen once per delivery.
-		if(c > groundRadius && ballOnboundaryLine==false && ballStatus!="bowled") 
+		if(distanceFromCenter > groundRadius && ballOnboundaryLine==false && ballStatus!="bowled") 
 		{ // indicates ball has collided with the boundary a means ball
 			ballOnboundaryLine = true;
 			
@@ -540,9 +536,9 @@ public partial class GroundController : MonoBehaviour {
 
 				if(ballStatus =="shotSuccess")
 				{
-					actionCode = Random.Range(0,fourCommentary.length);
+					commentaryIndex = Random.Range(0,fourCommentary.length);
 					if(interfaceConnector != null)
-						interfaceConnector.PlayCommentarySound(fourCommentary[actionCode] as string);
+						interfaceConnector.PlayCommentarySound(fourCommentary[commentaryIndex] as string);
 				}	
 			}
 			
@@ -567,7 +563,7 @@ public partial class GroundController : MonoBehaviour {
 			{
 				boundaryAction = string.Empty;
 				if(interfaceConnector != null)
-					if(noBall==input) 
+					if(noBall) 
 						interfaceConnector.UpdateCurrentBall(0,1,currentBallNoOfRuns,1,CONTROLLER.StrikerIndex,0,0,CONTROLLER.CurrentBowlerIndex,0,0,true);
 					else interfaceConnector.UpdateCurrentBall(1,1,currentBallNoOfRuns,0,CONTROLLER.StrikerIndex,0,0,CONTROLLER.CurrentBowlerIndex,0,0,true);
 			}
@@ -636,7 +632,7 @@ public partial class GroundController : MonoBehaviour {
 		}
 		
 		//-------Check if ball clears the fence
-		if(c > groundRadius+4 && ballBoundaryReflection == false && ballOverTheFence == false)
+		if(distanceFromCenter > groundRadius+4 && ballBoundaryReflection == false && ballOverTheFence == false)
 		{
 			if(ball.transform.position.y > boundaryFenceHeight)
 			{
@@ -649,7 +645,7 @@ public partial class GroundController : MonoBehaviour {
 		
 		// A ball that has cleared the fence is slowed to a fifth once it is 15 units past the
 		// rope. ballBoundaryReflection stops this from repeating.
-		if(c > groundRadius+15 && ballBoundaryReflection == false && ballOverTheFence == input)
+		if(distanceFromCenter > groundRadius+15 && ballBoundaryReflection == false && ballOverTheFence)
 		{
 			horizontalSpeed = horizontalSpeed*0.2f;
 			applyBallFiction = true;

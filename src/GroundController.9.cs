@@ -178,32 +178,27 @@ public partial class GroundController : MonoBehaviour {
 			// Assumes Striker exists whenever isBatsmanEntry is set; ZoomToBatsmanEntry guarantees
 			// it, and clearing the flag before destroying keeps this safe.
 			Vector3 temp = Striker.transform.position;
-			float temp2;
 			// Walk speed is 2 units per second, so at 60 fps x grows about 0.033 per frame.
 			temp.x = (Striker.transform.position.x + Time.deltaTime*2);
 			Striker.transform.position = temp;
 			if (NonStriker!=null){
-				temp2 = (NonStriker.transform.position.x + Time.deltaTime*2);
 				temp = NonStriker.transform.position;
-				temp.x = temp2;
+				temp.x = (NonStriker.transform.position.x + Time.deltaTime*2);
 				NonStriker.transform.position = temp;
 			}
 			if (moveCamera==true){
-				temp2 = (introCamera.transform.localPosition.z + Time.deltaTime*2);
 				temp = introCamera.transform.localPosition;
-				temp.z = temp2;
+				temp.z = (introCamera.transform.localPosition.z + Time.deltaTime*2);
 				introCamera.transform.localPosition = temp;
 			}
 		} else if (isBatsmanExit==true){
 			Vector3 temp = batsmanExit.transform.position;
-			float temp2;
 			// Exit model and camera move together at 1.5 units per second so the framing stays
 			// fixed.
 			temp.x = (batsmanExit.transform.position.x - Time.deltaTime*1.5f);
 			batsmanExit.transform.position = temp;
-			temp2 = (introCamera.transform.position.x - Time.deltaTime*1.5f);
 			temp = introCamera.transform.position;
-			temp.x = temp2;
+			temp.x = (introCamera.transform.position.x - Time.deltaTime*1.5f);
 			introCamera.transform.position = temp;
 		} else if (isIntro==true){
 			introCameraPivot.transform.Rotate(Vector3.up*Time.deltaTime*20, Space.World);
@@ -334,14 +329,14 @@ public partial class GroundController : MonoBehaviour {
 	/// Toggles fielders, skipping empty slots; the batsman mesh is always re-shown, while the
 	/// runner mesh follows the flag.
 	/// </summary>
-	void EnableFielders(bool boolean){
+	void EnableFielders(bool enable){
 		for (int i = 0; i<fielder.length; i++){
 			if (fielder[i]!=null){
-				GameObject go = fielder[i] as GameObject;
-				go.SetActiveRecursively(boolean);
+				GameObject fielderObject = fielder[i] as GameObject;
+				fielderObject.SetActiveRecursively(enable);
 			}
 		}
 		batsmanSkin.renderer.enabled = true;
-		runnerSkin.renderer.enabled = boolean;
+		runnerSkin.renderer.enabled = enable;
 	}
 }

@@ -14,8 +14,7 @@ public partial class GroundController {
 		
 		// Spin is four tenths of the absolute angle, so only its size counts here; for example,
 		// angle 25 gives 25/10 = 2.5 and 2.5 * 4 = 10.
-		float tempA = Mathf.Abs(CONTROLLER.BowlingAngle)/10;
-		float tempB = 4;
+		float angleTenths = Mathf.Abs(CONTROLLER.BowlingAngle)/10;
 		
 		bowlingSpeed = CONTROLLER.BowlingSpeed;
 		// A no-ball flag still set from the previous delivery turns this one into a free hit. The
@@ -29,7 +28,7 @@ public partial class GroundController {
 		
 		// The sign comes only from the spin type: type 1 negates it, and every other type keeps it
 		// positive.
-		spinValue = tempB * tempA;
+		spinValue = 4 * angleTenths;
 		if(currentBowlerSpinType == 1)
 			spinValue = spinValue * -1;
 		
@@ -37,14 +36,12 @@ public partial class GroundController {
 		// hand other than "right" or "left", the ball keeps the initial x.
 		ball.transform.position = ballInitPosition;
 		if(currentBowlerHand == "right") {
-			float temp = -0.6f;
 			Vector3 tempBallPosition = ball.transform.position;
-			tempBallPosition.x = temp;
+			tempBallPosition.x = -0.6f;
 			ball.transform.position = tempBallPosition;
 		} else if(currentBowlerHand == "left") {
-			float temp = -0.84f;
 			Vector3 tempBallPosition = ball.transform.position;
-			tempBallPosition.x = temp;
+			tempBallPosition.x = -0.84f;
 			ball.transform.position = tempBallPosition;
 		}
 		ball.transform.eulerAngles = new Vector3(0,2,90);
@@ -420,14 +417,14 @@ public partial class GroundController {
 	/// independently.
 	/// </summary>
 	public virtual void FielderExtraActions() {
-		int i;
+		int roll;
 		GameObject fielderObject = null;
 		int randomSlipWarmUp = 0;
-		// Random.Range with ints excludes the maximum, so i is -5..4, and i > 0 happens 4 times in
+		// Random.Range with ints excludes the maximum, so roll is -5..4, and roll > 0 happens 4 times in
 		// 10, giving clip numbers 1 to 4.
-		i = UnityEngine.Random.Range(-5,5);
-		if(i > 0) {
-			randomSlipWarmUp = Mathf.RoundToInt(i);
+		roll = UnityEngine.Random.Range(-5,5);
+		if(roll > 0) {
+			randomSlipWarmUp = roll;
 			if(randomSlipWarmUp >= 1 && randomSlipWarmUp <= 5) {
 				fielderObject = fielder[1] as GameObject;
 				fielderObject.animation.CrossFade("warmUp"+randomSlipWarmUp);
@@ -439,13 +436,13 @@ public partial class GroundController {
 			}
 		}
 		// The range -10..4 gives the second slip a chance of 4 in 15.
-		i = UnityEngine.Random.Range(-10,5);
-		if(i > 0) {
+		roll = UnityEngine.Random.Range(-10,5);
+		if(roll > 0) {
 			// oldSlipWarmUp is 0 when the first slip did not warm up. The second slip is skipped
 			// if it rolls the same clip as the first, so the two never start the same warm-up
 			// together.
 			int oldSlipWarmUp = randomSlipWarmUp;
-			randomSlipWarmUp = Mathf.RoundToInt(i);
+			randomSlipWarmUp = roll;
 			if(randomSlipWarmUp >= 1 && randomSlipWarmUp <= 5 && oldSlipWarmUp != randomSlipWarmUp) {
 				fielderObject = fielder[2] as GameObject;
 				fielderObject.animation.CrossFade("warmUp"+randomSlipWarmUp);
@@ -463,8 +460,8 @@ public partial class GroundController {
 	/// within 0 to 360.
 	/// </summary>
 	public virtual void GetFieldersAngle() {
-		float tempX;
-		float tempZ;
+		float offsetX;
+		float offsetZ;
 		float angle;
 		int i;
 		GameObject fielderObject = null;
@@ -472,12 +469,12 @@ public partial class GroundController {
 			fielderObject = fielder[i] as GameObject;
 			// The offsets point from the fielder to the origin, so each angle describes the
 			// fielder as seen from the origin after the remap below.
-			tempX = ballTimingOrigin.transform.position.x - fielderObject.transform.position.x;
-			tempZ = ballTimingOrigin.transform.position.z - fielderObject.transform.position.z;
+			offsetX = ballTimingOrigin.transform.position.x - fielderObject.transform.position.x;
+			offsetZ = ballTimingOrigin.transform.position.z - fielderObject.transform.position.z;
 			// Adding 360 before the modulo turns Atan2's negative results into the 0 to 360 range.
-			angle = (Mathf.Atan2 (tempX, tempZ) * RAD2DEG + 360) % 360;
-			// This remaps the bearing. For example, a fielder one unit along +x gives tempX = -1
-			// and tempZ = 0, so the bearing is 270 and the result is 0. A fielder along +z gives a
+			angle = (Mathf.Atan2 (offsetX, offsetZ) * RAD2DEG + 360) % 360;
+			// This remaps the bearing. For example, a fielder one unit along +x gives offsetX = -1
+			// and offsetZ = 0, so the bearing is 270 and the result is 0. A fielder along +z gives a
 			// bearing of 180 and a result of 90.
 			angle = (270 - angle +360) % 360;
 			fielderAngle[i] = angle;
