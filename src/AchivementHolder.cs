@@ -67,17 +67,17 @@ public class AchivementHolder : MonoBehaviour
             // The oldest ID is taken first.
             CurrentID = RuntimeServices.UnboxInt32(AchievedIDs[0]);
             AchievedIDs.Splice(0, 1, new object[0]);
-            string text = null;
+            string stateName = null;
             // Toggle states are named with two digits: 7 becomes "07" and 12 stays "12".
             if (CurrentID < 10)
             {
-                text = RuntimeServices.op_Addition("0", CurrentID);
+                stateName = RuntimeServices.op_Addition("0", CurrentID);
             }
             else
             {
-                text = RuntimeServices.op_Addition(string.Empty, CurrentID);
+                stateName = RuntimeServices.op_Addition(string.Empty, CurrentID);
             }
-            Trophy.SetToggleState(text);
+            Trophy.SetToggleState(stateName);
             isAnimating = true;
             ShowAchievement();
             DescribeText();

@@ -71,9 +71,9 @@ public class AnimationScreen : MonoBehaviour
         GameModel.instance.AnimationCompleted();
     }
 
-    public virtual void Hide(bool @bool)
+    public virtual void Hide(bool hide)
     {
-        if (@bool == true)
+        if (hide == true)
         {
             gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
         }

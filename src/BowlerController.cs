@@ -3,30 +3,30 @@ using UnityEngine;
 [System.Serializable()]
 public class BowlerController : MonoBehaviour
 {
-	private GroundController ballScript;//reference to GroundController script
+	private GroundController groundController;//reference to GroundController script
 	
 	public void Start()
 	{
 		// Animation events assume GroundController.instance was set before this Start runs.
-		ballScript=GroundController.instance;
+		groundController=GroundController.instance;
 	}
 	
 	public void TriggerCameraZoom()
 	{
-		ballScript.ZoomCameraToPitch();
+		groundController.ZoomCameraToPitch();
 	}
 	
 	public void FreezeTheBowlingSpot()
 	{
-		ballScript.FreezeTheBowlingSpot();
+		groundController.FreezeTheBowlingSpot();
 	}
 	public void ReleaseTheBall()
 	{
-		ballScript.ReleaseTheBall();
+		groundController.ReleaseTheBall();
 	}
 	public void HideBowler()
 	{
-		ballScript.ShowFielder10(true,false);
-		ballScript.ShowBowler(false);
+		groundController.ShowFielder10(true,false);
+		groundController.ShowBowler(false);
 	}
 }

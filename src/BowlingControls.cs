@@ -91,8 +91,6 @@ public class BowlingControls : MonoBehaviour {
 	}
 	
 	public void AnimateSpeedOMeter() {
-		bool test = true;
-
 		// The count runs one past the last bar before it turns, so a full meter holds for two
 		// ticks and a lock there can record Length or Length plus one.
 		if(currentSpeed <= SpeedMeter.Length && reachedMax == false) {
@@ -106,7 +104,7 @@ public class BowlingControls : MonoBehaviour {
 			if(currentSpeed > SpeedMeter.Length)
 				reachedMax = true;
 
-		} else if(currentSpeed >= 1 && reachedMax == test)   {
+		} else if(currentSpeed >= 1 && reachedMax)   {
 			
 			currentSpeed--;
 			
@@ -124,23 +122,23 @@ public class BowlingControls : MonoBehaviour {
 	}
 	
 	private void CalculateBowlingSpeed() {
-		int No_Of_Iters = Random.Range(0 , 10);
+		int roll = Random.Range(0 , 10);
 
-		int restrict = 0;
+		int speed = 0;
 		// Random.Range with ints excludes the top value: 8 of 10 times the pick is 0 to Length-2,
 		// so the last bar only comes from the other branch.
-		if ( No_Of_Iters < 8 )
-			restrict = Random.Range(0 , SpeedMeter.Length - 1);
+		if ( roll < 8 )
+			speed = Random.Range(0 , SpeedMeter.Length - 1);
 		else
-			restrict = Random.Range(0 , SpeedMeter.Length );
+			speed = Random.Range(0 , SpeedMeter.Length );
 
 		for( int i = 0 ; i < SpeedMeter.Length ; i++) {
-			if ( restrict < i )
+			if ( speed < i )
 				SpeedMeter[i].Hide( true );
 			else
 				SpeedMeter[i].Hide( false );
 		}
-		currentSpeed = restrict;
+		currentSpeed = speed;
 		
 		LockSpeed();
 	}
@@ -177,9 +175,9 @@ public class BowlingControls : MonoBehaviour {
 	}
 	
 	private void CalculateBowlingAngle() {
-		int restrictAngle = Random.Range(0,endAngle);
+		int angle = Random.Range(0,endAngle);
 
-		ArrowHolder.transform.eulerAngles = new Vector3(0 , 0 , restrictAngle );
+		ArrowHolder.transform.eulerAngles = new Vector3(0 , 0 , angle );
 		LockAngle();
 	}
 	
@@ -199,10 +197,8 @@ public class BowlingControls : MonoBehaviour {
 		GameModel.instance.SendBowlingDatasToGame();
 	}
 	
-	public void Hide(bool test) {
-		bool test1 = true;
-
-		if(test == test1) {
+	public void Hide(bool hide) {
+		if(hide) {
 			
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 			

@@ -93,12 +93,11 @@ public class FacebookIntegrator : MonoBehaviour
         FacebookUI.GetUserName();
     }
 
-    public virtual void ReceivedGraphRequest(object obj)
+    public virtual void ReceivedGraphRequest(object reply)
     {
-        Hashtable hashtable = new Hashtable();
         // The reply arrives as an untyped object. The name is taken only when the reply is a table
         // whose name is present and not empty, so other replies leave username as it was.
-        hashtable = obj as Hashtable;
+        Hashtable hashtable = reply as Hashtable;
         Debug.Log("ReceivedGraphRequest :: ");
         if (hashtable != null && hashtable["name"] != null && hashtable["name"].ToString() != string.Empty)
         {
@@ -486,11 +485,9 @@ public class FacebookIntegrator : MonoBehaviour
     /// </summary>
     private string GetOverForFB()
     {
-        string text = null;
-        int num = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls / 6;
-        int num2 = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls % 6;
-        text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(num, "."), num2), " overs. ");
-        return text;
+        int overs = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls / 6;
+        int balls = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls % 6;
+        return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(overs, "."), balls), " overs. ");
     }
 
     private void PostToUserWall()
@@ -499,23 +496,23 @@ public class FacebookIntegrator : MonoBehaviour
         // built.
         if (CONTROLLER.postToFB == true)
         {
-            string text = FBCaption();
+            string caption = FBCaption();
             string urlStr = "me/feed";
             string requestType = "POST";
             // This default picture is used by the free build.
-            string str = "http://images.example/facebook/fanpages/wcc/images/World_Cricket_Championship.jpg";
+            string pictureUrl = "http://images.example/facebook/fanpages/wcc/images/World_Cricket_Championship.jpg";
             if (!CONTROLLER.isFreeVersion)
             {
                 // The paid build shows one picture per feat, named by the ID. For example, ID 4
                 // gives 4.png, so an image must exist for every ID that can be pushed.
-                str = RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://images.example/facebook/fanpages/wcc/images/", AchivedID), ".png");
+                pictureUrl = RuntimeServices.op_Addition(RuntimeServices.op_Addition("http://images.example/facebook/fanpages/wcc/images/", AchivedID), ".png");
             }
             // Feed post fields: name carries the headline and caption carries the score line.
             System.Collections.Generic.Dictionary<string, string> params_ = new System.Collections.Generic.Dictionary<string, string>();
             params_.Add("name", facebookStr);
-            params_.Add("picture", str);
+            params_.Add("picture", pictureUrl);
             params_.Add("link", "http://www.facebook.com/WorldCricketChampionship?sk=app_YOUR_FACEBOOK_APP_ID");
-            params_.Add("caption", text);
+            params_.Add("caption", caption);
             print(RuntimeServices.op_Addition("listing = ", params_));
             // A successful reply comes back through ReceivedGraphRequest.
             FacebookAndroid.graphRequest(urlStr, requestType, params_);

@@ -232,8 +232,7 @@ public class GameOverScreen : MonoBehaviour {
 		}
 		List<int> Myarray = new List<int>();
 		List<int> oppArray = new List<int>();
-		int winnerID;
-		int loserID;
+		int drawnTeam;
 		string Eachstr;
 		string joinStr;
 		i = 0;
@@ -244,25 +243,25 @@ public class GameOverScreen : MonoBehaviour {
 				if (myTeamGroupID == "A") {
 					Myarray.Add(CONTROLLER.myTeamIndex);
 					randomID = Random.Range(0, B.Count);
-					winnerID = B[randomID];
+					drawnTeam = B[randomID];
 					B.RemoveAt(randomID);
-					oppArray.Add(winnerID);
+					oppArray.Add(drawnTeam);
 				} else {
 					oppArray.Add(CONTROLLER.myTeamIndex);
 					randomID = Random.Range(0, A.Count);
-					loserID = A[randomID];
+					drawnTeam = A[randomID];
 					A.RemoveAt(randomID);
-					Myarray.Add(loserID);
+					Myarray.Add(drawnTeam);
 				}
 			} else {
 				randomID = Random.Range(0, A.Count);
-				winnerID = A[randomID];
+				drawnTeam = A[randomID];
 				A.RemoveAt(randomID);
-				Myarray.Add(winnerID);
+				Myarray.Add(drawnTeam);
 				randomID = Random.Range(0, B.Count);
-				loserID = B[randomID];
+				drawnTeam = B[randomID];
 				B.RemoveAt(randomID);
-				oppArray.Add(loserID);
+				oppArray.Add(drawnTeam);
 			}
 			i++;
 		}
@@ -334,8 +333,7 @@ public class GameOverScreen : MonoBehaviour {
 			}
 			i++;
 		}
-		string str = string.Join("&", C.ConvertAll(id => id.ToString()).ToArray());
-		CONTROLLER.SemiFinalList = str;
+		CONTROLLER.SemiFinalList = string.Join("&", C.ConvertAll(id => id.ToString()).ToArray());
 		int myTeamPos;
 		int oppTeamPos;
 		string storeResult;
@@ -388,8 +386,7 @@ public class GameOverScreen : MonoBehaviour {
 			}
 			i++;
 		}
-		string str = string.Join("&", C.ConvertAll(id => id.ToString()).ToArray());
-		CONTROLLER.FinalList = str;
+		CONTROLLER.FinalList = string.Join("&", C.ConvertAll(id => id.ToString()).ToArray());
 		int myTeamPos;
 		int oppTeamPos;
 		string storeResult;
@@ -416,9 +413,8 @@ public class GameOverScreen : MonoBehaviour {
 	/// Passing true moves the screen off view; false refreshes the content first, so it is current
 	/// when shown.
 	/// </summary>
-	public void Hide(bool @bool) {
-		bool cond = true;
-		if (@bool == cond) {
+	public void Hide(bool hide) {
+		if (hide) {
 			gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		} else {
 			this.UpdateGameOver();
@@ -462,9 +458,9 @@ public class GameOverScreen : MonoBehaviour {
 			int myBalls = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].currentMatchBalls;
 			// Chasing with at least half the balls left counts: in 20 overs, 120 balls, winning
 			// with 60 or more balls to spare.
-			int totalOvers = CONTROLLER.totalOvers * 6;
-			int deltaBalls = totalOvers - myBalls;
-			if ((CONTROLLER.meFirstBatting == 0) && (deltaBalls >= (totalOvers / 2))) {
+			int totalBalls = CONTROLLER.totalOvers * 6;
+			int deltaBalls = totalBalls - myBalls;
+			if ((CONTROLLER.meFirstBatting == 0) && (deltaBalls >= (totalBalls / 2))) {
 				if (!CONTROLLER.isFreeVersion) AchievementList.OverMargin = AchievementList.OverMargin + 1;
 				type = 6;
 				if ((AchivementHolder.instance != null) && (type >= 0)) AchivementHolder.instance.PushId(type);

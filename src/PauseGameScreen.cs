@@ -48,14 +48,14 @@ public class PauseGameScreen : MonoBehaviour {
 		// over it.
 		Hide(true);
 		UIButton button = Control as UIButton;
-		GameObject obj;
+		GameObject prefab;
 		GameObject GO;
 		Vector3 pos;
 		if (button != null) if (object.Equals(button.Data, 0)) GameModel.instance.GamePaused(false); else if (object.Equals(button.Data, 1)) GameModel.instance.ShowBattingScoreCard(); else if (object.Equals(button.Data, 2)) GameModel.instance.ShowBowlingScoreCard(); else if (object.Equals(button.Data, 3)) {
 			// Help and settings are loaded as prefabs and placed at the local origin with z set to
 			// 1.
-			obj = (GameObject)Resources.Load("Prefabs/12_Help");
-			GO = (GameObject)Object.Instantiate(obj);
+			prefab = (GameObject)Resources.Load("Prefabs/12_Help");
+			GO = (GameObject)Object.Instantiate(prefab);
 			GO.name = "12_Help";
 			pos = GO.transform.localPosition;
 			pos.x = 0;
@@ -69,8 +69,8 @@ public class PauseGameScreen : MonoBehaviour {
 		} else if (object.Equals(button.Data, 4)) {
 			// Hides the ad before settings opens, but only when CanShowAd is false.
 			if ((AdIntegrate.instance != null) && (!CONTROLLER.CanShowAd)) AdIntegrate.instance.HideAd();
-			obj = (GameObject)Resources.Load("Prefabs/11_Settings");
-			GO = (GameObject)Object.Instantiate(obj);
+			prefab = (GameObject)Resources.Load("Prefabs/11_Settings");
+			GO = (GameObject)Object.Instantiate(prefab);
 			GO.name = "11_Settings";
 			pos = GO.transform.localPosition;
 			pos.x = 0;
@@ -84,9 +84,8 @@ public class PauseGameScreen : MonoBehaviour {
 		} else if (object.Equals(button.Data, 5)) GameModel.instance.GameQuitted();
 	}
 	
-	public void Hide(bool @bool) {
-		bool cond = true;
-		if (@bool == cond) gameObject.transform.localPosition = CONTROLLER.HIDEPOS; else {
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS; else {
 			// Content is refreshed before showing, and an ad is shown each time the pause screen
 			// appears.
 			this.UpdateGamePause();

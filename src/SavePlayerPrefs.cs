@@ -176,7 +176,7 @@ public static void SetProfileList()
 	/// <summary>
 	/// The stage string is stored verbatim, and the caller decides its format.
 	/// </summary>
-	public static void SetTournamentStage(string str){PlayerPrefs.SetString("TournamentStageList",str);}
+	public static void SetTournamentStage(string stage){PlayerPrefs.SetString("TournamentStageList",stage);}
 	//sets the users settings to the playerprefs.	
 	public static void SetSettingsList()
 	{

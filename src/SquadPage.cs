@@ -166,14 +166,12 @@ public class SquadPage : MonoBehaviour
 	/// </summary>
 	private void ValidateTeam()
 	{
-		bool mark = true ;
-		
 		int PlayerIndex = 0 ;
 		
 		int Captincount = 0 ;
 		
 		for(int i=0; i<MyTeam.Length; i++)
-			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].isCaptain == mark)
+			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].isCaptain)
 			{
 				PlayerIndex = i;
 				Captincount += 1 ;
@@ -194,7 +192,7 @@ public class SquadPage : MonoBehaviour
 			
 		Captincount = 0;
 		for(int i=0; i<OppTeam.Length; i++)
-			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].isCaptain == mark)
+			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].isCaptain)
 			{
 				PlayerIndex = i;
 				Captincount += 1 ;
@@ -215,7 +213,7 @@ public class SquadPage : MonoBehaviour
 		
 		int Keepercount = 0 ;
 		for(int i=0; i<MyTeam.Length; i++)
-			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].isKeeper == mark)
+			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].isKeeper)
 			{
 				PlayerIndex = i;
 				Keepercount += 1 ;
@@ -236,7 +234,7 @@ public class SquadPage : MonoBehaviour
 			
 		Keepercount = 0;
 		for(int i=0; i<OppTeam.Length; i++)
-			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].isKeeper == mark)
+			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].isKeeper)
 			{
 				PlayerIndex = i;
 				Keepercount += 1 ;
