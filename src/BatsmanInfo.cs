@@ -30,8 +30,8 @@ public class BatsmanInfo : MonoBehaviour {
 		SR.Text = string.Empty + (info.BallsPlayed > 0 ? info.RunsScored * 100 / info.BallsPlayed : 0);
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

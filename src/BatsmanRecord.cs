@@ -38,8 +38,8 @@ public class BatsmanRecord : MonoBehaviour {
 		iTween.FadeTo(gameObject, alpha, time);
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

@@ -25,17 +25,17 @@ public class BattingControls : MonoBehaviour {
 		StartCoroutine(GameModel.instance.InitRun(true));
 	}
 
-	public void EnableShot(bool @bool) {
+	public void EnableShot(bool enable) {
 		ShotBtn.Hide(false);
-		ShotBtn.controlIsEnabled = @bool;
-		if (@bool) RunBtn.Hide(true);
+		ShotBtn.controlIsEnabled = enable;
+		if (enable) RunBtn.Hide(true);
 	}
 
 	// Once the shot is played the run button takes the shot button's place, until the ball is dead.
-	public IEnumerator EnableRun(bool @bool) {
-		ShotBtn.Hide(@bool);
-		RunBtn.Hide(!@bool);
-		RunBtn.controlIsEnabled = @bool;
+	public IEnumerator EnableRun(bool enable) {
+		ShotBtn.Hide(enable);
+		RunBtn.Hide(!enable);
+		RunBtn.controlIsEnabled = enable;
 		yield break;
 	}
 
@@ -44,8 +44,8 @@ public class BattingControls : MonoBehaviour {
 		yield break;
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

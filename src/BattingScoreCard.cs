@@ -66,8 +66,8 @@ public class BattingScoreCard : MonoBehaviour {
 		Batsmen[batsmanOut].FOW.Text = string.Empty + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanOut].BatsmanList.FOW;
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

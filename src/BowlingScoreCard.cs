@@ -47,9 +47,9 @@ public class BowlingScoreCard : MonoBehaviour {
 	}
 
 	private void ShowNextBowler() {
-		string name = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].PlayerName.ToUpper();
-		if (selecting) InfoTxt.Text = "Select the bowler: " + name;
-		else InfoTxt.Text = "Next bowler: " + name;
+		string bowlerName = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].PlayerName.ToUpper();
+		if (selecting) InfoTxt.Text = "Select the bowler: " + bowlerName;
+		else InfoTxt.Text = "Next bowler: " + bowlerName;
 	}
 
 	public void UpdateScoreCard() {
@@ -131,8 +131,8 @@ public class BowlingScoreCard : MonoBehaviour {
 		UpdateScoreCard();
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else {
 			UpdateScoreCard();
 			gameObject.transform.localPosition = CONTROLLER.SHOWPOS;

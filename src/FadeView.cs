@@ -18,8 +18,8 @@ public class FadeView : MonoBehaviour {
 		iTween.FadeTo(gameObject, 0, time);
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

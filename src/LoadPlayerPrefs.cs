@@ -8,11 +8,11 @@ public class LoadPlayerPrefs
 	//reads the team list that SetTeamList saves, or the shipped one when none is saved yet.
 	public static Team[] GetTeamList()
 	{
-		string teamFromFile = PlayerPrefs.GetString("teamlist", "");
-		if (teamFromFile == "")
-			teamFromFile = ((TextAsset)Resources.Load("teamlist")).text;
+		string teamXml = PlayerPrefs.GetString("teamlist", "");
+		if (teamXml == "")
+			teamXml = ((TextAsset)Resources.Load("teamlist")).text;
 		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(teamFromFile);
+		doc.LoadXml(teamXml);
 		XmlNodeList teamNodes = doc.GetElementsByTagName("team");
 		Team[] teams = new Team[teamNodes.Count];
 		for (int t = 0; t < teams.Length; t++)
@@ -32,10 +32,10 @@ public class LoadPlayerPrefs
 			}
 			XmlNodeList playerNodes = teamNode.GetElementsByTagName("player");
 			team.PlayerList = new Player[playerNodes.Count];
-			for (int count = 0; count < playerNodes.Count; count++)
+			for (int i = 0; i < playerNodes.Count; i++)
 			{
-				XmlElement p = (XmlElement)playerNodes[count];
-				Player player = team.PlayerList[count] = new Player();
+				XmlElement p = (XmlElement)playerNodes[i];
+				Player player = team.PlayerList[i] = new Player();
 				player.PlayerName = p.GetAttribute("name");
 				player.PlayedMatches = p.GetAttribute("matches");
 				player.PlayedInnings = p.GetAttribute("innings");
@@ -59,8 +59,8 @@ public class LoadPlayerPrefs
 				// Only the keeper and the captain carry these marks, as "1".
 				player.isKeeper = p.GetAttribute("isKeeper") == "1";
 				player.isCaptain = p.GetAttribute("isCaptain") == "1";
-				if (player.isKeeper) team.KeeperIndex = count;
-				if (player.isCaptain) team.CaptainIndex = count;
+				if (player.isKeeper) team.KeeperIndex = i;
+				if (player.isCaptain) team.CaptainIndex = i;
 			}
 		}
 		return teams;

@@ -24,20 +24,20 @@ public class PreviewScreen : MonoBehaviour {
 		GameModel.instance.GamePaused(true);
 	}
 
-	public void hideBtns(bool @bool) {
-		PauseBtn.Hide(@bool);
+	public void hideBtns(bool hide) {
+		PauseBtn.Hide(hide);
 	}
 
-	public void UpdatePreviewScreen(Hashtable hash) {
+	public void UpdatePreviewScreen(Hashtable positions) {
 		for (int i = 0; i < Markers.Length; i++) {
-			if (!hash.ContainsKey(Markers[i].name)) continue;
-			Vector3 pos = (Vector3)hash[Markers[i].name];
+			if (!positions.ContainsKey(Markers[i].name)) continue;
+			Vector3 pos = (Vector3)positions[Markers[i].name];
 			Markers[i].transform.localPosition = new Vector3(pos.x * MapScale, pos.z * MapScale, Markers[i].transform.localPosition.z);
 		}
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

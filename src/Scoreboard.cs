@@ -61,8 +61,8 @@ public class Scoreboard : MonoBehaviour {
 			BallTxt[i].Text = string.Empty;
 	}
 
-	public void HideStrip(bool @bool) {
-		StripTxt.Hide(@bool);
+	public void HideStrip(bool hide) {
+		StripTxt.Hide(hide);
 	}
 
 	public void BowlerToBatsman() {
@@ -75,14 +75,14 @@ public class Scoreboard : MonoBehaviour {
 	}
 
 	// The target and the required rate are shown in the second innings only.
-	public void ShowTargetScreen(bool @bool) {
-		TargetTxt.Hide(!@bool);
-		ReqRateTxt.Hide(!@bool);
+	public void ShowTargetScreen(bool show) {
+		TargetTxt.Hide(!show);
+		ReqRateTxt.Hide(!show);
 	}
 
-	public void HideConfidence(bool @bool) {
-		ConfidenceLevel.Hide(@bool);
-		if (!@bool)
+	public void HideConfidence(bool hide) {
+		ConfidenceLevel.Hide(hide);
+		if (!hide)
 			ConfidenceLevel.SetToggleState("State " + (int)CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].ConfidenceVal);
 	}
 
@@ -91,8 +91,8 @@ public class Scoreboard : MonoBehaviour {
 		ConfidenceLevel.transform.localPosition = new Vector3(pos.x - Screen.width / 2f, pos.y - Screen.height / 2f, ConfidenceLevel.transform.localPosition.z);
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 }

@@ -25,8 +25,8 @@ public class TargetScreen : MonoBehaviour {
 		GameModel.instance.ResetVariables();
 	}
 
-	public void Hide(bool @bool) {
-		if (@bool) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
+	public void Hide(bool hide) {
+		if (hide) gameObject.transform.localPosition = CONTROLLER.HIDEPOS;
 		else {
 			int target = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores + 1;
 			ScoreTxt.Text = CONTROLLER.BattingTeamName.ToUpper() + " " + GameModel.ScoreStr + " in " + GameModel.OversStr;
