@@ -45,8 +45,8 @@ public static partial class Scenes
 		bat.ScoreTxt = Text("Score", g);
 		bat.OversTxt = Text("Overs", g);
 		bat.ExtrasTxt = Text("Extras", g);
-		bat.Batsmen = new BatsmanDetails[11];
-		for (int i = 0; i < 11; i++)
+		bat.Batsmen = new BatsmanDetails[SquadSize];
+		for (int i = 0; i < SquadSize; i++)
 		{
 			GameObject row = Obj("Row" + i, g);
 			BatsmanDetails d = bat.Batsmen[i] = new BatsmanDetails();

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Ui;
 
-// Issue 7: the trophy banner, the four/six/wicket animation, the social login and the posts.
+// The trophy banner, the four/six/wicket animation, the social login and the posts.
 [Collection("Game")]
 public class AchievementTests : IDisposable
 {

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: a delivery plays out in the Ground scene to each kind of result, with the player batting
+// A delivery plays out in the Ground scene to each kind of result, with the player batting
 // (the computer bowls) or bowling (the computer bats). Random is seeded as the first ball is set up.
 [Collection("Game")]
 public class DeliveryTests
@@ -56,9 +56,9 @@ public class DeliveryTests
 	void Aim(float spotZ, float x, float z)
 	{
 		Until(() => gc.bowlingSpotGO.renderer.enabled);
-		Vector3 o = gc.ballOriginGO.transform.position;
-		float k = (z - spotZ) / (spotZ - o.z);
-		gc.bowlingSpotGO.transform.position = new Vector3((x + o.x * k) / (1 + k), 0, spotZ);
+		Vector3 origin = gc.ballOriginGO.transform.position;
+		float k = (z - spotZ) / (spotZ - origin.z);
+		gc.bowlingSpotGO.transform.position = new Vector3((x + origin.x * k) / (1 + k), 0, spotZ);
 	}
 
 	// The player batting: plays a shot in the arrow's direction, with power if asked, once the ball passes z.

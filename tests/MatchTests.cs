@@ -87,9 +87,9 @@ public class MatchTests : IDisposable
 		// Five bowled, then five run out off wides at the striker's end.
 		for (int i = 0; i < 10; i++)
 		{
-			int s = CONTROLLER.StrikerIndex;
-			if (i < 5) GameModel.instance.UpdateCurrentBall(1, 1, 0, 0, s, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, s, false);
-			else GameModel.instance.UpdateCurrentBall(0, 0, 0, 1, s, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, s, false);
+			int striker = CONTROLLER.StrikerIndex;
+			if (i < 5) GameModel.instance.UpdateCurrentBall(1, 1, 0, 0, striker, 1, 1, CONTROLLER.CurrentBowlerIndex, 0, striker, false);
+			else GameModel.instance.UpdateCurrentBall(0, 0, 0, 1, striker, 1, 4, CONTROLLER.CurrentBowlerIndex, 0, striker, false);
 		}
 		Engine.Run(15);
 		NoExceptions();

@@ -197,9 +197,9 @@ public class MenuTests : IDisposable
 		ToSquadPage();
 		foreach (string edit in edits.Split(','))
 		{
-			string[] e = edit.Split(':');
-			Tap("SquadPage/" + e[0]);
-			Tap("EditPlayer/" + e[1], int.Parse(e[2]));
+			string[] parts = edit.Split(':');
+			Tap("SquadPage/" + parts[0]);
+			Tap("EditPlayer/" + parts[1], int.Parse(parts[2]));
 			Tap("EditPlayer/Back");
 		}
 		Tap("SquadPage/Play");
