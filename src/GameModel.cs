@@ -375,9 +375,8 @@ public class GameModel : MonoBehaviour
 
     public virtual void BowlNextBall()
     {
-        var self_ = this;
-        self_.NewBall();
-        self_.SetGameDatas();
+        NewBall();
+        SetGameDatas();
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
             GroundController.instance.BowlNextBall("user", "computer");
@@ -442,10 +441,9 @@ public class GameModel : MonoBehaviour
 
     public virtual void UpdateCurrentBall(int validBall, int canCountBall, int runsScored, int extraRun, int batsmanID, int isWicket, int wicketType, int bowlerID, int catcherID, int batsmanOut, bool isBoundary)
     {
-        var self_ = this;
         Scoreboard.instance.HideStrip(true);
         if (gameQuit == true) return;
-        if (CONTROLLER.isConfidenceLevel == true) self_.IncreaseConfidenceLevel(runsScored);
+        if (CONTROLLER.isConfidenceLevel == true) IncreaseConfidenceLevel(runsScored);
         EnableRun(false);
         if (validBall == 1)
         {
@@ -475,12 +473,12 @@ public class GameModel : MonoBehaviour
         if (extraRun > 0 && canCountBall == 0) CONTROLLER.WideInAOver++;
         ScoreStr = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores + "/" + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchWickets;
         ExtraStr = "Extras " + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchExtras;
-        OversStr = self_.GetOverStr() + "(" + CONTROLLER.totalOvers + ")";
+        OversStr = GetOverStr() + "(" + CONTROLLER.totalOvers + ")";
         // A ball that takes no wicket ends the bowler's run of wickets on successive balls.
         if (isWicket == 0) CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount = 0;
         if (isWicket == 1)
         {
-            self_.WicketBall(validBall, batsmanID, wicketType, bowlerID, catcherID, batsmanOut);
+            WicketBall(validBall, batsmanID, wicketType, bowlerID, catcherID, batsmanOut);
             AchievementList.continousFours = 0;
             AchievementList.continousSixes = 0;
         }
@@ -491,7 +489,7 @@ public class GameModel : MonoBehaviour
             if (runsScored == 4)
             {
                 CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Fours += 1;
-                self_.InitAnimation(0);
+                InitAnimation(0);
 
                 AchievementList.totalFours++;
                 AchievementList.continousFours++;
@@ -501,7 +499,7 @@ public class GameModel : MonoBehaviour
             else if (runsScored == 6)
             {
                 CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanID].BatsmanList.Sixes += 1;
-                self_.InitAnimation(1);
+                InitAnimation(1);
 
                 AchievementList.totalSixes++;
                 AchievementList.continousSixes++;
@@ -525,7 +523,7 @@ public class GameModel : MonoBehaviour
                 CONTROLLER.StrikerIndex = CONTROLLER.NonStrikerIndex;
                 CONTROLLER.NonStrikerIndex = temp;
             }
-            self_.CheckForOverComplete();
+            CheckForOverComplete();
             Scoreboard.instance.UpdateScoreCard();
         }
 
@@ -561,7 +559,6 @@ public class GameModel : MonoBehaviour
 
     void WicketBall(int validBall, int batsmanID, int wicketType, int bowlerID, int catcherID, int batsmanOut)
     {
-        var self_ = this;
         CanPauseGame = false;
         // Batsmen come in in list order, so the next index is the new batsman. The bounds check
         // stops the last wicket from writing past the end of the list.
@@ -608,14 +605,14 @@ public class GameModel : MonoBehaviour
                 }
                 else
                 {
-                    string bowlerName = self_.GetBowlerName(bowlerID);
+                    string bowlerName = GetBowlerName(bowlerID);
                     CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanOut].BatsmanList.Status = "ct off b " + CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].PlayerName.ToUpper();
                 }
             }
         }
 
         //out player status; once all out no batsman comes in, so the ends keep valid indices
-        if (!self_.CheckForAllOut()) if (wicketType == 4)
+        if (!CheckForAllOut()) if (wicketType == 4)
         {
             //Striker end runout
             if (catcherID == 0 && batsmanOut == CONTROLLER.StrikerIndex)
@@ -658,16 +655,16 @@ public class GameModel : MonoBehaviour
                 AchievementList.GoldenDuck++;
                 if (AchivementHolder.instance != null) AchivementHolder.instance.PushId(19);
             }
-            self_.InitAnimation(4);
+            InitAnimation(4);
         }
-        else if (CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount % 3 == 0 && CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount > 0) self_.InitAnimation(3);
-        else self_.InitAnimation(2);
+        else if (CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount % 3 == 0 && CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[bowlerID].BowlerList.WicketsInBallCount > 0) InitAnimation(3);
+        else InitAnimation(2);
 
         ScoreStr = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores + "/" + CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchWickets;
 
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
-            int sr = self_.GetStrikeRate(batsmanOut);
+            int sr = GetStrikeRate(batsmanOut);
             int runsScored = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[batsmanOut].BatsmanList.RunsScored;
             // This needs both a strike rate of at least 300 and at least 20 runs, so a quick 6 off
             // 1 ball does not qualify.
@@ -691,15 +688,14 @@ public class GameModel : MonoBehaviour
 
     void CheckForOverComplete()
     {
-        var self_ = this;
         // CheckForOverComplete is the single place where the next step is chosen: end of innings,
         // end of over on the sixth legal ball, or the next ball.
-        inningsCompleted = self_.CheckForInningsComplete();
+        inningsCompleted = CheckForInningsComplete();
         if (inningsCompleted == true)
         {
-            self_.UpdateBallCompleteResult();
-            self_.UpdateOverCompleteResult();
-            self_.UpdateInningsCompleteResult();
+            UpdateBallCompleteResult();
+            UpdateOverCompleteResult();
+            UpdateInningsCompleteResult();
 
             GroundController.instance.fieldRestriction = true;
             CONTROLLER.fielderChangeIndex = 1;
@@ -712,14 +708,14 @@ public class GameModel : MonoBehaviour
         }
         else if (currentBall == 5)
         {
-            self_.UpdateBallCompleteResult();
-            self_.UpdateOverCompleteResult();
+            UpdateBallCompleteResult();
+            UpdateOverCompleteResult();
             GroundController.instance.previewCamera.enabled = false;
-            self_.NewOver();
+            NewOver();
         }
         else
         {
-            self_.UpdateBallCompleteResult();
+            UpdateBallCompleteResult();
             BowlNextBall();
         }
     }
@@ -771,10 +767,9 @@ public class GameModel : MonoBehaviour
 
     void InitBatsmanRecord()
     {
-        var self_ = this;
         CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[NewBatsmanIndex].BatsmanList.Status = "not out";
         BatsmanRecord.instance.UpdateRecord(CONTROLLER.BattingTeamIndex, NewBatsmanIndex);
-        self_.ShowBatsmanRecord();
+        ShowBatsmanRecord();
     }
 
     public virtual void BatsmanRecordView()
@@ -810,10 +805,9 @@ public class GameModel : MonoBehaviour
 
     public virtual void BatsmanEntryView()
     {
-        var self_ = this;
         BatsmanRecord.instance.Hide(true);
         GroundController.instance.IntroCompleted();
-        self_.CheckForOverComplete();
+        CheckForOverComplete();
         FadeView.instance.FadeOut(fadeTime);
         Invoke("BatsmanInfoView", fadeTime);
     }
@@ -843,11 +837,10 @@ public class GameModel : MonoBehaviour
 
     public virtual void AnimationCompleted()
     {
-        var self_ = this;
         // After a wicket animation the exit scene plays first, and the over check happens at the
         // end of that scene. Other animations go straight to the over check.
-        if (IsWicketBall == true) self_.InitBatsmanInfo();
-        else self_.CheckForOverComplete();
+        if (IsWicketBall == true) InitBatsmanInfo();
+        else CheckForOverComplete();
     }
 
     public virtual void GamePaused(bool paused)
@@ -930,21 +923,20 @@ public class GameModel : MonoBehaviour
 
     public virtual void StoppedExitView()
     {
-        var self_ = this;
         BatsmanInfo.instance.Hide(true);
         Scoreboard.instance.UpdateScoreCard();
         BattingScoreCard.instance.UpdateWicket(batsmanOutIndex);
         BattingScoreCard.instance.UpdateScoreCard();
         BowlingScoreCard.instance.UpdateScoreCard();
-        bool allOut = self_.CheckForAllOut();
-        bool inningsComplete = self_.CheckForInningsComplete();
+        bool allOut = CheckForAllOut();
+        bool inningsComplete = CheckForInningsComplete();
         // A new batsman is brought in only if the side is not all out and the innings has not
         // ended for another reason. Otherwise the flow goes straight to the innings or over check.
-        if (allOut == false && inningsComplete == false) self_.InitBatsmanRecord();
+        if (allOut == false && inningsComplete == false) InitBatsmanRecord();
         else
         {
             GroundController.instance.IntroCompleted();
-            self_.CheckForOverComplete();
+            CheckForOverComplete();
             FadeView.instance.FadeOut(1);
             FadeView.instance.Hide(true);
         }
@@ -961,7 +953,6 @@ public class GameModel : MonoBehaviour
 
     void GetKeyBoardInput()
     {
-        var self_ = this;
         if (Input.GetKeyDown(KeyCode.Escape) == true)
         {
             if (action == 2)
@@ -969,7 +960,7 @@ public class GameModel : MonoBehaviour
                 // The pending timed call must be cancelled before stopping early. Otherwise it
                 // would fire later and fade the view a second time.
                 CancelInvoke("HoldBatsmanEntry");
-                self_.StopBatsmanEntry();
+                StopBatsmanEntry();
             }
             else if (action == 3)
             {
@@ -981,7 +972,7 @@ public class GameModel : MonoBehaviour
                 // Skipping cancels the pending timed step before jumping straight to
                 // IntroCompleted, so the chain cannot fire a step after the intro has ended.
                 CancelInvoke("StopIntro");
-                self_.IntroCompleted();
+                IntroCompleted();
             }
             else if (CanPauseGame == true && inningsCompleted == false) GamePaused(true);
         }
@@ -1022,7 +1013,7 @@ public class GameModel : MonoBehaviour
             if (action == 2)
             {
                 CancelInvoke("HoldBatsmanEntry");
-                self_.StopBatsmanEntry();
+                StopBatsmanEntry();
             }
             else if (action == 3)
             {
@@ -1032,7 +1023,7 @@ public class GameModel : MonoBehaviour
             if (introAction > 0)
             {
                 CancelInvoke("StopIntro");
-                self_.IntroCompleted();
+                IntroCompleted();
             }
         }
     }
@@ -1276,7 +1267,6 @@ public class GameModel : MonoBehaviour
 
     void UpdateInningsCompleteResult()
     {
-        var self_ = this;
         int achievementID = -1;
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
@@ -1299,7 +1289,7 @@ public class GameModel : MonoBehaviour
                 achievementID = 24;
                 if (AchivementHolder.instance != null && achievementID >= 0) AchivementHolder.instance.PushId(achievementID);
             }
-            int sr = self_.GetStrikeRate(CONTROLLER.StrikerIndex);
+            int sr = GetStrikeRate(CONTROLLER.StrikerIndex);
             int runsScored = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].BatsmanList.RunsScored;
             if (sr >= 300 && runsScored >= 20)
             {
@@ -1308,7 +1298,7 @@ public class GameModel : MonoBehaviour
                 if (AchivementHolder.instance != null && achievementID >= 0) AchivementHolder.instance.PushId(achievementID);
             }
 
-            sr = self_.GetStrikeRate(CONTROLLER.NonStrikerIndex);
+            sr = GetStrikeRate(CONTROLLER.NonStrikerIndex);
             runsScored = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.NonStrikerIndex].BatsmanList.RunsScored;
             if (sr >= 300 && runsScored >= 20)
             {

@@ -262,9 +262,9 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         
         internal GroundController owner;
         
-        public FreeHitSignalGenerator(GroundController self_)
+        public FreeHitSignalGenerator(GroundController owner)
         {
-            this.owner = self_;
+            this.owner = owner;
         }
         
         public override System.Collections.Generic.IEnumerator<global::UnityEngine.WaitForSeconds> GetEnumerator()
@@ -278,9 +278,9 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
             
             internal GroundController owner;
             
-            public FreeHitSignalEnumerator(GroundController self_)
+            public FreeHitSignalEnumerator(GroundController owner)
             {
-                this.owner = self_;
+                this.owner = owner;
             }
             
             public override bool MoveNext()

@@ -291,27 +291,26 @@
       }
     }
     public virtual void GetUserBattingInput() {
-      var TRUE = true;
       // For shot direction and power
-      if (Input.GetKeyDown(KeyCode.UpArrow) == TRUE) upArrowKeyDown = true;
-      if (Input.GetKeyDown(KeyCode.DownArrow) == TRUE) downArrowKeyDown = true;
+      if (Input.GetKeyDown(KeyCode.UpArrow)) upArrowKeyDown = true;
+      if (Input.GetKeyDown(KeyCode.DownArrow)) downArrowKeyDown = true;
       // The arrow keys are mirrored for a left-hander, so left always means the off side in the
       // flags.
-      if (Input.GetKeyDown(KeyCode.LeftArrow) == TRUE) {if(currentBatsmanHand == "right") leftArrowKeyDown = true; else rightArrowKeyDown = true;}
-      if (Input.GetKeyDown(KeyCode.RightArrow) == TRUE) {if(currentBatsmanHand == "right") rightArrowKeyDown = true; else leftArrowKeyDown = true;}
-      if (Input.GetKeyDown(KeyCode.A) == TRUE) powerKeyDown = true;
+      if (Input.GetKeyDown(KeyCode.LeftArrow)) {if(currentBatsmanHand == "right") leftArrowKeyDown = true; else rightArrowKeyDown = true;}
+      if (Input.GetKeyDown(KeyCode.RightArrow)) {if(currentBatsmanHand == "right") rightArrowKeyDown = true; else leftArrowKeyDown = true;}
+      if (Input.GetKeyDown(KeyCode.A)) powerKeyDown = true;
       // For taking runs
-      if (Input.GetKeyDown(KeyCode.D) == TRUE) takeRun = true;
+      if (Input.GetKeyDown(KeyCode.D)) takeRun = true;
   
-      if (Input.GetKeyUp(KeyCode.UpArrow) == TRUE) upArrowKeyDown = false;
-      if (Input.GetKeyUp(KeyCode.DownArrow) == TRUE) downArrowKeyDown = false;
-      if (Input.GetKeyUp(KeyCode.LeftArrow) == TRUE) {if(currentBatsmanHand == "right") leftArrowKeyDown = false; else rightArrowKeyDown = false;}
-      if (Input.GetKeyUp(KeyCode.RightArrow) == TRUE) {if(currentBatsmanHand == "right") rightArrowKeyDown = false; else leftArrowKeyDown = false;}
-      if (Input.GetKeyUp(KeyCode.A) == TRUE) powerKeyDown = false;
-      if (Input.GetKeyUp(KeyCode.D) == TRUE) takeRun = false;
+      if (Input.GetKeyUp(KeyCode.UpArrow)) upArrowKeyDown = false;
+      if (Input.GetKeyUp(KeyCode.DownArrow)) downArrowKeyDown = false;
+      if (Input.GetKeyUp(KeyCode.LeftArrow)) {if(currentBatsmanHand == "right") leftArrowKeyDown = false; else rightArrowKeyDown = false;}
+      if (Input.GetKeyUp(KeyCode.RightArrow)) {if(currentBatsmanHand == "right") rightArrowKeyDown = false; else leftArrowKeyDown = false;}
+      if (Input.GetKeyUp(KeyCode.A)) powerKeyDown = false;
+      if (Input.GetKeyUp(KeyCode.D)) takeRun = false;
       // Moving the batsman
-      if (batsmanCanMoveLeftRight == TRUE) {
-          if (leftArrowKeyDown == TRUE) {
+      if (batsmanCanMoveLeftRight) {
+          if (leftArrowKeyDown) {
               if(currentBatsmanHand == "right") {
                 // The batsman only moves while he is inside his forward and backward limit
                 // markers. The step is 0.3 units per second, scaled by the frame time.
@@ -335,7 +334,7 @@
                   batsmanOnLeftRightMovement = true;
               }
           }
-          else if (rightArrowKeyDown == TRUE) {
+          else if (rightArrowKeyDown) {
               if(currentBatsmanHand == "right") {
                 if (RHBatsmanBackwardLimit.transform.position.x > batsman.transform.position.x) {
                     Vector3 batsmanPosition = batsman.transform.position;
@@ -354,25 +353,24 @@
                   batsman.animation.CrossFade("bt6Backward");
                   batsmanOnLeftRightMovement = true;
               }
-          } else if (batsmanOnLeftRightMovement == TRUE) {
+          } else if (batsmanOnLeftRightMovement) {
               batsmanOnLeftRightMovement = false;
               batsman.animation.CrossFade("bt6Idle");
           }
-      } else if (!batsmanCanMoveLeftRight && batsmanOnLeftRightMovement == TRUE) {
+      } else if (!batsmanCanMoveLeftRight && batsmanOnLeftRightMovement) {
           batsmanOnLeftRightMovement = false;
           batsman.animation.CrossFade("bt6Idle");
       }
     }
     public virtual void GetBattingInput() {
-      var TRUE = true;
       if (battingBy == "user") GetUserBattingInput();              
           // The && binds tighter than ||: the user needs the S key or a touch input, while the
           // computer triggers every frame until the shot is locked in.
-          if ((Input.GetKeyDown(KeyCode.S) == TRUE || touchDeviceShotInput==true) && battingBy == "user" || battingBy == "computer") 
+          if ((Input.GetKeyDown(KeyCode.S) || touchDeviceShotInput==true) && battingBy == "user" || battingBy == "computer") 
          {
               // batsmanTriggeredShot makes the choice happen only once per delivery. Later key
               // changes do not alter the shot chosen.
-              if (canMakeShot == TRUE && !batsmanTriggeredShot) {
+              if (canMakeShot && !batsmanTriggeredShot) {
                   batsmanTriggeredShot = true;                                             
                   powerShot = powerKeyDown;
                   var shotDirection = 0.0f;
@@ -386,7 +384,7 @@
                       shotDirection = batsmanInitXPos - batsman.transform.position.x + ballSpotAtCreaseLine.transform.position.x;
                   }
                   //Applying shots
-                  if (leftArrowKeyDown == TRUE && upArrowKeyDown == TRUE) {
+                  if (leftArrowKeyDown && upArrowKeyDown) {
                       if (ballSpotLength < 15) {
                           batsmanAnimation = "bt6LateCut";
                           shotPlayed = "lateCut";
@@ -398,8 +396,8 @@
                           batsmanAnimation = "bt6ReverseSweep";
                           shotPlayed = "reverseSweep";                     
                       }
-                  } else if (leftArrowKeyDown == TRUE && downArrowKeyDown == TRUE) {
-                      if(powerShot==TRUE){
+                  } else if (leftArrowKeyDown && downArrowKeyDown) {
+                      if(powerShot){
                           batsmanAnimation = "loftOffSide";
                           shotPlayed = "loftOffSide";                      
                       }else if(shotDirection>=0.9f){
@@ -421,7 +419,7 @@
                           batsmanAnimation = "insideOutCoverDrive";
                           shotPlayed = "insideOutCoverDrive";                      
                       }
-                  } else if (rightArrowKeyDown == TRUE && upArrowKeyDown == TRUE) {
+                  } else if (rightArrowKeyDown && upArrowKeyDown) {
                       if (ballSpotLength < 12) {
                           batsmanAnimation = "bt6HookShot";
                           shotPlayed = "hookShot";                      
@@ -429,7 +427,7 @@
                           batsmanAnimation = "bt6LegGlance";
                           shotPlayed = "legGlance";                     
                       }else if(currentBowlerType == "spin"){
-                          if(powerShot==TRUE){
+                          if(powerShot){
                               batsmanAnimation = "bt6Sweep";
                               shotPlayed = "sweep";
                           }else{
@@ -441,8 +439,8 @@
                          batsmanAnimation = "legGlanceYorkerLength";
                           shotPlayed = "legGlanceYorkerLength";
                       }
-                  } else if (rightArrowKeyDown == TRUE && downArrowKeyDown == TRUE) {
-                      if(powerShot==TRUE){
+                  } else if (rightArrowKeyDown && downArrowKeyDown) {
+                      if(powerShot){
                           batsmanAnimation = "loftLegSide";
                           shotPlayed = "loftLegSide";                      
                       }else if(ballSpotLength <= 13){
@@ -452,8 +450,8 @@
                          batsmanAnimation = "bt6OnDrive";
                          shotPlayed = "onDrive";                      
                       }
-                  } else if (downArrowKeyDown == TRUE) {
-                      if(powerShot==TRUE){
+                  } else if (downArrowKeyDown) {
+                      if(powerShot){
                           batsmanAnimation = "loftStraight";
                           shotPlayed = "loftStraight";                      
                       }else if (ballSpotLength <= 13 && !(shotDirection < 0.3f)){
@@ -463,7 +461,7 @@
                          batsmanAnimation = "bt6StraightDrive";      
                          shotPlayed = "straightDrive";                   
                       }
-                  } else if (rightArrowKeyDown == TRUE) {
+                  } else if (rightArrowKeyDown) {
                       if(shotDirection>=0.5f && ballSpotLength>=12){
                           batsmanAnimation = "powerfulSweepShot";
                           shotPlayed = "powerfulSweepShot";                      
@@ -480,7 +478,7 @@
                               shotPlayed = "legGlanceYorkerLength";                          
                           }
                       }
-                  } else if (leftArrowKeyDown == TRUE) {
+                  } else if (leftArrowKeyDown) {
                       if(shotDirection<=0.3f && powerShot==false){
                           if(ballSpotLength<16){
                               batsmanAnimation = "lateSquareDrive";

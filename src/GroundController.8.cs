@@ -380,17 +380,17 @@ public partial class GroundController : MonoBehaviour
 			stump.animation.Play("allThreeStumps");
 	}
 
-	public virtual void ActivateColliders(bool @bool)
+	public virtual void ActivateColliders(bool activate)
 	{
-		batCollider.active = @bool;
-		leftLowerLegObject.active = @bool;
-		rightLowerLegObject.active = @bool;
-		leftUpperLegObject.active = @bool;
-		rightUpperLegObject.active = @bool;
-		leftShoeObject.active = @bool;
-		rightShoeObject.active = @bool;
-		upperBodyObject.active = @bool;
-		stump1Collider.active = @bool;
+		batCollider.active = activate;
+		leftLowerLegObject.active = activate;
+		rightLowerLegObject.active = activate;
+		leftUpperLegObject.active = activate;
+		rightUpperLegObject.active = activate;
+		leftShoeObject.active = activate;
+		rightShoeObject.active = activate;
+		upperBodyObject.active = activate;
+		stump1Collider.active = activate;
 		// On this device the shoe and body colliders are always off, even when the rest are
 		// switched on.
 		if (isIphone3G)
