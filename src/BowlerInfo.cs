@@ -1,5 +1,5 @@
 /// <summary>
-/// A player's bowling: bowlingRank "" for no bowler, "0" fast, "1" finger spin, "2" wrist spin;
+/// A player's bowling: bowlingType "" for no bowler, "0" fast, "1" finger spin, "2" wrist spin;
 /// career details as text, then this match's figures.
 /// </summary>
 [System.Serializable]
@@ -11,7 +11,7 @@ public class BowlerInfo
 	public string Average = "";
 	public string Economy = "";
 	public string Best = "";
-	public string bowlingRank = "";
+	public string bowlingType = "";
 	public int bowlingOrder;
 	public int BallsBowled;
 	public int Maiden;

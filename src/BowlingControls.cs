@@ -149,7 +149,7 @@ public class BowlingControls : MonoBehaviour {
 		if(IsInvoking("AnimateSpeedOMeter")) CancelInvoke("AnimateSpeedOMeter");
 
 		if(CONTROLLER.BowlerType == 0) {
-			GameModel.instance.SendBowlingDatasToGame();
+			GameModel.instance.SendBowlingDataToGame();
 		} else if((CONTROLLER.BowlerType == 1 && CONTROLLER.BowlerHand == "right") || (CONTROLLER.BowlerType == 2 && CONTROLLER.BowlerHand == "left")) {
 			endAngle = -60;
 			InitAngleOMeter();
@@ -194,7 +194,7 @@ public class BowlingControls : MonoBehaviour {
 		// Maps 0 to 60 degrees onto 0 to 10, for example 30 gives 5.
 		CONTROLLER.BowlingAngle = Mathf.Abs(tAngle * 100 ) / 60 / 10;
 		
-		GameModel.instance.SendBowlingDatasToGame();
+		GameModel.instance.SendBowlingDataToGame();
 	}
 	
 	public void Hide(bool hide) {

@@ -58,12 +58,12 @@ public class BowlingScoreCard : MonoBehaviour {
 		int row = 0;
 		for (int i = 0; i < team.PlayerList.Length && row < Bowlers.Length; i++) {
 			BowlerInfo info = team.PlayerList[i].BowlerList;
-			if (info.bowlingRank == string.Empty) continue;
+			if (info.bowlingType == string.Empty) continue;
 			BowlerDetails details = Bowlers[row];
 			rowPlayer[row] = i;
 			row++;
 			details.Name.Text = team.PlayerList[i].PlayerName.ToUpper();
-			if (info.bowlingRank == "0") details.Type.Text = "Fast";
+			if (info.bowlingType == "0") details.Type.Text = "Fast";
 			else details.Type.Text = "Spin";
 			details.Overs.Text = info.BallsBowled / 6 + "." + info.BallsBowled % 6;
 			details.Maiden.Text = string.Empty + info.Maiden;
@@ -106,7 +106,7 @@ public class BowlingScoreCard : MonoBehaviour {
 		int next = -1;
 		for (int i = 0; i < team.PlayerList.Length; i++) {
 			BowlerInfo info = team.PlayerList[i].BowlerList;
-			if (info.bowlingRank == string.Empty || i == lastBowler) continue;
+			if (info.bowlingType == string.Empty || i == lastBowler) continue;
 			if (first < 0 || info.bowlingOrder < team.PlayerList[first].BowlerList.bowlingOrder) first = i;
 			if (info.bowlingOrder > lastOrder && (next < 0 || info.bowlingOrder < team.PlayerList[next].BowlerList.bowlingOrder)) next = i;
 		}

@@ -39,7 +39,7 @@ public class CONTROLLER
 	public static int StrikerIndex;
 	public static int NonStrikerIndex = 1;
 	public static int CurrentBowlerIndex;
-	public static int wickerKeeperIndex;
+	public static int wicketKeeperIndex;
 	public static int[] FieldersArray = new int[11];
 	public static int fielderChangeIndex;
 	public static int computerFielderChangeIndex;
@@ -64,7 +64,7 @@ public class CONTROLLER
 	public static int previousWinCount;
 	public static int NextRoundQualification = 3;
 	public static string storedLeagueResult = "";
-	public static string QuaterFinalList = "";
+	public static string QuarterFinalList = "";
 	public static string SemiFinalList = "";
 	public static string FinalList = "";
 	public static int myTeamPosition;

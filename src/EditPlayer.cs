@@ -54,7 +54,7 @@ public class EditPlayer : MonoBehaviour
 		PlayerName.Text = player.PlayerName.ToUpper() ;
 		CaptainBtn.SetToggleState(player.isCaptain ? 1 : 0) ;
 		KeeperBtn.SetToggleState(player.isKeeper ? 1 : 0) ;
-		BowlingBtn.SetToggleState(player.BowlerList.bowlingRank == "" ? 0 : int.Parse(player.BowlerList.bowlingRank) + 1) ;
+		BowlingBtn.SetToggleState(player.BowlerList.bowlingType == "" ? 0 : int.Parse(player.BowlerList.bowlingType) + 1) ;
 		this.gameObject.transform.localPosition = CONTROLLER.SHOWPOS;
 	}
 	
@@ -76,7 +76,7 @@ public class EditPlayer : MonoBehaviour
 		else if(Equals(Btn.Data, 1))
 			player.isKeeper = Btn.StateNum == 1 ;
 		else if(Equals(Btn.Data, 2))
-			player.BowlerList.bowlingRank = Btn.StateNum == 0 ? "" : "" + (Btn.StateNum - 1) ;
+			player.BowlerList.bowlingType = Btn.StateNum == 0 ? "" : "" + (Btn.StateNum - 1) ;
 	}
 	
 	public void MenuSelected( IUIObject Control )

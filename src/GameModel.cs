@@ -182,7 +182,7 @@ public class GameModel : MonoBehaviour
         CONTROLLER.NewOver = true;
         CONTROLLER.StrikerIndex = 0;
         CONTROLLER.NonStrikerIndex = 1;
-        CONTROLLER.wickerKeeperIndex = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].KeeperIndex;
+        CONTROLLER.wicketKeeperIndex = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].KeeperIndex;
         CONTROLLER.RunsInAOver = 0;
         CONTROLLER.WideInAOver = 0;
         CONTROLLER.DotInAOver = 0;
@@ -376,7 +376,7 @@ public class GameModel : MonoBehaviour
     public virtual void BowlNextBall()
     {
         NewBall();
-        SetGameDatas();
+        SetGameData();
         if (CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex)
         {
             GroundController.instance.BowlNextBall("user", "computer");
@@ -400,7 +400,7 @@ public class GameModel : MonoBehaviour
         PreviewScreen.instance.Hide(false);
     }
 
-    void SetGameDatas()
+    void SetGameData()
     {
         BatsmenInfo batsmen = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].PlayerList[CONTROLLER.StrikerIndex].BatsmanList;
         if (batsmen.BattingHand == "L") CONTROLLER.StrikerHand = "left";
@@ -409,7 +409,7 @@ public class GameModel : MonoBehaviour
         BowlerInfo bowler = CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList;
         if (bowler.BowlingHand == "L") CONTROLLER.BowlerHand = "left";
         else if (bowler.BowlingHand == "R") CONTROLLER.BowlerHand = "right";
-        CONTROLLER.BowlerType = int.Parse(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList.bowlingRank);
+        CONTROLLER.BowlerType = int.Parse(CONTROLLER.TeamList[CONTROLLER.BowlingTeamIndex].PlayerList[CONTROLLER.CurrentBowlerIndex].BowlerList.bowlingType);
     }
 
     public virtual void ShowBowlingInterface(bool show)
@@ -822,7 +822,7 @@ public class GameModel : MonoBehaviour
 
     public virtual void UpdatePreview(Hashtable hash) => PreviewScreen.instance.UpdatePreviewScreen(hash);
 
-    public virtual void SendBowlingDatasToGame()
+    public virtual void SendBowlingDataToGame()
     {
         bowlingControl = 2;
         BowlingControls.instance.HideBlocker();

@@ -42,7 +42,7 @@ public class GameOverScreen : MonoBehaviour {
 		OppTeamTxt.Text = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].teamName.ToUpper();
 		MyTeamScore.Text = this.GetScore(CONTROLLER.myTeamIndex);
 		OppTeamScore.Text = this.GetScore(CONTROLLER.opponentTeamIndex);
-		this.DisPlayResult();
+		this.DisplayResult();
 	}
 	
 	/// <summary>
@@ -61,7 +61,7 @@ public class GameOverScreen : MonoBehaviour {
 	/// Decides the result from runs alone and sets gameWonBy, which the tournament and statistics
 	/// steps below read, so it must be set before they run.
 	/// </summary>
-	private void DisPlayResult() {
+	private void DisplayResult() {
 		string result = null;
 		int score = CONTROLLER.TeamList[CONTROLLER.myTeamIndex].currentMatchScores;
 		int OppScore = CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].currentMatchScores;
@@ -184,7 +184,7 @@ public class GameOverScreen : MonoBehaviour {
 	
 	private void PickNextRoundTeamList() {
 		if (CONTROLLER.TournamentStage == 0) {
-			this.PickQuaterFinalist();
+			this.PickQuarterFinalist();
 		} else if (CONTROLLER.TournamentStage == 1) {
 			this.PickSemiFinalist();
 		} else if (CONTROLLER.TournamentStage == 2) {
@@ -196,7 +196,7 @@ public class GameOverScreen : MonoBehaviour {
 	/// Builds four quarter-final pairings from teams ranked 8 or better, split into groups A and B,
 	/// excluding the player's team.
 	/// </summary>
-	private void PickQuaterFinalist() {
+	private void PickQuarterFinalist() {
 		int i;
 		// The player's pairing slot falls as wins rise: 6 wins gives slot 0 and 3 wins gives slot
 		// 3. The loop below only reaches slots 0 to 3.
@@ -276,7 +276,7 @@ public class GameOverScreen : MonoBehaviour {
 			if (i < (B.Count - 1)) joinStr = joinStr + "&";
 			i++;
 		}
-		CONTROLLER.QuaterFinalList = joinStr;
+		CONTROLLER.QuarterFinalList = joinStr;
 		int myTeamPos;
 		int oppTeamPos;
 		string storeResult;
@@ -293,7 +293,7 @@ public class GameOverScreen : MonoBehaviour {
 		storeResult = storeResult + CONTROLLER.TournamentStage + "|";
 		storeResult = storeResult + myTeamPos + "|";
 		storeResult = storeResult + oppTeamPos + "|";
-		storeResult = storeResult + CONTROLLER.QuaterFinalList;
+		storeResult = storeResult + CONTROLLER.QuarterFinalList;
 		SavePlayerPrefs.SetTournamentStage(storeResult);
 	}
 	
@@ -302,7 +302,7 @@ public class GameOverScreen : MonoBehaviour {
 	/// otherwise a coin toss.
 	/// </summary>
 	private void PickSemiFinalist() {
-		string result = CONTROLLER.QuaterFinalList;
+		string result = CONTROLLER.QuarterFinalList;
 		int i;
 		int j;
 		int myId = 0;

@@ -255,7 +255,7 @@ public partial class GroundController : MonoBehaviour {
 				// his z position. The same test guards both the caught branch and the missed
 				// branch, so exactly one of them fires, decided by the max catching distance.
 				if(Mathf.Abs(wicketKeeper.transform.position.z - ball.transform.position.z) < 0.5f || wicketKeeper.transform.position.z >= ball.transform.position.z) {
-					if(wicketKeeperStatus == "catchAttempt" && wicketKeeperOppositeLength <= wicketKeeprMaxCatchingDistance) {
+					if(wicketKeeperStatus == "catchAttempt" && wicketKeeperOppositeLength <= wicketKeeperMaxCatchingDistance) {
 						stayStartTime = Time.time;
 						wicketKeeperStatus = "catchEnd";
 						wicketKeeperBall.renderer.enabled = true;
@@ -296,7 +296,7 @@ public partial class GroundController : MonoBehaviour {
 					}
 				}
 				if(Mathf.Abs(wicketKeeper.transform.position.z - ball.transform.position.z) < 0.5f || wicketKeeper.transform.position.z >= ball.transform.position.z) {
-					if(wicketKeeperStatus == "catchAttempt" && wicketKeeperOppositeLength > wicketKeeprMaxCatchingDistance) {
+					if(wicketKeeperStatus == "catchAttempt" && wicketKeeperOppositeLength > wicketKeeperMaxCatchingDistance) {
 						wicketKeeperStatus = "catchMissed";
 						leftSideCamera.enabled = true;
 						leftSideCamera.fieldOfView = 35;

@@ -248,14 +248,14 @@
               ballProjectileAngle = 180;
               // With friction on, the angular speed doubles on each bounce, so later hops are much
               // quicker than in flight.
-              if(!applyBallFiction) {ballProjectileAnglePerSecond *= 1.1f;}else if(applyBallFiction==true) {ballProjectileAnglePerSecond *= 2;}
+              if(!applyBallFriction) {ballProjectileAnglePerSecond *= 1.1f;}else if(applyBallFriction==true) {ballProjectileAnglePerSecond *= 2;}
               ballProjectileHeight *= 0.5f;
               // Caps a height that is still high after halving, so the ball cannot bounce too high
               // along the ground.
               if(ballProjectileHeight>2.5f) {ballProjectileHeight = 2.2f;}
           }
           //Applying ball friction
-          if (applyBallFiction == true) {
+          if (applyBallFriction == true) {
               // Frame-rate scaled damping: at 60 fps each frame keeps 98.5% of the speed, which is
               // about 41% left after one second.
               horizontalSpeed *= (100 - 90 * Time.deltaTime) / 100;            

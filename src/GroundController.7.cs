@@ -648,7 +648,7 @@ public partial class GroundController : MonoBehaviour {
 		if(distanceFromCenter > groundRadius+15 && ballBoundaryReflection == false && ballOverTheFence)
 		{
 			horizontalSpeed = horizontalSpeed*0.2f;
-			applyBallFiction = true;
+			applyBallFriction = true;
 			ballBoundaryReflection = true;
 		}
 	}
@@ -661,7 +661,7 @@ public partial class GroundController : MonoBehaviour {
 		ballAngle = ballAngle + 180 + Random.Range(-20,20);
 		ballAngle %= 360;
 		horizontalSpeed = horizontalSpeed*0.2f;
-		applyBallFiction = true;
+		applyBallFriction = true;
 		ballBoundaryReflection = true;
 
 	}

@@ -333,7 +333,7 @@ public partial class GroundController : MonoBehaviour
 				horizontalSpeed *= 0.05f;
 				ballProjectileAnglePerSecond *= 1.5f;
 				ballProjectileHeight *= 0.5f;
-				applyBallFiction = true;
+				applyBallFriction = true;
 				// An appeal needs the ball below 0.7 in height and within 0.2 of the stump line.
 				// Out is given only below 0.6 and within 0.1, so some appeals fail.
 				if (!(ball.transform.position.y >= 0.7f))
@@ -442,7 +442,7 @@ public partial class GroundController : MonoBehaviour
 		// After a no-ball, the free-hit scene runs first and calls ResetAll after 1.5 s. The
 		// confidence block below still runs at once.
 		if (noBall)
-			StartCoroutine(freehitscenario());
+			StartCoroutine(FreeHitScenario());
 		else
 			ResetAll();
 		if (CONTROLLER.isConfidenceLevel && CONTROLLER.BattingTeamIndex == CONTROLLER.myTeamIndex
@@ -462,7 +462,7 @@ public partial class GroundController : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator freehitscenario()
+	public virtual IEnumerator FreeHitScenario()
 	{
 		stayStartTime = Time.time;
 		previewCamera.enabled = false;

@@ -39,7 +39,7 @@ public partial class GroundController : MonoBehaviour {
 	float DEG2RAD = Mathf.Deg2Rad, RAD2DEG = Mathf.Rad2Deg;
 	float animationFPS = 30, fielderSpeed = 7, groundRadius = 65, boundaryFenceHeight = 1, ballRadius = 0.036f;
 	float ballPreCatchingDistance = 2, timeBetweenBalls = 1, batsmanWaitSeconds = 0.5f, bowlerWaitSeconds = 1;
-	float topDownViewZoomingSecs = 1, shotCompletionDuration = 1, wicketKeeprMaxCatchingDistance = 3;
+	float topDownViewZoomingSecs = 1, shotCompletionDuration = 1, wicketKeeperMaxCatchingDistance = 3;
 	float introRotationSpeed = 20, batsmanInitXPos = 0, ballSpinningSpeedInX = 1800;
 	bool showShadows = true, isIphone3G = false, canActivateBowler = true;
 	int noOfFielders = 9;
@@ -68,7 +68,7 @@ public partial class GroundController : MonoBehaviour {
 	float stickerSpeed, nonStickerSpeed, stickerRunningAngle, nonStickerRunningAngle, fielderThrowElapsedTime;
 	float wicketKeeperAdjacentLength, wicketKeeperHypotenuse, wicketKeeperOppositeLength, wicketKeeperThetaBtwAdjAndHyp, wicketKeeperCatchingFrame;
 	bool noBall, freeHit, hattrickBall, wideBall, wideBallChecked, LBW, lbwAppeal, runOut, isRunOut;
-	bool ballReleased, pauseTheBall, applyBallFiction, ballOnboundaryLine, ballBoundaryReflection, ballOverTheFence, hideBowlingInterface;
+	bool ballReleased, pauseTheBall, applyBallFriction, ballOnboundaryLine, ballBoundaryReflection, ballOverTheFence, hideBowlingInterface;
 	bool upArrowKeyDown, downArrowKeyDown, leftArrowKeyDown, rightArrowKeyDown, powerKeyDown, powerShot, touchDeviceShotInput;
 	bool canMakeShot, batsmanTriggeredShot, batsmanMadeShot, squareLegGlance, playShotCommentary, computerBatsmanNewRunAttempt;
 	bool batsmanCanMoveLeftRight, batsmanOnLeftRightMovement, userBowlerCanMoveBowlingSpot, userBowlingSpotSelected;
@@ -146,7 +146,7 @@ public partial class GroundController : MonoBehaviour {
 		ballNoOfBounce = 0; ballAngle = 90; horizontalSpeed = 0; ballSpinningSpeedInZ = 0;
 		ballProjectileAngle = 270; ballProjectileHeight = ballInitPosition.y - ballRadius; ballProjectileAnglePerSecond = 0;
 		ballBatMeetingHeight = 0; ballTimingFirstBounceDistance = 0; throwingFirstBounceDistance = 0; shortestBallPickupDistance = 1000;
-		applyBallFiction = false; ballOnboundaryLine = false; ballBoundaryReflection = false; ballOverTheFence = false;
+		applyBallFriction = false; ballOnboundaryLine = false; ballBoundaryReflection = false; ballOverTheFence = false;
 		hideBowlingInterface = false; wideBall = false; wideBallChecked = false; freeHit = false;
 		lbwAppeal = false; LBW = false; runOut = false; isRunOut = false; waitForCommentary = false;
 		shotPlayed = ""; batsmanAnimation = ""; powerShot = false; powerKeyDown = false; touchDeviceShotInput = false;

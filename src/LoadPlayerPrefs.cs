@@ -54,7 +54,7 @@ public class LoadPlayerPrefs
 				player.BowlerList.Average = p.GetAttribute("bowlingAverage");
 				player.BowlerList.Economy = p.GetAttribute("econ");
 				player.BowlerList.Best = p.GetAttribute("bowlingBest");
-				player.BowlerList.bowlingRank = p.GetAttribute("bowlingType");
+				player.BowlerList.bowlingType = p.GetAttribute("bowlingType");
 				player.BowlerList.bowlingOrder = int.Parse(p.GetAttribute("bowlingOrder"));
 				// Only the keeper and the captain carry these marks, as "1".
 				player.isKeeper = p.GetAttribute("isKeeper") == "1";
@@ -189,7 +189,7 @@ public class LoadPlayerPrefs
 		CONTROLLER.myTeamPosition = int.Parse(list[1]);
 		CONTROLLER.oppTeamPosition = int.Parse(list[2]);
 		if (CONTROLLER.TournamentStage == 1)
-			CONTROLLER.QuaterFinalList = list[3];
+			CONTROLLER.QuarterFinalList = list[3];
 		else if (CONTROLLER.TournamentStage == 2)
 			CONTROLLER.SemiFinalList = list[3];
 		else

@@ -124,7 +124,7 @@ public static void SetProfileList()
 				teamToFile+=" bowlingAverage=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.Average+"\"";
 				teamToFile+=" econ=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.Economy+"\"";
 				teamToFile+=" bowlingBest=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.Best+"\"";
-				teamToFile+=" bowlingType=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.bowlingRank+"\"";
+				teamToFile+=" bowlingType=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.bowlingType+"\"";
 				teamToFile+=" bowlingOrder=\""+CONTROLLER.TeamList[teams].PlayerList[count].BowlerList.bowlingOrder+"\"";
 				// Keeper and captain are marked by matching the player's array index against
 				// KeeperIndex / CaptainIndex. Other players get no such attribute rather than a 0.

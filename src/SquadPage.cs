@@ -108,24 +108,24 @@ public class SquadPage : MonoBehaviour
 			// check runs last so it overrides either mark.
 			if(i <=6)
 			{	
-				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 					MyTeamProp[i].SetToggleState("Allround") ;
 				else
 					MyTeamProp[i].SetToggleState("Bat") ;
 				
-				if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+				if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 					OppTeamProp[i].SetToggleState("Allround") ;
 				else
 					OppTeamProp[i].SetToggleState("Bat") ;
 			}
 			else
 			{
-				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+				if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 					MyTeamProp[i].SetToggleState("Bowl") ;
 				else
 					MyTeamProp[i].SetToggleState("Bat") ;
 				
-				if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+				if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 					OppTeamProp[i].SetToggleState("Bowl") ;
 				else
 					OppTeamProp[i].SetToggleState("Bat") ;
@@ -258,7 +258,7 @@ public class SquadPage : MonoBehaviour
 		int BowlerCount = 0 ; 
 		for(int i=0; i<MyTeam.Length; i++)
 		{
-			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+			if(CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 			{
 				BowlerCount += 1 ;
 				CONTROLLER.TeamList[CONTROLLER.myTeamIndex].PlayerList[i].BowlerList.bowlingOrder = BowlerCount ;
@@ -275,7 +275,7 @@ public class SquadPage : MonoBehaviour
 		BowlerCount = 0 ;
 		for(int i=0; i<OppTeam.Length; i++)
 		{
-			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingRank != "")
+			if(CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingType != "")
 			{
 				BowlerCount += 1 ;
 				CONTROLLER.TeamList[CONTROLLER.opponentTeamIndex].PlayerList[i].BowlerList.bowlingOrder = BowlerCount ;

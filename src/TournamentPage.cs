@@ -75,7 +75,7 @@ public class TournamentPage : MonoBehaviour
 	private string StageList()
 	{
 		if(CONTROLLER.TournamentStage == 1)
-			return CONTROLLER.QuaterFinalList ;
+			return CONTROLLER.QuarterFinalList ;
 		if(CONTROLLER.TournamentStage == 2)
 			return CONTROLLER.SemiFinalList ;
 		return CONTROLLER.FinalList ;

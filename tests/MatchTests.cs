@@ -247,13 +247,13 @@ public class MatchTests : IDisposable
 		Result(40, 30);
 		NoExceptions();
 		Assert.Equal(1, CONTROLLER.TournamentStage);
-		string[] draw = CONTROLLER.QuaterFinalList.Split('&');
+		string[] draw = CONTROLLER.QuarterFinalList.Split('&');
 		Assert.Equal(8, draw.Length);
 		Assert.Equal(8, new System.Collections.Generic.HashSet<string>(draw).Count);
 		Assert.Equal(6, CONTROLLER.myTeamPosition);
 		Assert.Equal(me.ToString(), draw[6]);
 		Assert.Equal(1, CONTROLLER.oppTeamPosition);
-		Assert.Equal("1|6|1|" + CONTROLLER.QuaterFinalList, PlayerPrefs.GetString("TournamentStageList"));
+		Assert.Equal("1|6|1|" + CONTROLLER.QuarterFinalList, PlayerPrefs.GetString("TournamentStageList"));
 	}
 
 	[Theory]
@@ -261,7 +261,7 @@ public class MatchTests : IDisposable
 	[InlineData(2, "4&0&2&6", 1, "Final")]
 	public void KnockoutWinPicksNextRound(int stage, string list, int count, string menu)
 	{
-		CONTROLLER.QuaterFinalList = CONTROLLER.SemiFinalList = list;
+		CONTROLLER.QuarterFinalList = CONTROLLER.SemiFinalList = list;
 		CONTROLLER.opponentTeamIndex = 7;
 		Tournament(stage);
 		Result(40, 30);

@@ -169,7 +169,7 @@ public class MenuTests : IDisposable
 		Tap("EditPlayer/Bowling");
 		Tap("EditPlayer/Captain");
 		Player p = CONTROLLER.TeamList[1].PlayerList[10];
-		Assert.Equal("", p.BowlerList.bowlingRank);
+		Assert.Equal("", p.BowlerList.bowlingType);
 		Assert.True(p.isCaptain);
 		Tap("EditPlayer/Back");
 		Assert.Equal("D. WYNWICK (C)", Text("SquadPage/OppTeam10"));

@@ -25,7 +25,7 @@ public class SavePlayerPrefsTests : IDisposable
 		CONTROLLER.opponentTeamIndex = 1;
 		CONTROLLER.TournamentStage = CONTROLLER.previousWinCount = CONTROLLER.GroupMatchID = 0;
 		CONTROLLER.myTeamPosition = CONTROLLER.oppTeamPosition = 0;
-		CONTROLLER.storedLeagueResult = CONTROLLER.QuaterFinalList = "";
+		CONTROLLER.storedLeagueResult = CONTROLLER.QuarterFinalList = "";
 	}
 
 	// A new launch: the defaults, then what CONTROLLER's static initialisation reads back.
@@ -75,10 +75,10 @@ public class SavePlayerPrefsTests : IDisposable
 		CONTROLLER.GroupMatchID = 5;
 		CONTROLLER.previousWinCount = 2;
 		TournamentWin();
-		string draw = CONTROLLER.QuaterFinalList;
+		string draw = CONTROLLER.QuarterFinalList;
 		Relaunch();
 		Assert.Equal(new object[] { 1, 6, 1, draw }, new object[] { CONTROLLER.TournamentStage, CONTROLLER.myTeamPosition, CONTROLLER.oppTeamPosition,
-			CONTROLLER.QuaterFinalList });
+			CONTROLLER.QuarterFinalList });
 	}
 
 	[Fact]
