@@ -1007,8 +1007,7 @@ public class GameModel : MonoBehaviour
                 }
             }
         }
-        int touchCount = Input.touchCount;
-        if (!isGamePaused && touchCount > 0)
+        if (!isGamePaused && Input.touchCount > 0)
         {
             if (action == 2)
             {
@@ -1062,17 +1061,17 @@ public class GameModel : MonoBehaviour
         //Calculate the run rate
         float runs = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores;
         float balls = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls;
-        float tempOver = 0;
-        int tempValue;
+        float runRate = 0;
+        int hundredths;
 
         if (balls > 0)
         {
             // The run rate is cut, not rounded, to two decimals. For example, 25 runs off 18 balls
             // gives 8.333, which becomes 833 and then 8.33.
-            tempOver = (runs / balls) * 6;
-            tempValue = (int)(tempOver * 100);
-            tempOver = tempValue / 100f;
-            CONTROLLER.RunRate = tempOver;
+            runRate = (runs / balls) * 6;
+            hundredths = (int)(runRate * 100);
+            runRate = hundredths / 100f;
+            CONTROLLER.RunRate = runRate;
         }
 
         if (CONTROLLER.currentInnings == 1)
@@ -1085,10 +1084,10 @@ public class GameModel : MonoBehaviour
 
             if (pendingBalls > 0)
             {
-                tempOver = (pendingRuns / pendingBalls) * 6;
-                tempValue = (int)(tempOver * 100);
-                tempOver = tempValue / 100f;
-                CONTROLLER.ReqRunRate = tempOver;
+                runRate = (pendingRuns / pendingBalls) * 6;
+                hundredths = (int)(runRate * 100);
+                runRate = hundredths / 100f;
+                CONTROLLER.ReqRunRate = runRate;
             }
         }
         return oversText;
@@ -1105,9 +1104,8 @@ public class GameModel : MonoBehaviour
 
     public virtual void DetectBatsmanMove()
     {
-        int touchCount = Input.touchCount;
         Touch[] touches = Input.touches;
-        if (touchCount > 0)
+        if (Input.touchCount > 0)
         {
             Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
             if (deltaPosition.x < 0) MoveLeft(true);
@@ -1146,8 +1144,7 @@ public class GameModel : MonoBehaviour
 
     public virtual void DetectBatsmanShot()
     {
-        int touchCount = Input.touchCount;
-        if (touchCount > 0 && shotCompleted == false)
+        if (Input.touchCount > 0 && shotCompleted == false)
         {
             Touch[] touches = Input.touches;
             // Began and Stationary keep refreshing the start point and time. The swipe vector is

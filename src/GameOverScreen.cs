@@ -428,13 +428,9 @@ public class GameOverScreen : MonoBehaviour {
 	/// </summary>
 	private void UpdateGameOverResult() {
 		int type;
-		int matchPlayed = UserProfileList.MatchesPlayed;
-		matchPlayed = matchPlayed + 1;
-		UserProfileList.MatchesPlayed = matchPlayed;
+		UserProfileList.MatchesPlayed = UserProfileList.MatchesPlayed + 1;
 		if (CONTROLLER.gameWonBy == 0) {
-			int wonMatch = UserProfileList.MatchesWon;
-			wonMatch = wonMatch + 1;
-			UserProfileList.MatchesWon = wonMatch;
+			UserProfileList.MatchesWon = UserProfileList.MatchesWon + 1;
 			AchievementList.NoOfLoseInRow = 0;
 			// The free version still pushes the achievement id but does not add to the stored
 			// achievement counters.
@@ -465,9 +461,7 @@ public class GameOverScreen : MonoBehaviour {
 				type = 6;
 				if ((AchivementHolder.instance != null) && (type >= 0)) AchivementHolder.instance.PushId(type);
 			}
-			int noofWin = AchievementList.NoOfWinInRow;
-			noofWin = noofWin + 1;
-			AchievementList.NoOfWinInRow = noofWin;
+			AchievementList.NoOfWinInRow = AchievementList.NoOfWinInRow + 1;
 			// The streak resets when it is awarded, so a run of 20 wins awards it twice.
 			if (AchievementList.NoOfWinInRow >= 10) {
 				AchievementList.NoOfWinInRow = 0;
@@ -476,16 +470,12 @@ public class GameOverScreen : MonoBehaviour {
 				if ((AchivementHolder.instance != null) && (type >= 0)) AchivementHolder.instance.PushId(type);
 			}
 		} else {
-			int lossMatch = UserProfileList.MatchesLost;
-			lossMatch = lossMatch + 1;
-			UserProfileList.MatchesLost = lossMatch;
+			UserProfileList.MatchesLost = UserProfileList.MatchesLost + 1;
 			AchievementList.NoOfWinInRow = 0;
 			if (!CONTROLLER.isFreeVersion) AchievementList.LostOneMatch = AchievementList.LostOneMatch + 1;
 			type = 17;
 			if ((AchivementHolder.instance != null) && (type >= 0)) AchivementHolder.instance.PushId(type);
-			int nooflost = AchievementList.NoOfLoseInRow;
-			nooflost = nooflost + 1;
-			AchievementList.NoOfLoseInRow = nooflost;
+			AchievementList.NoOfLoseInRow = AchievementList.NoOfLoseInRow + 1;
 			// Three losses in a row award it and reset the count.
 			if (AchievementList.NoOfLoseInRow >= 3) {
 				AchievementList.NoOfLoseInRow = 0;

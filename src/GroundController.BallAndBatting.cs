@@ -577,8 +577,8 @@
           playShotCommentary = false;
           if(shotPlayed == "offDrive" || shotPlayed == "coverDrive" || shotPlayed == "extraCoverDrive"){
               if (powerShot == false && shortestBallPickupDistance > 45) {
-                      var random66 = Random.Range(0, coverDriveCommentary.length);
-                      interfaceConnector.PlayCommentarySound((string)coverDriveCommentary[random66]);
+                      var commentaryIndex = Random.Range(0, coverDriveCommentary.length);
+                      interfaceConnector.PlayCommentarySound((string)coverDriveCommentary[commentaryIndex]);
               }
           }else if(shotPlayed == "onDrive" || shotPlayed == "backFootOnDrive" || shotPlayed == "legGlance"){
               if (powerShot == false && shortestBallPickupDistance > 45) {
@@ -590,12 +590,12 @@
               }          
           }else if(shotPlayed == "squareCut" &&  shortestBallPickupDistance > 45){
               // Picks entry 0 or 1.
-              var random6 = Random.Range(0, 2);
-              interfaceConnector.PlayCommentarySound((string)squareCommentary[random6]);
+              var commentaryIndex = Random.Range(0, 2);
+              interfaceConnector.PlayCommentarySound((string)squareCommentary[commentaryIndex]);
           }else if(shotPlayed == "squareDrive" &&  shortestBallPickupDistance > 45){
               // Range(1,2) always returns 1, so the square drive always plays entry 1.
-              var random66 = Random.Range(1, 2);
-              interfaceConnector.PlayCommentarySound((string)squareCommentary[random66]);
+              var commentaryIndex = Random.Range(1, 2);
+              interfaceConnector.PlayCommentarySound((string)squareCommentary[commentaryIndex]);
           }          
       }
     }
