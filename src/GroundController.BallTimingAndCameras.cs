@@ -484,11 +484,11 @@ public partial class GroundController : MonoBehaviour {
 	public virtual void ScanForBoundaryOrSix(){
 		
 		//is point inside a circle ? yes => boundary
-		float a = ball.transform.position.x-groundCenterPoint.transform.position.x;
-		float b = ball.transform.position.z-groundCenterPoint.transform.position.z;
+		float dx = ball.transform.position.x-groundCenterPoint.transform.position.x;
+		float dz = ball.transform.position.z-groundCenterPoint.transform.position.z;
 		// This is the ball's distance from the ground centre in the xz plane, so height is
 		// ignored.
-		float distanceFromCenter = Mathf.Sqrt( (a * a) + (b * b) ); // distance from orign obtained by this method
+		float distanceFromCenter = Mathf.Sqrt( (dx * dx) + (dz * dz) ); // distance from orign obtained by this method
 		int commentaryIndex;
 	
 		// ballOnboundaryLine makes the scoring below happen once per delivery.

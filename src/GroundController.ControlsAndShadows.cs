@@ -3,7 +3,7 @@ using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
-public partial class GroundController : global::UnityEngine.MonoBehaviour
+public partial class GroundController : MonoBehaviour
 {
     public virtual void UpdateShadow()
     {
@@ -12,18 +12,18 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         // when fielder10Skin is rendered. Otherwise shadow 9 is left where it is.
         for (int index = 0; index < 15; index++)
         {
-            global::UnityEngine.GameObject shadowRef;
+            GameObject shadowRef;
             if (index != 9)
             {
                 shadowRef = GetArrayObject(ShadowRefArray, index);
             }
             else if (!canActivateBowler && currentBowlerType == "fast")
             {
-                shadowRef = global::UnityEngine.GameObject.Find("FastBowler/Armature/Bone/hip/spin/ShadowRef");
+                shadowRef = GameObject.Find("FastBowler/Armature/Bone/hip/spin/ShadowRef");
             }
             else if (!canActivateBowler && currentBowlerType == "spin")
             {
-                shadowRef = global::UnityEngine.GameObject.Find("SpinBowler/Armature/Bone/hip/spin/ShadowRef");
+                shadowRef = GameObject.Find("SpinBowler/Armature/Bone/hip/spin/ShadowRef");
             }
             else if (canActivateBowler && fielder10Skin.renderer.enabled)
             {
@@ -37,22 +37,22 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         }
     }
     
-    private static global::UnityEngine.GameObject GetArrayObject(global::UnityScript.Lang.Array array, int index)
+    private static GameObject GetArrayObject(UnityScript.Lang.Array array, int index)
     {
         object item = array[index];
         // Entries of the untyped UnityScript Array come back as object; any element that is not
         // already a GameObject goes through the Boo runtime coercion first.
-        if (!(item is global::UnityEngine.GameObject)) item = RuntimeServices.Coerce(item, typeof(global::UnityEngine.GameObject));
-        return (global::UnityEngine.GameObject)item;
+        if (!(item is GameObject)) item = RuntimeServices.Coerce(item, typeof(GameObject));
+        return (GameObject)item;
     }
     
     /// <summary>
     /// Only x and z are copied, so the shadow keeps its own height and stays on the ground under
     /// the player.
     /// </summary>
-    private static void CopyGroundPosition(global::UnityEngine.GameObject source, global::UnityEngine.GameObject shadow)
+    private static void CopyGroundPosition(GameObject source, GameObject shadow)
     {
-        global::UnityEngine.Vector3 position = shadow.transform.position;
+        Vector3 position = shadow.transform.position;
         position.x = source.transform.position.x;
         shadow.transform.position = position;
         position = shadow.transform.position;
@@ -114,7 +114,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
         }
     }
     
-    public virtual void ShotSelected(bool isPower, System.Int32 SelectedAngle)
+    public virtual void ShotSelected(bool isPower, int SelectedAngle)
     {
         powerKeyDown = isPower;
         touchDeviceShotInput = true;
@@ -257,7 +257,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
     }
     
     [Serializable]
-    internal sealed class FreeHitSignalGenerator : Boo.Lang.GenericGenerator<global::UnityEngine.WaitForSeconds>
+    internal sealed class FreeHitSignalGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         
         internal GroundController owner;
@@ -267,13 +267,13 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
             this.owner = owner;
         }
         
-        public override System.Collections.Generic.IEnumerator<global::UnityEngine.WaitForSeconds> GetEnumerator()
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
             return new FreeHitSignalEnumerator(owner);
         }
         
         [Serializable]
-        internal sealed class FreeHitSignalEnumerator : Boo.Lang.GenericGeneratorEnumerator<global::UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class FreeHitSignalEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             
             internal GroundController owner;
@@ -297,7 +297,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
                         YieldDefault(1);
                         return false;
                 }
-                owner.stayStartTime = global::UnityEngine.Time.time;
+                owner.stayStartTime = Time.time;
                 owner.previewCamera.enabled = false;
                 owner.mainCamera.enabled = false;
                 owner.rightSideCamera.enabled = false;
@@ -310,9 +310,9 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
                 {
                     owner.umpireRunDirection = 0;
                 }
-                global::UnityEngine.Transform cameraTransform = owner.umpireCamera.transform;
-                global::UnityEngine.Vector3 position;
-                global::UnityEngine.Vector3 angles;
+                Transform cameraTransform = owner.umpireCamera.transform;
+                Vector3 position;
+                Vector3 angles;
                 // For each side, the camera is placed at crease height 1.5, stepped one unit off
                 // in x, and turned to face the umpire, who stands on the matching spot facing
                 // back.
@@ -340,7 +340,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
                     position.y = 1.5f;
                     cameraTransform.position = position;
                     // Only this branch sets the umpire's x scale back to 1.
-                    global::UnityEngine.Vector3 scale = owner.mainUmpire.transform.localScale;
+                    Vector3 scale = owner.mainUmpire.transform.localScale;
                     scale.x = 1;
                     owner.mainUmpire.transform.localScale = scale;
                     owner.mainUmpire.transform.position = owner.umpireRightSideSpot.transform.position;
@@ -368,7 +368,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
                     cameraTransform.eulerAngles = angles;
                     // Random.Range with ints excludes the maximum, so the downward tilt is 5 to 9
                     // degrees.
-                    int tilt = checked(5 + global::UnityEngine.Random.Range(0, 5));
+                    int tilt = 5 + UnityEngine.Random.Range(0, 5);
                     angles = cameraTransform.eulerAngles;
                     angles.x = tilt;
                     cameraTransform.eulerAngles = angles;
@@ -390,7 +390,7 @@ public partial class GroundController : global::UnityEngine.MonoBehaviour
                 owner.mainUmpire.animation.Play("freeHit");
                 // The umpire animation plays while the coroutine waits. ResetAll runs on the next
                 // step.
-                return Yield(2, new global::UnityEngine.WaitForSeconds(1.5f));
+                return Yield(2, new WaitForSeconds(1.5f));
             }
         }
     }
