@@ -462,18 +462,18 @@ public partial class GroundController : MonoBehaviour {
 				}
 				
 				// side camera zoom based on ball proximity provide better look only
-				float distance = (ball.transform.position - rightSideCamera.transform.position).magnitude;
-				if(distance > 25 && distance <90)
+				float rightCameraDistance = (ball.transform.position - rightSideCamera.transform.position).magnitude;
+				if(rightCameraDistance > 25 && rightCameraDistance <90)
 				{
 					// Between distances of 25 and 90 the field of view narrows as the ball moves
 					// away. For example, at 25 it is 47.5 and at 90 it is 15.
-					rightSideCamera.fieldOfView = 50 - distance/2+10;
+					rightSideCamera.fieldOfView = 50 - rightCameraDistance/2+10;
 				}
 				
-				float distance2 = (ball.transform.position - leftSideCamera.transform.position).magnitude;
-				if(distance2 > 25 && distance2 <90)
+				float leftCameraDistance = (ball.transform.position - leftSideCamera.transform.position).magnitude;
+				if(leftCameraDistance > 25 && leftCameraDistance <90)
 				{
-					leftSideCamera.fieldOfView =  50 - distance2/2+10;
+					leftSideCamera.fieldOfView =  50 - leftCameraDistance/2+10;
 				}
 			}
 		}

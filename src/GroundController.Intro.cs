@@ -9,10 +9,10 @@ public partial class GroundController : MonoBehaviour {
 	/// camera.
 	/// </summary>
 	public void IntroOpeners(){
-		GameObject obj = Resources.Load("BatsmanEntry") as GameObject;
+		GameObject entryPrefab = Resources.Load("BatsmanEntry") as GameObject;
 
 		// striker batting half way down the pitch - create a GO and delete it after intro is done
-		Striker = Instantiate(obj) as GameObject;
+		Striker = Instantiate(entryPrefab) as GameObject;
 		Striker.name = "Striker";
 		GameObject renderTemp;
 		// Found by path, so this must run after the rename to "Striker" and before another object
@@ -24,34 +24,34 @@ public partial class GroundController : MonoBehaviour {
 		Striker.transform.eulerAngles = new Vector3(Striker.transform.eulerAngles.x,90,Striker.transform.eulerAngles.z); // eulerAngles to rotate object
 		float batsmanLength = 0;
 		int randomTime = 0;
-		int random = Random.Range(0,3);
+		int strikerEntry = Random.Range(0,3);
 		
-		batsmanLength = Striker.animation["Entry"+random].length;
+		batsmanLength = Striker.animation["Entry"+strikerEntry].length;
 		// Starts at a random whole second inside the clip, so the walk-out does not always begin
 		// on frame 0; the cast truncates, e.g. 2.7 becomes 2.
 		randomTime = (int) Random.Range(0f, batsmanLength);
-		Striker.animation["Entry"+random].time = randomTime;
-		Striker.animation.Play("Entry"+random);
+		Striker.animation["Entry"+strikerEntry].time = randomTime;
+		Striker.animation.Play("Entry"+strikerEntry);
 		
 		// non striker 
-		NonStriker = Instantiate(obj) as GameObject;
+		NonStriker = Instantiate(entryPrefab) as GameObject;
 		NonStriker.name = "NonStriker";
 		NonStriker.transform.position = new Vector3(-65,0,-6);
 		NonStriker.transform.eulerAngles = new Vector3(NonStriker.transform.eulerAngles.x,90,NonStriker.transform.eulerAngles.z);
 		renderTemp = GameObject.Find("NonStriker/Armature/batsman");
 		renderTemp.renderer.material.mainTexture = Resources.Load("Uniform/"+battingTeam+"/rightBatsman") as Texture;
 		// non striker should have a different animation from that of striker
-		int random2 = Random.Range(0,3);
+		int nonStrikerEntry = Random.Range(0,3);
 		// Needs at least two Entry clips; with three, a repeat is rerolled until it differs.
-		while (random2==random){
-			random2 = Random.Range(0,3);	
+		while (nonStrikerEntry==strikerEntry){
+			nonStrikerEntry = Random.Range(0,3);	
 		}
 		batsmanLength = 0;
 		randomTime = 0;
-		batsmanLength = NonStriker.animation["Entry"+random2].length;
+		batsmanLength = NonStriker.animation["Entry"+nonStrikerEntry].length;
 		randomTime = (int) Random.Range(0f, batsmanLength);
-		NonStriker.animation["Entry"+random2].time = randomTime;
-		NonStriker.animation.Play("Entry"+random2);
+		NonStriker.animation["Entry"+nonStrikerEntry].time = randomTime;
+		NonStriker.animation.Play("Entry"+nonStrikerEntry);
 
 		// init camera
 		introCameraPivot.transform.eulerAngles = new Vector3(0,0,0);
@@ -97,8 +97,8 @@ public partial class GroundController : MonoBehaviour {
 		}
 		
 		if (Striker==null){
-			GameObject obj = Resources.Load("BatsmanEntry") as GameObject;
-			Striker = Instantiate(obj) as GameObject;
+			GameObject entryPrefab = Resources.Load("BatsmanEntry") as GameObject;
+			Striker = Instantiate(entryPrefab) as GameObject;
 			Striker.name = "Striker";
 			Striker.transform.position = new Vector3(-67,0,-8);
 			Striker.transform.eulerAngles = new Vector3(Striker.transform.eulerAngles.x,90,Striker.transform.eulerAngles.z);
@@ -107,11 +107,11 @@ public partial class GroundController : MonoBehaviour {
 			renderTemp.renderer.material.mainTexture = Resources.Load("Uniform/"+battingTeam+"/rightBatsman") as Texture;
 			float batsmanLength = 0;
 			int randomTime = 0;
-			int random = Random.Range(0,3);
-			batsmanLength = Striker.animation["Entry"+random].length;
+			int strikerEntry = Random.Range(0,3);
+			batsmanLength = Striker.animation["Entry"+strikerEntry].length;
 			randomTime = (int) Random.Range(0f, batsmanLength);
-			Striker.animation["Entry"+random].time = randomTime;
-			Striker.animation.Play("Entry"+random);
+			Striker.animation["Entry"+strikerEntry].time = randomTime;
+			Striker.animation.Play("Entry"+strikerEntry);
 		}
 		
 		// Parenting makes the camera move with the striker, so only localPosition needs updating
@@ -151,8 +151,8 @@ public partial class GroundController : MonoBehaviour {
 		leftSideCamera.enabled = false;
 		previewCamera.enabled = false;
 		umpireCamera.enabled = false;
-		GameObject obj = Resources.Load("BatsmanExit") as GameObject;
-		batsmanExit = Instantiate(obj) as GameObject;
+		GameObject exitPrefab = Resources.Load("BatsmanExit") as GameObject;
+		batsmanExit = Instantiate(exitPrefab) as GameObject;
 		batsmanExit.name = "BatsmanExit";
 		
 		GameObject renderTemp;
