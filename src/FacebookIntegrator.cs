@@ -77,9 +77,9 @@ public class FacebookIntegrator : MonoBehaviour
         localPosition = errorPopup.transform.localPosition;
         localPosition.y = 0;
         errorPopup.transform.localPosition = localPosition;
-        Vector3 localPosition2 = errorPopup.transform.localPosition;
-        localPosition2.z = 0.5f;
-        errorPopup.transform.localPosition = localPosition2;
+        localPosition = errorPopup.transform.localPosition;
+        localPosition.z = 0.5f;
+        errorPopup.transform.localPosition = localPosition;
         // Without an ErrorMsg component the popup still appears, but with no message in it.
         ErrorMsg errorMsg = (ErrorMsg) errorPopup.GetComponent("ErrorMsg");
         if (errorMsg != null)

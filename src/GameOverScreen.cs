@@ -230,10 +230,10 @@ public class GameOverScreen : MonoBehaviour {
 			randomID = Random.Range(0, B.Count);
 			B.RemoveAt(randomID);
 		}
-		List<int> Myarray = new List<int>();
-		List<int> oppArray = new List<int>();
+		List<int> groupASlots = new List<int>();
+		List<int> groupBSlots = new List<int>();
 		int drawnTeam;
-		string Eachstr;
+		string pair;
 		string joinStr;
 		i = 0;
 		// Each slot pairs one group A team with one group B team; the player's team goes in the
@@ -241,38 +241,38 @@ public class GameOverScreen : MonoBehaviour {
 		while (i < 4) {
 			if (i == myGroupID) {
 				if (myTeamGroupID == "A") {
-					Myarray.Add(CONTROLLER.myTeamIndex);
+					groupASlots.Add(CONTROLLER.myTeamIndex);
 					randomID = Random.Range(0, B.Count);
 					drawnTeam = B[randomID];
 					B.RemoveAt(randomID);
-					oppArray.Add(drawnTeam);
+					groupBSlots.Add(drawnTeam);
 				} else {
-					oppArray.Add(CONTROLLER.myTeamIndex);
+					groupBSlots.Add(CONTROLLER.myTeamIndex);
 					randomID = Random.Range(0, A.Count);
 					drawnTeam = A[randomID];
 					A.RemoveAt(randomID);
-					Myarray.Add(drawnTeam);
+					groupASlots.Add(drawnTeam);
 				}
 			} else {
 				randomID = Random.Range(0, A.Count);
 				drawnTeam = A[randomID];
 				A.RemoveAt(randomID);
-				Myarray.Add(drawnTeam);
+				groupASlots.Add(drawnTeam);
 				randomID = Random.Range(0, B.Count);
 				drawnTeam = B[randomID];
 				B.RemoveAt(randomID);
-				oppArray.Add(drawnTeam);
+				groupBSlots.Add(drawnTeam);
 			}
 			i++;
 		}
-		A = Myarray;
+		A = groupASlots;
 		joinStr = "";
-		B = oppArray;
+		B = groupBSlots;
 		i = 0;
 		// Saved as "a0&b0&a1&b1&...", with group A first in each pair.
 		while (i < B.Count) {
-			Eachstr = A[i] + "&" + B[i];
-			joinStr = joinStr + Eachstr;
+			pair = A[i] + "&" + B[i];
+			joinStr = joinStr + pair;
 			if (i < (B.Count - 1)) joinStr = joinStr + "&";
 			i++;
 		}
