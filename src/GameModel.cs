@@ -722,7 +722,6 @@ public class GameModel : MonoBehaviour
 
     bool CheckForInningsComplete()
     {
-        int currentBalls = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchBalls % 6;
         int currentRuns = CONTROLLER.TeamList[CONTROLLER.BattingTeamIndex].currentMatchScores;
         // The innings is over if the chase target is reached in the second innings, or the batting
         // side has used all Overs*6 legal balls. Otherwise it ends when wickets reach
@@ -1104,7 +1103,6 @@ public class GameModel : MonoBehaviour
 
     public virtual void DetectBatsmanMove()
     {
-        Touch[] touches = Input.touches;
         if (Input.touchCount > 0)
         {
             Vector2 deltaPosition = Input.GetTouch(0).deltaPosition;
