@@ -34,7 +34,7 @@ public class BowlingControls : MonoBehaviour {
 	}
 	
 	public void addEventListener() {
-		blocker.SetValueChangedDelegate(c => GameModel.instance.enableBlocker());
+		blocker.SetValueChangedDelegate(c => GameModel.instance.BlockerTapped());
 	}
 	
 	public void HideBlocker() {	

@@ -1026,7 +1026,7 @@ public class GameModel : MonoBehaviour
         }
     }
 
-    public virtual void enableBlocker()
+    public virtual void BlockerTapped()
     {
         // From the touch blocker, the second press locks the angle and returns to state 0. The S
         // key instead moves on to state 2.
